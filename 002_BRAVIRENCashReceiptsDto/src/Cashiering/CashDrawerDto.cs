@@ -1,0 +1,26 @@
+using BRAVIREN.Shared.Dto;
+using System;
+using System.ComponentModel.DataAnnotations;
+
+namespace BRAVIREN.CashReceipts.Dto.Cashiering
+{
+    /// <summary>
+    /// Read model for a drawer, with its site, the current user's name and whether a session holds
+    /// it.
+    /// </summary>
+    public class CashDrawerDto : UpdateCashDrawerDto
+    {
+        public DateTimeOffset CreatedDate { get; set; }
+        [MaxLength(100)]
+        public string CreatedByUserName { get; set; }
+        [MaxLength(100)]
+        public string UpdatedByUserName { get; set; }
+        [MaxLength(100, ErrorMessage = "CashierNameMaxLength")]
+        public string CashDrawerUserName { get; set; }
+
+        public string SiteLocationCode { get; set; }
+
+        public virtual SiteLocationDto SiteLocation { get; set; }
+        public bool InUse { get; set; }
+    }
+}

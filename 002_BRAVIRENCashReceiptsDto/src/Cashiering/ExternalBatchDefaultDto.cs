@@ -1,0 +1,20 @@
+using BRAVIREN.CashReceipts.Resources;
+using System;
+using System.ComponentModel.DataAnnotations;
+
+namespace BRAVIREN.CashReceipts.Dto.Cashiering
+{
+    /// <summary>
+    /// Read model for external batch defaults, with audit fields.
+    /// </summary>
+    public class ExternalBatchDefaultDto : UpdateExternalBatchDefaultDto
+    {
+        public DateTimeOffset CreatedDate { get; set; }
+
+        [MaxLength(100)]
+        public string CreatedByUserName { get; set; }
+
+        [MaxLength(100)]
+        public string UpdatedByUserName { get; set; }
+    }
+}

@@ -1,0 +1,26 @@
+using Newtonsoft.Json;
+using BRAVIREN.CashReceipts.Resources;
+using System;
+using System.ComponentModel.DataAnnotations;
+
+namespace BRAVIREN.CashReceipts.Dto.Cashiering
+{
+    /// <summary>
+    /// Read model for a hardware configuration; HardwareTypeName gives the name behind
+    /// HardwareTypeId.
+    /// </summary>
+    public class HardwareConfigurationDto : UpdateHardwareConfigurationDto
+    {
+        public DateTimeOffset CreatedDate { get; set; }
+
+        [MaxLength(100)]
+        public string CreatedByUserName { get; set; }
+
+        [MaxLength(100)]
+        public string UpdatedByUserName { get; set; }
+
+        public string HardwareTypeName { get; set; }
+
+        public HardwareConfigurationDto() { }
+    }
+}

@@ -1,0 +1,23 @@
+using Newtonsoft.Json;
+using BRAVIREN.CashReceipts.Resources;
+using System;
+using System.ComponentModel.DataAnnotations;
+
+namespace BRAVIREN.CashReceipts.Dto.Cashiering
+{
+    /// <summary>
+    /// Read model for a notification, with audit fields.
+    /// </summary>
+    public class NotificationDto : UpdateNotificationDto
+    {
+        public DateTimeOffset CreatedDate { get; set; }
+
+        [MaxLength(100)]
+        public string CreatedByUserName { get; set; }
+
+        [MaxLength(100)]
+        public string UpdatedByUserName { get; set; }
+
+        public NotificationDto() { }
+    }
+}

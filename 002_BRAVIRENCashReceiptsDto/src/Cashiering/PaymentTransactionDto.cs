@@ -1,0 +1,24 @@
+using Newtonsoft.Json;
+using System;
+using System.ComponentModel.DataAnnotations;
+
+namespace BRAVIREN.CashReceipts.Dto.Cashiering
+{
+    /// <summary>
+    /// Read model for a payment; adds audit fields and the resolved payment type code.
+    /// </summary>
+    public class PaymentTransactionDto : UpdatePaymentTransactionDto
+    {
+        public DateTimeOffset CreatedDate { get; set; }
+
+        [MaxLength(100)]
+        public string CreatedByUserName { get; set; }
+
+        [MaxLength(100)]
+        public string UpdatedByUserName { get; set; }
+
+        public PaymentTypeCodeDto PaymentTypeCode { get; set; }
+
+        public PaymentTransactionDto() { }
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+
+namespace BRAVIREN.CashReceipts.Dto.Cashiering
+{
+    /// <summary>
+    /// Stored exchange info, with its identity and audit fields.
+    /// </summary>
+    public class PaymentTransactionExchangeInfoDto : CreatePaymentTransactionExchangeInfoDto
+    {
+        public Guid Id { get; set; }
+        public DateTimeOffset CreatedDate { get; set; }
+        public DateTimeOffset UpdatedDate { get; set; }
+
+        [MaxLength(100)]
+        public string CreatedByUserName { get; set; }
+
+        [MaxLength(100)]
+        public string UpdatedByUserName { get; set; }
+    }
+}

@@ -1,0 +1,25 @@
+using Newtonsoft.Json;
+using BRAVIREN.Shared.Dto;
+using System;
+using System.ComponentModel.DataAnnotations;
+
+namespace BRAVIREN.CashReceipts.Dto.Cashiering
+{
+    public class PaymentTypeCodeDto : UpdatePaymentTypeCodeDto
+    {
+        public DateTimeOffset CreatedDate { get; set; }
+
+        [MaxLength(100)]
+        public string CreatedByUserName { get; set; }
+
+        [MaxLength(100)]
+        public string UpdatedByUserName { get; set; }
+
+        /// <summary>
+        /// Gets the instance of StatusType enum using the value returned from StatusType in the UpdateBaseDto.
+        /// </summary>
+        public StatusType StatusTypeVal => (StatusType)StatusType;
+
+        public CardProviderReferenceDto CardProviderReference { get; set; }
+    }
+}

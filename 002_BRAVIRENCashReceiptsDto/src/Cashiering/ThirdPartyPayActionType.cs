@@ -1,0 +1,14 @@
+namespace BRAVIREN.CashReceipts.Dto.Cashiering
+{
+    public enum ThirdPartyPayActionType
+    {
+        None = 0,
+
+        Sale = 1,
+
+
+        Void = 2,
+
+        GetStatus = 3
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using BRAVIREN.Shared.Dto;
+
+namespace BRAVIREN.CashReceipts.Dto.Cashiering
+{
+    /// <summary>
+    /// Adds audit stamps to a stored denomination count.
+    /// </summary>
+    public class UpdateCurrencyDenominationDto : CreateCurrencyDenominationDto
+    {
+        public DateTimeOffset UpdatedDate { get; set; }
+        public DateTimeOffset CreatedDate { get; set; }
+        [MaxLength(100)]
+        public string CreatedByUserName { get; set; }
+        [MaxLength(100)]
+        public string UpdatedByUserName { get; set; }
+    }
+}

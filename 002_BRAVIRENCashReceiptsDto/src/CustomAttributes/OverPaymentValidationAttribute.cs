@@ -1,0 +1,49 @@
+using BRAVIREN.CashReceipts.Dto.Cashiering;
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+
+namespace BRAVIREN.CashReceipts.Dto.CustomAttributes
+{
+    public sealed class OverPaymentValidationAttribute : ValidationAttribute
+    {
+        protected override ValidationResult IsValid(object value, ValidationContext validationContext)
+        {
+            var memberNames = new List<string>();
+            // This is a direct cast, so an instance of another type throws. A null context passes.
+            var chargeMasterDto = (ChargeMasterDto)validationContext?.ObjectInstance;
+
+            // Checked only when overpayment is not allowed.
+            if (chargeMasterDto != null && !chargeMasterDto.OverPaymentAllowed)
+            {
+                memberNames.AddRange(ValidateOverPayment(chargeMasterDto.MasterCharge));
+                // A null DetailCharges list is skipped, and only the master charge is checked.
+                chargeMasterDto.DetailCharges?.ForEach(subCharge =>
+                {
+                    memberNames.AddRange(ValidateOverPayment(subCharge));
+                });
+            }
+
+            // Member names are the Ids of the failing charges.
+            return memberNames.Count > 0 ? new ValidationResult(ValidationResources.OverPaymentValidationError, memberNames) : ValidationResult.Success;
+        }
+
+        /// <summary>
+        /// Validates Over Payment
+        /// </summary>
+        /// <param name="chargeDto"></param>
+        /// <returns>The list of charge ids that fail validation</returns>
+        private static List<string> ValidateOverPayment(ChargeDto chargeDto)
+        {
+            var memberNames = new List<string>();
+
+            // An AmountToPay of zero means the charge is not being paid and is skipped. With 50
+            // due, paying 60 fails and paying 0 passes.
+            if (chargeDto.AmountToPay != decimal.Zero && chargeDto.AmountToPay > chargeDto.AmountDue)
+            {
+                memberNames.Add(chargeDto.Id);
+            }
+
+            return memberNames;
+        }
+    }
+}
