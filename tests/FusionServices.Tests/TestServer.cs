@@ -1,0 +1,52 @@
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Web.Http;
+using FusionServices;
+
+namespace FusionServices.Tests
+{
+    /// <summary>Sends requests through Web API configured by the service's own WebApiConfig.</summary>
+    public static class TestServer
+    {
+        public const string UserKey = "local-dev-key";
+
+        private static readonly HttpClient client = CreateClient();
+
+        private static HttpClient CreateClient()
+        {
+            HttpConfiguration config = new HttpConfiguration();
+            WebApiConfig.Register(config);
+            config.EnsureInitialized();
+            return new HttpClient(new HttpServer(config));
+        }
+
+        public static HttpResponseMessage Send(HttpMethod method, string path, IDictionary<string, string> form = null, string userKey = UserKey)
+        {
+            string uri = "http://localhost/" + path + (userKey == null ? "" : (path.Contains("?") ? "&" : "?") + "user_key=" + userKey);
+            HttpRequestMessage request = new HttpRequestMessage(method, uri);
+            request.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+            if (form != null)
+            {
+                request.Content = new FormUrlEncodedContent(form);
+            }
+            return client.SendAsync(request).Result;
+        }
+
+        public static HttpResponseMessage Get(string path, string userKey = UserKey)
+        {
+            return Send(HttpMethod.Get, path, null, userKey);
+        }
+
+        public static HttpResponseMessage Post(string path, IDictionary<string, string> form, string userKey = UserKey)
+        {
+            return Send(HttpMethod.Post, path, form, userKey);
+        }
+
+        /// <summary>The body of a Result answer, read back as a Result.</summary>
+        public static Result ReadResult(this HttpResponseMessage response)
+        {
+            return response.Content.ReadAsAsync<Result>().Result;
+        }
+    }
+}
