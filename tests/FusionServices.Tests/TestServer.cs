@@ -3,6 +3,10 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Web.Http;
 using FusionServices;
+using Xunit;
+
+// The tests share NLog's configuration and the stand-ins' state.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace FusionServices.Tests
 {
