@@ -1,5 +1,6 @@
 using BRAVIREN.CashReceipts.Dto.Cashiering;
 using BRAVIREN.Shared.Dto;
+using BRAVIREN.CashReceipts.Dto.Integration;
 
 namespace BRAVIREN.CashReceipts.Dto
 {

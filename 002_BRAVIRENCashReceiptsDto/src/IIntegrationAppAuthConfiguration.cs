@@ -1,5 +1,6 @@
 using System;
 using BRAVIREN.CashReceipts.Dto.Cashiering;
+using BRAVIREN.CashReceipts.Dto.Integration;
 
 namespace BRAVIREN.CashReceipts.Dto
 {

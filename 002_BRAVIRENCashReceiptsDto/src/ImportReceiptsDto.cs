@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using BRAVIREN.CashReceipts.Resources;
+using BRAVIREN.CashReceipts.Dto.Cashiering;
 
 namespace BRAVIREN.CashReceipts.Dto {
     /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using BRAVIREN.Shared.Dto;
+using BRAVIREN.CashReceipts.Dto.Integration;
 
 namespace BRAVIREN.CashReceipts.Dto.Cashiering
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using BRAVIREN.CashReceipts.Dto.CustomAttributes;
 using BRAVIREN.Shared.Dto;
+using BRAVIREN.CashReceipts.Dto.Integration;
 
 namespace BRAVIREN.CashReceipts.Dto.Cashiering
 {

@@ -1,6 +1,7 @@
 using BRAVIREN.CashReceipts.Dto.Cashiering;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
+using BRAVIREN.CashReceipts.Dto.Integration;
 
 namespace BRAVIREN.CashReceipts.Dto.CustomAttributes
 {

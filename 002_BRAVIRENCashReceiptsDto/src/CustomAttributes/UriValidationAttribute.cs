@@ -27,9 +27,9 @@ namespace BRAVIREN.CashReceipts.Dto.CustomAttributes
             if (value is string uriStr && !Uri.IsWellFormedUriString(uriStr, Kind))
             {
                 var memberNames = new List<string> { validationContext.MemberName };
-                // ErrorMessageString is used as a resource key. The message is formatted with the
-                // display name as {0} and the rejected value as {1}.
-                var errorMsg = ValidationResources.ResourceManager.GetString(ErrorMessageString);
+                // ErrorMessageString is used as a resource key, else as the text itself. The message
+                // is formatted with the display name as {0} and the rejected value as {1}.
+                var errorMsg = ValidationResources.ResourceManager.GetString(ErrorMessageString) ?? ErrorMessageString;
                 var parameter = validationContext.DisplayName ?? validationContext.MemberName;
                 return new ValidationResult(
                     string.Format(System.Globalization.CultureInfo.CurrentCulture, errorMsg, parameter, uriStr),

@@ -29,6 +29,6 @@ namespace BRAVIREN.CashReceipts.Dto.Integration
         /// </summary>
         [Required]
         [MinLength(1, ErrorMessage = nameof(ValidationResources.ChargesMinLength))]
-        public List<Ccr.Cashiering.ChargeMasterDto> Charges { get; set; }
+        public List<Ccr.Integration.ChargeMasterDto> Charges { get; set; }
     }
 }

@@ -3,6 +3,7 @@ using BRAVIREN.CashReceipts.Resources;
 using BRAVIREN.Shared.Dto;
 using System;
 using System.ComponentModel.DataAnnotations;
+using BRAVIREN.CashReceipts.Dto.Cashiering;
 
 namespace BRAVIREN.CashReceipts.Dto.Integration
 {

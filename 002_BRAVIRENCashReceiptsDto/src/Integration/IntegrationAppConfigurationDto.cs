@@ -4,6 +4,7 @@ using BRAVIREN.Shared.Dto;
 using System.ComponentModel.DataAnnotations;
 using BRAVIREN.CashReceipts.Dto.CustomAttributes;
 using BRAVIREN.CashReceipts.Resources;
+using BRAVIREN.CashReceipts.Dto.Cashiering;
 
 namespace BRAVIREN.CashReceipts.Dto.Integration {
 

@@ -21,7 +21,7 @@ namespace BRAVIREN.CashReceipts.Dto.VelnovioHub
                 Code = FeeCode,
                 RefNum = TransactionId,
                 TransactionFeeTypeId = "Y".Equals(ServiceFee, System.StringComparison.OrdinalIgnoreCase) ?
-                (int)TransactionFeeTypeEnum.ConvenienceFee : (int)TransactionFeeTypeEnum.ServiceFee
+                (int)TransactionFeeEnumType.Convenience : (int)TransactionFeeEnumType.Service
             };
         }
     }

@@ -33,7 +33,7 @@ namespace BRAVIREN.CashReceipts.Dto.VelnovioHub
                 {
                     // Only convenience fees are reversed. A payment with one convenience fee and
                     // one service fee yields two entries.
-                    foreach (var feeDataDto in thirdPartyPaymentTransactionDto.TransactionFee.FindAll(x => x.TransactionFeeTypeId == (int)TransactionFeeTypeEnum.ConvenienceFee))
+                    foreach (var feeDataDto in thirdPartyPaymentTransactionDto.TransactionFee.FindAll(x => x.TransactionFeeTypeId == (int)TransactionFeeEnumType.Convenience))
                     {
                         var reversalFee = new ReversalDetail();
                         reversalFee.TransactionId = feeDataDto.ReferenceNumber;
