@@ -2,12 +2,9 @@ using System.Data.SqlClient;
 using System.Net.Http;
 using System.Web.Http;
 using System.Xml.Serialization;
-using Elmah.Contrib.WebApi;
-using FusionServices.Models;
 using IBM.Data.DB2.iSeries;
 using NLog;
 using Newtonsoft.Json;
-using ImpromptuInterface;
 
 namespace FusionServices.Controllers
 {

@@ -3,8 +3,6 @@ using System.Net.Http;
 using System.Web.Http;
 using System.Xml.Serialization;
 using System.Xml;
-using Elmah.Contrib.WebApi;
-using FusionServices.Models;
 using NLog;
 using Newtonsoft.Json;
 

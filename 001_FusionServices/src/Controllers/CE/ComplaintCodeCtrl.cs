@@ -1,6 +1,5 @@
 using System;
 using System.Net.Http;
-using FusionServices.Common;
 using System.Collections.Generic;
 using FusionServices.Controllers.CE;
 using System.Xml.Serialization;

@@ -13,8 +13,6 @@ using System.Web.Http;
 using System.Xml;
 using System.Xml.Serialization;
 using FusionServices;
-using FusionServices.Filters;
-using Dto;
 
 
 namespace FusionServices.Controllers.CE
