@@ -6,14 +6,13 @@ using Xunit;
 
 namespace FusionServices.Tests
 {
-    // Needs the host stand-in (stubs/HostServices) answering SPS:PLUSService. The routes are the
-    // controllers' prefix followed by each action's own full template.
+    // Needs the host stand-in (stubs/HostServices) answering SPS:PLUSService.
     public class PlusTests
     {
         [Fact]
         public void CaseSearchComesBackFromThePlusService()
         {
-            HttpResponseMessage response = TestServer.Post("v2/PLUS/CE/v2/PLUS/CE/SearchCase", new Dictionary<string, string>
+            HttpResponseMessage response = TestServer.Post("v2/PLUS/CE/SearchCase", new Dictionary<string, string>
                 { { "case_no", "CE24-0042" }, { "owner", "JONES" }, { "house_num", "88" }, { "street", "OAK AVE" } });
 
             // The reply reaches the caller through the error template (ProcedureMetadata/PostPaymentError.xml).
@@ -25,7 +24,7 @@ namespace FusionServices.Tests
         [Fact]
         public void CrmProfileComesBackFromThePlusService()
         {
-            HttpResponseMessage response = TestServer.Post("v2/PLUS/CRM/v2/PLUS/CRM/Profile", new Dictionary<string, string> { { "dummy", "crm-check" } });
+            HttpResponseMessage response = TestServer.Post("v2/PLUS/CRM/Profile", new Dictionary<string, string> { { "dummy", "crm-check" } });
 
             Assert.Equal("crm-check", response.Content.ReadAsAsync<ProfileResponse>().Result.inc_nam);
         }

@@ -15,10 +15,8 @@ using System.Web.Http;
 namespace FusionServices.Controllers
 {
     /// <summary>
-    /// Routes combine this prefix with each action's route, and each action route already begins
-    /// with the same "v2/PLUS/CRM" text.
+    /// Each action route carries the whole "v2/PLUS/CRM" path, so the class has no route prefix.
     /// </summary>
-    [RoutePrefix("v2/PLUS/CRM")]
     public class PLUSCRMController : ApiController
     { 
         /// <summary>

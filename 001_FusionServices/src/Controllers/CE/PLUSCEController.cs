@@ -21,7 +21,6 @@ namespace FusionServices.Controllers.CE
 	/// Each action also carries its own full route, so the public path is taken from the action's
 	/// Route attribute as written.
 	/// </summary>
-	[RoutePrefix("v2/PLUS/CE")]
 	public class PLUSCEController : ApiController
 	{
 		NLog.LogLevel debugLevel = NLog.LogLevel.Trace;
