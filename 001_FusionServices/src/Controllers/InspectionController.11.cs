@@ -1,5 +1,4 @@
 using FusionServices.Controllers;
-using BRAVIREN.Shared.Models;
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -18,7 +17,7 @@ namespace FusionServices.Controllers
 		[Route("InspectorIDCodes")]
 		public Result GetInspectorIDCodes()
 		{
-			dynamic jobInfo = new BRAVIREN.Shared.Models.FusionService("HTAPII03", Request);
+			dynamic jobInfo = new FusionService("HTAPII03", Request);
 			FusionService.Authorize(Request, MethodBase.GetCurrentMethod());
 
 			jobInfo.AT_FileName = "BP945AP";
@@ -31,7 +30,7 @@ namespace FusionServices.Controllers
 		[Route("InspectionResultCodes")]
 		public Result GetInspectionResultCodes()
 		{
-			dynamic jobInfo = new BRAVIREN.Shared.Models.FusionService("HTAPII03", Request);
+			dynamic jobInfo = new FusionService("HTAPII03", Request);
 			FusionService.Authorize(Request, MethodBase.GetCurrentMethod());
 
 			jobInfo.AT_FileName = "BP978AP";
@@ -44,7 +43,7 @@ namespace FusionServices.Controllers
 		[Route("InspectionTypeCodes")]
 		public Result GetInspectionTypeCodes()
 		{
-			dynamic jobInfo = new BRAVIREN.Shared.Models.FusionService("HTAPIQRY", Request);
+			dynamic jobInfo = new FusionService("HTAPIQRY", Request);
 			FusionService.Authorize(Request, MethodBase.GetCurrentMethod());
 
 			jobInfo.INFILE = "BP940AP";
@@ -58,7 +57,7 @@ namespace FusionServices.Controllers
 		[Route("InspectionTypeInfo/{inspectionType}")]
 		public Result GetInspectionTypeInfo(String inspectionType)
 		{
-			dynamic jobInfo = new BRAVIREN.Shared.Models.FusionService("HTAPIQRY", Request);
+			dynamic jobInfo = new FusionService("HTAPIQRY", Request);
 			FusionService.Authorize(Request, MethodBase.GetCurrentMethod());
 
 			var lst = new List<String>();

@@ -1,5 +1,4 @@
 using FusionServices;
-using FusionServices.Dto;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,11 +8,9 @@ using NLog;
 
 namespace FusionServices.Controllers
 {
-    using BRAVIREN.Shared.Dto;
 
     public partial class InspectionController : ApiController
     {
-        private static readonly Logger classLogger = LogManager.GetCurrentClassLogger();
 
         [HttpGet]
         [Route("InspectionTypeFees/{applicationYear}/{applicationNumber}/{startNumber}/{startSequence}/{permitType}/{permitSequence}/{inspectionType}")]

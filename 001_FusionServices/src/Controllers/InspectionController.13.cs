@@ -5,12 +5,6 @@ using System.Web;
 using NLog;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Utils;
-using ProcessObject;
-using ProcessInterface;
-using TSPP;
-using PsrInterfaces;
-using ProcessDictCollect;
 
 
 namespace FusionServices.Controllers

@@ -12,10 +12,8 @@ namespace FusionServices.Controllers
     using System.Net;
     using status = System.Net.HttpStatusCode;
 
-    [RoutePrefix("v{id:int}/Naviline/Inspection")]
-    public class InspectionController : ApiController
+    public partial class InspectionController : ApiController
     {
-        private static readonly Logger classLogger = LogManager.GetCurrentClassLogger();
 
 
         /// <summary>

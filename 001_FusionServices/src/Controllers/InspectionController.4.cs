@@ -9,10 +9,8 @@ using NLog;
 
 namespace FusionServices.Controllers
 {
-    [RoutePrefix("v{id:int}/Naviline/Inspection")]
-    public class InspectionController : ApiController
+    public partial class InspectionController : ApiController
     {
-        private static readonly Logger classLogger = LogManager.GetCurrentClassLogger();                                                                               // This will get the current class name for the logger
         
         [HttpPost] // Cancel Inspection
         [Route("Cancel")]

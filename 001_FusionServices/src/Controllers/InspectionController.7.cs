@@ -1,4 +1,3 @@
-using FusionServices.Dto;
 using NLog;
 using System;
 using System.Collections.Generic;
@@ -10,10 +9,8 @@ using System.Web.Http;
 
 namespace FusionServices.Controllers
 {
-    [RoutePrefix("v{id:int}/Naviline/Inspection")]
-    public class InspectionController : ApiController
+    public partial class InspectionController : ApiController
     {
-        private static readonly Logger classLogger = LogManager.GetCurrentClassLogger();
 
         [HttpPost]
         [Route("ScheduleInspection")]

@@ -1,4 +1,3 @@
-using FusionServices.Models;
 using System;
 using System.Net.Http;
 using System.Web;
@@ -9,10 +8,8 @@ namespace FusionServices.Controllers
     /// <summary>
     /// The version segment must be an integer for the route to match. Neither action reads it.
     /// </summary>
-    [RoutePrefix("v{id:int}/Naviline/Inspection")]
-    public class InspectionController : ApiController
+    public partial class InspectionController : ApiController
     {
-        private static readonly NLog.Logger classLogger = NLog.LogManager.GetCurrentClassLogger();
 
         /// <summary>
         /// Request for Inspections data for GS2

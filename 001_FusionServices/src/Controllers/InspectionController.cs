@@ -11,7 +11,7 @@ using System.Web.Http;
 namespace FusionServices.Controllers
 {
     [RoutePrefix("v{id:int}/Naviline/Inspection")]
-    public class InspectionController : ApiController
+    public partial class InspectionController : ApiController
     {
         private static readonly NLog.Logger classLogger = LogManager.GetCurrentClassLogger();
 

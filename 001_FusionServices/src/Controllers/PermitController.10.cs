@@ -1,4 +1,3 @@
-using FusionServices.Models;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using System;

@@ -1,4 +1,3 @@
-using CommonTypes;
 using NLog;
 using System;
 using System.Collections.Generic;

@@ -9,8 +9,7 @@ using System.Web.Http.ModelBinding;
 
 namespace FusionServices.Controllers
 {
-    [RoutePrefix("v{id:int}/Naviline/Permit")]
-    public class PermitController : ApiController
+    public partial class PermitController : ApiController
     {
         [HttpPost, Route("Application/GeneralInfo")]
         public Result PostGeneralInfo([FromBody]System.Net.Http.Formatting.FormDataCollection formData)

@@ -9,8 +9,7 @@ using FusionServices;
 
 namespace FusionServices.Controllers
 {
-    [RoutePrefix("v{id:int}/Naviline/Permit")]
-    public class PermitController : ApiController
+    public partial class PermitController : ApiController
     {
         [HttpPost]
         [Route("Application/Comments")]

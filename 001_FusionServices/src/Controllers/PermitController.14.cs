@@ -4,15 +4,12 @@ using System.Collections.Generic;
 using System.Web;
 using System.Diagnostics.CodeAnalysis;
 
-using BRAVIREN.Shared.Dto;
-using PA.Services.Naviline;
 using System.Net.Http.Formatting;
 using static FusionServices.Helpers;
 
 namespace FusionServices.Controllers
 {
-    [RoutePrefix("v{id:int}/Naviline/Permit")]
-    public class PermitController : ApiController
+    public partial class PermitController : ApiController
     {
         //For Permitting
         ///v1/Naviline/Permit/Application/Names
@@ -55,14 +52,14 @@ namespace FusionServices.Controllers
             {
                 // Padding happens only after the value is validated, so the back office always
                 // gets exactly 9 digits. For example, "123" becomes "000000123".
-                sessionNumber = FillLeft(sessionNumber, '0', 9);
+                sessionNumber = Helpers.FillLeft(sessionNumber, '0', 9);
             }
 
 
             string name = formData.Get("name") ?? "";
             name = HttpUtility.UrlDecode(name);
             // An over-long name is shortened without error, unlike the length-checked fields.
-            name = Truncate(name, 30);
+            name = Helpers.Truncate(name, 30);
             string nameTypeCode = formData.Get("nameTypeCode") ?? "";
             nameTypeCode = HttpUtility.UrlDecode(nameTypeCode);
             if (!string.IsNullOrWhiteSpace(nameTypeCode) && nameTypeCode.Length > 2)
@@ -76,13 +73,13 @@ namespace FusionServices.Controllers
 
             string addr1 = formData.Get("addr1");
             addr1 = HttpUtility.UrlDecode(addr1);
-            addr1 = Truncate(addr1, 30);
+            addr1 = Helpers.Truncate(addr1, 30);
             string addr2 = formData.Get("addr2") ?? "";
             addr2 = HttpUtility.UrlDecode(addr2);
-            addr2 = Truncate(addr2, 30);
+            addr2 = Helpers.Truncate(addr2, 30);
             string addr3 = formData.Get("addr3") ?? "";
             addr3 = HttpUtility.UrlDecode(addr3);
-            addr3 = Truncate(addr3, 30);
+            addr3 = Helpers.Truncate(addr3, 30);
 
             string zipCode = formData.Get("zipCode") ?? "";
             zipCode = HttpUtility.UrlDecode(zipCode);
@@ -108,7 +105,7 @@ namespace FusionServices.Controllers
                 }
                 else
                 {
-                    licYear = FillLeft(licYear, '0', 2);
+                    licYear = Helpers.FillLeft(licYear, '0', 2);
                 }
             }
 
@@ -124,7 +121,7 @@ namespace FusionServices.Controllers
                 }
                 else
                 {
-                    licNumber = FillLeft(licNumber, '0', 8);
+                    licNumber = Helpers.FillLeft(licNumber, '0', 8);
                 }
             }
 
@@ -139,7 +136,7 @@ namespace FusionServices.Controllers
                 }
                 else
                 {
-                    contractorNumber = FillLeft(contractorNumber, '0', 7);
+                    contractorNumber = Helpers.FillLeft(contractorNumber, '0', 7);
                 }
             }
 
@@ -155,7 +152,7 @@ namespace FusionServices.Controllers
                     // already collected in the list are dropped and never reported.
                     return FusionService.ErrorResult("8888", "" + nameof(areaCode) + " must be numeric");
                 }
-                areaCode = Truncate(areaCode, 3);
+                areaCode = Helpers.Truncate(areaCode, 3);
             }
             string phone = formData.Get("phone") ?? "";
             phone = HttpUtility.UrlDecode(phone);
@@ -176,7 +173,7 @@ namespace FusionServices.Controllers
                 }
                 // Phones of any length other than 10 are not split. They are only cut to 7
                 // characters, so an 11-digit value leaves areaCode unchanged.
-                phone = Truncate(phone, 7);
+                phone = Helpers.Truncate(phone, 7);
             }
 
             string areaCode2 = formData.Get("areaCode2") ?? "";
@@ -189,7 +186,7 @@ namespace FusionServices.Controllers
                 }
                 // The separate area code is cut to 3 characters. A 10-digit phone2 below still
                 // overrides it.
-                areaCode2 = Truncate(areaCode2, 3);
+                areaCode2 = Helpers.Truncate(areaCode2, 3);
             }
             string phone2 = formData.Get("phone2") ?? "";
             phone2 = HttpUtility.UrlDecode(phone2);
@@ -204,7 +201,7 @@ namespace FusionServices.Controllers
                     areaCode2 = phone2.Substring(0, 3);
                     phone2 = phone2.Substring(3, 7);
                 }
-                phone2 = Truncate(phone2, 7);
+                phone2 = Helpers.Truncate(phone2, 7);
             }
 
             string areaCode3 = formData.Get("areaCode3") ?? "";
@@ -215,7 +212,7 @@ namespace FusionServices.Controllers
                 {
                     return FusionService.ErrorResult("8888", "" + nameof(areaCode3) + " must be numeric");
                 }
-                areaCode3 = Truncate(areaCode3, 3);
+                areaCode3 = Helpers.Truncate(areaCode3, 3);
             }
             string phone3 = formData.Get("phone3") ?? "";
             phone3 = HttpUtility.UrlDecode(phone3);
@@ -230,7 +227,7 @@ namespace FusionServices.Controllers
                     areaCode3 = phone3.Substring(0, 3);
                     phone3 = phone3.Substring(3, 7);
                 }
-                phone3 = Truncate(phone3, 7);
+                phone3 = Helpers.Truncate(phone3, 7);
             }
 
             string areaCode4 = formData.Get("areaCode4") ?? "";
@@ -241,7 +238,7 @@ namespace FusionServices.Controllers
                 {
                     return FusionService.ErrorResult("8888", "" + nameof(areaCode4) + " must be numeric");
                 }
-                areaCode4 = Truncate(areaCode4, 3);
+                areaCode4 = Helpers.Truncate(areaCode4, 3);
             }
             string phone4 = formData.Get("phone4") ?? "";
             phone4 = HttpUtility.UrlDecode(phone4);
@@ -256,7 +253,7 @@ namespace FusionServices.Controllers
                     areaCode4 = phone4.Substring(0, 3);
                     phone4 = phone4.Substring(3, 7);
                 }
-                phone4 = Truncate(phone4, 7);
+                phone4 = Helpers.Truncate(phone4, 7);
             }
 
             string email = formData.Get("email") ?? "";
@@ -265,7 +262,7 @@ namespace FusionServices.Controllers
             {
                 // A long e-mail is shortened to 50 characters rather than rejected. Its format is
                 // not checked.
-                email = Truncate(email, 50);
+                email = Helpers.Truncate(email, 50);
             }
 
             // "N" is used only when the field is absent. A blank value passes, because only

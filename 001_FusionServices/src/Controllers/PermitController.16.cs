@@ -5,13 +5,9 @@ using System.Net.Http;
 using System.Net.Http.Formatting;
 using System.Web;
 using System.Web.Http;
-using FusionServices.Helpers;
-using FusionServices.Models;
-using FusionServices.Services;
 
 namespace FusionServices.Controllers {
-    [RoutePrefix("v{id:int}/Naviline/Permit")]
-    public class PermitController : ApiController {
+    public partial class PermitController : ApiController {
 
         [HttpPost]
         [Route("Application/StructureData")]
@@ -47,7 +43,7 @@ namespace FusionServices.Controllers {
             else {
                 // Padding happens only after the value passes validation, so "123" reaches the
                 // back end as "000000123".
-                sessionNumber = Helpers.Helpers.FillLeft(sessionNumber, '0', 9);
+                sessionNumber = Helpers.FillLeft(sessionNumber, '0', 9);
             }
 
             string description = formData.Get("description") ?? "";
@@ -57,7 +53,7 @@ namespace FusionServices.Controllers {
             }
             else {
                 // Descriptions longer than 40 characters are silently cut instead of rejected.
-                description = Helpers.Helpers.Truncate(description, 40);
+                description = Helpers.Truncate(description, 40);
             }
 
             string powerOnDate = formData.Get("powerOnDate") ?? "";
@@ -95,7 +91,7 @@ namespace FusionServices.Controllers {
                 // Runs even when the value failed validation; harmless only because any error
                 // returns before the value is used. Valid input is padded to nine digits, e.g.
                 // "42" becomes "000000042".
-                codeNumber = Helpers.Helpers.FillZero(codeNumber, 9);
+                codeNumber = Helpers.FillZero(codeNumber, 9);
             }
 
             // All field errors are gathered first so the caller sees every problem in one
@@ -176,7 +172,7 @@ namespace FusionServices.Controllers {
                 }
                 // Pads a one-digit year to two, e.g. "7" becomes "07". This also runs on values
                 // that failed the numeric check, but those requests are rejected below.
-                appYear = Helpers.Helpers.FillZero(appYear, 2);
+                appYear = Helpers.FillZero(appYear, 2);
             }
 
             string appNbr = applicationNumber;
@@ -188,7 +184,7 @@ namespace FusionServices.Controllers {
                 if (!Global.IsNumeric(appNbr) || appNbr.Length > 8) {
                     errors.Add("applicationNumber is invalid.  Must be numeric.  Max length is 8 digits.");
                 }
-                appNbr = Helpers.Helpers.FillZero(appNbr, 8);
+                appNbr = Helpers.FillZero(appNbr, 8);
             }
 
             string start = startNumber;

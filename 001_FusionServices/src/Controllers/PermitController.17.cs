@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Web.Http;
 using System.Web.Http.Description;
 using System.Transactions;
-using Elmah.Contrib.WebApi;
 using System.Web;
 using NLog;
 using FusionServices;
@@ -18,8 +17,7 @@ namespace FusionServices.Controllers
     /// This controller is for Permit services
     /// </summary>
     /// 
-    [RoutePrefix("v{id:int}/Naviline/Permit")]
-    public class PermitController : ApiController
+    public partial class PermitController : ApiController
     {
         private static readonly Logger classLogger = LogManager.GetCurrentClassLogger();
 

@@ -8,7 +8,6 @@ namespace FusionServices.Controllers
 {
     public partial class PermitController : ApiController
     {
-        static private readonly NLog.Logger classLogger = NLog.LogManager.GetCurrentClassLogger();
 
         [HttpGet]
         [Route("Application/ApplFeesComments/{applicationYear}/{permitNumber}/{permitTypeCode}")]

@@ -3,17 +3,13 @@ using System.Net.Http;
 using System.Web;
 using System.Web.Http;
 using NLog;
-using ImpromptuInterface;
 using System.Linq.Expressions;
-using Elmah;
 using System.Reflection;
 
 namespace FusionServices.Controllers
 {
-    [RoutePrefix("v{id:int}/Naviline/Permit")]
-    public class PermitController : ApiController
+    public partial class PermitController : ApiController
     {
-        static readonly Logger classLogger = LogManager.GetCurrentClassLogger();
 
         /// <summary>
         /// Searches permit applications by street address.

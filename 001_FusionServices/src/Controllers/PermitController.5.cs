@@ -7,10 +7,8 @@ using static FusionServices.Global;
 
 namespace FusionServices.Controllers
 {
-    [RoutePrefix("v{id:int}/Naviline/Permit")]
-    public class PermitController : ApiController
+    public partial class PermitController : ApiController
     {
-        private static readonly NLog.Logger classLogger;
 
         // ---------------------------------------------------------------
         [HttpPost, Route("Application/Search/ByName")]

@@ -1,13 +1,4 @@
-using FusionServices.Account;
-using FusionServices.Dto.Car;
-using FusionServices.Dto.Journal;
-using FusionServices.Dto.Permit;
-using FusionServices.GlobalConstants;
-using FusionServices.Util;
 using NLog;
-using BRAVIREN.CashReceipts.Dto.CashReceipts;
-using BRAVIREN.CashReceipts.Dto.Common;
-using BRAVIREN.CashReceipts.Dto.Permits;
 using System;
 using System.Collections.Generic;
 using System.Linq;

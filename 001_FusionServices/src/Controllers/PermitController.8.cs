@@ -7,9 +7,6 @@ using System.Net.Http.Formatting;
 using NLog;
 using System.Web.UI.WebControls;
 using System.Reflection;
-using PaymentApi.Models;
-using PaymentApi.Workers;
-using PaymentApi.Services;
 using System.Linq;
 
 namespace FusionServices.Controllers

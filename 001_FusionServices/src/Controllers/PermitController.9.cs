@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Http;
-using BRAVIREN.CashReceipts.Dto;
 using System.Reflection;
 using System.Web;
 using NLog;

@@ -10,10 +10,8 @@ namespace FusionServices.Controllers
     /// <summary>
     /// This application retrieves Planning and Engineering documents.
     /// </summary>
-    [RoutePrefix("v{id:int}/Naviline/PlanningEngineering")]
-    public class PlanningEngineeringController : ApiController
+    public partial class PlanningEngineeringController : ApiController
     {
-        private static readonly NLog.Logger  classLogger = Global.classLogger;
 
         [HttpGet]
         [Route("ProjectDocuments/{projectNumber}/{projectYear}/{order}/{rows}/{pageNumber}")]

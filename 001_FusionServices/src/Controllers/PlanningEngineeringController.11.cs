@@ -5,21 +5,17 @@ using System.Web.Http;
 using System.Linq;
 using System.Reflection;
 using NLog;
-using PersonifyAPI;
-using BRAVIREN.Shared;
 using Newtonsoft.Json;
 using System.Data.Common;
 using IBM.Data.DB2.iSeries;
 using System.Net.Http.Formatting;
 using System.Web;
 using Newtonsoft.Json.Serialization;
-using BRAVIREN.Shared.Dto;
 
 namespace FusionServices.Controllers
 {
 	public partial class PlanningEngineeringController : ApiController
 	{
-		private static readonly Logger classLogger = LogManager.GetCurrentClassLogger();
 
 		[HttpPost]
 		[Route("SearchAmountDue")]

@@ -3,13 +3,9 @@ using System.Net.Http;
 using System.Web.Http;
 using System.Web.WebSockets;
 using System.Xml.Serialization;
-using Elmah.Contrib.WebApi;
-using FusionServices.Models;
 using IBM.Data.DB2.iSeries;
 using NLog;
 using Newtonsoft.Json;
-using BRAVIREN.CashReceipts.Dto;
-using BRAVIREN.Shared.Dto;
 
 
 namespace FusionServices.Controllers

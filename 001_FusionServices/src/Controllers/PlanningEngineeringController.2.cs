@@ -1,4 +1,3 @@
-using FusionServices.Models;
 using Newtonsoft.Json;
 using NLog;
 using System;
@@ -13,7 +12,6 @@ using System.Reflection;
 
 namespace FusionServices.Controllers
 {
-    [RoutePrefix("v{id:int}/Naviline/PlanningEngineering")]
     public partial class PlanningEngineeringController : ApiController
     {
         #region Search Address

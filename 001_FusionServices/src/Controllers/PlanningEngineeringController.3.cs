@@ -11,8 +11,7 @@ namespace FusionServices.Controllers
     /// <summary>
     /// PlanningEngineering API Controller
     /// </summary>
-    [RoutePrefix("v{id:int}/Naviline/PlanningEngineering")]
-    public class PlanningEngineeringController : ApiController
+    public partial class PlanningEngineeringController : ApiController
     {
 
         #region MEMBERS
@@ -20,7 +19,6 @@ namespace FusionServices.Controllers
         /// <summary>
         /// NLog enabled log object.
         /// </summary>
-        private readonly static Logger classLogger = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType.Name); //Need for nLog
         #endregion
 
         #region METHODS

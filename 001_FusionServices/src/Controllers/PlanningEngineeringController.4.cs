@@ -1,6 +1,4 @@
-using ImpromptuInterface;
 using NLog;
-using BRAVIREN.Shared.Dto;
 using System;
 using System.Collections.Generic;
 using System.Dynamic;
@@ -14,8 +12,7 @@ using System.Web.Http;
 
 namespace FusionServices.Controllers
 {
-    [RoutePrefix("v{id:int}/Naviline/PlanningEngineering")]
-    public class PlanningEngineeringController : ApiController
+    public partial class PlanningEngineeringController : ApiController
     {
         private static readonly NLog.Logger classLogger = NLog.LogManager.GetCurrentClassLogger();
 

@@ -1,15 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Http;
-using Global = FusionServices.ControllersV0.Global;
-using Helpers = FusionServices.ControllersV0.Helpers;
 
 namespace FusionServices.Controllers
 {
-    [RoutePrefix("v{id:int}/Naviline/PlanningEngineering")]
-    public class PlanningEngineeringController : ApiController
+    public partial class PlanningEngineeringController : ApiController
     {
-        private static readonly NLog.Logger classLogger = NLog.LogManager.GetCurrentClassLogger();
 
         /// <summary>
         /// Main function, we post to this thing

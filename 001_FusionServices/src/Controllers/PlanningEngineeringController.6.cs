@@ -1,4 +1,3 @@
-using OpenAPI.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;

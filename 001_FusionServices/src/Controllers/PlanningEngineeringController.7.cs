@@ -1,4 +1,3 @@
-using FusionServices.Controllers.PlanningEngineering;
 using NLog;
 using System;
 using System.Collections.Generic;

@@ -6,12 +6,10 @@ using System.Web.Http;
 
 namespace FusionServices.Controllers
 {
-    [RoutePrefix("v{id:int}/Naviline/PlanningEngineering")]
-    public class PlanningEngineeringController : ApiController
+    public partial class PlanningEngineeringController : ApiController
     {
         #region "Member Variables"
 
-        private static readonly Logger classLogger = LogManager.GetCurrentClassLogger();
 
         #endregion //**********************  End Member Variables  **********************
 

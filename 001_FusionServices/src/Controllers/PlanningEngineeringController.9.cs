@@ -1,6 +1,4 @@
 using CS_threescale;
-using Elmah.Contrib.WebApi;
-using ImpromptuInterface;
 using Newtonsoft.Json;
 using NLog;
 using System;

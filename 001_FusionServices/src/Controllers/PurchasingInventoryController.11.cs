@@ -8,12 +8,10 @@ using System.Web.Http;
 
 namespace FusionServices.Controllers
 {
-    [RoutePrefix("v{id:int}/Naviline/ProductInventory")]
-    public class PurchasingInventoryController : ApiController
+    public partial class PurchasingInventoryController : ApiController
     {
         #region Private Properties
 
-        static readonly Logger classLogger = LogManager.GetCurrentClassLogger();
 
         #endregion Private Properties
 

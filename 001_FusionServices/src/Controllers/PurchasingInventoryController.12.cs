@@ -12,10 +12,8 @@ using IBM.Data.DB2.iSeries;
 
 namespace FusionServices.Controllers
 {
-	[RoutePrefix("v{id:int}/Naviline/ProductInventory")]
-	public class PurchasingInventoryController : ApiController
+	public partial class PurchasingInventoryController : ApiController
 	{
-		private static readonly Logger classLogger = LogManager.GetCurrentClassLogger();
 
 		#region PostUpdateReqHeader2
 

@@ -11,7 +11,6 @@ using System.Web.Http.ModelBinding;
 using System.Net.Http.Headers;
 
 
-using Elmah;
 using NLog;
 
 namespace FusionServices.Controllers

@@ -12,7 +12,6 @@ namespace FusionServices.Controllers
     // Purpose:   API controller of Naviline
     // Scope:     Fusion Commercial Functionality
 
-    [RoutePrefix("v{id:int}/Naviline/ProductInventory")]
     public partial class PurchasingInventoryController : ApiController
     {
         [HttpPost, Route("CreateReqLineItem2")]

@@ -24,7 +24,6 @@ using NLog.Targets;
 
 namespace FusionServices.Controllers
 {
-    [RoutePrefix("v{id:int}/Naviline/ProductInventory")]
     public partial class PurchasingInventoryController : ApiController
     {
         [HttpPost]

@@ -4,14 +4,11 @@ using System.Net.Http;
 using System.Web.Http;
 using System.Security.Claims;
 
-using UtilityServices.HTTP;
 using System.Web.Http.Description;
 
-using FusionServices.App_Code.Controllers;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using System.Web.Http.Controllers;
-using VoucherApploader.clib;
 using NLog;
 using System.Net.Http.Formatting;
 
@@ -22,10 +19,8 @@ using System.Web;
 
 namespace FusionServices.Controllers
 {
-    [RoutePrefix("v{id:int}/Naviline/ProductInventory")]
-    public class PurchasingInventoryController : ApiController
+    public partial class PurchasingInventoryController : ApiController
     {
-        private static readonly NLog.Logger classLogger = LogManager.GetCurrentClassLogger();
 
 
         [HttpPost]

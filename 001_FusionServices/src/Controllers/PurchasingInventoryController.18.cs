@@ -7,7 +7,6 @@ using System.Web.Http;
 using System.Web.Http.Results;
 using IBM.Data.DB2.iSeries;
 using NLog;
-using Elmah.Contrib.WebApi;
 
 
 namespace FusionServices.Controllers

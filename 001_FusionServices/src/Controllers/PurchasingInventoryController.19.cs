@@ -1,21 +1,17 @@
 using System.Collections.Generic;
 using System.Reflection;
 using System.Xml.XPath;
-using Elmah.Contrib.WebApi;
 using IBM.Data.DB2.iSeries;
 using NLog;
-using FusionServices.Security;
 using System.Linq;
 using System.Net.Http;
 using System.Net.Http.Formatting;
 using System.Web;
 using System.Web.Http;
 using System.Web.Http.Description;
-using FusionServices.ModGen;
 
 namespace FusionServices.Controllers
 {
-    [RoutePrefix("v{id:int}/Naviline/ProductInventory")]
     public partial class PurchasingInventoryController : ApiController
     {
 

@@ -9,7 +9,6 @@ using System.Web;
 
 namespace FusionServices.Controllers
 {
-    [RoutePrefix("v{id:int}/Naviline/ProductInventory")]
     public partial class PurchasingInventoryController : ApiController
     {
         [System.Web.Http.HttpPost]

@@ -1,5 +1,4 @@
 using FusionServices;
-using FusionServices.Models;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;

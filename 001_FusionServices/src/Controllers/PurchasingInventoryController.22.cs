@@ -3,21 +3,15 @@ using System.Linq;
 using System.Net.Http;
 using System.Web.Http;
 
-using System.Linq.Dynamic;
 using System.Net.Http.Headers;
-using FusionServices.App_Start;
-using FusionServices.Utilities;
-using BRAVIREN.Shared.Dto;
 
 using Newtonsoft.Json;
 using System.Runtime.Serialization.Json;
 using System.Web;
 using System.Reflection;
 
-using SalesCollectionsService;
 using System.ServiceModel;
 using System.Xml;
-using FusionServices.Models;
 namespace FusionServices.Controllers
 {
     public partial class PurchasingInventoryController : ApiController

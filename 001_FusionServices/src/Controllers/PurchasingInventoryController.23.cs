@@ -9,13 +9,10 @@ using System.ServiceModel;
 using System.Reflection;
 using System.Web.Http.WebHost;
 using Newtonsoft.Json;
-using Elmah.Contrib.WebApi;
 
 namespace FusionServices.Controllers {
-    [RoutePrefix("v{id:int}/Naviline/ProductInventory")]
-    public class PurchasingInventoryController : ApiController {
+    public partial class PurchasingInventoryController : ApiController {
 
-        private static readonly NLog.Logger classLogger = NLog.LogManager.GetCurrentClassLogger();
 
         [HttpPost]
         [Route("UpdatePOHdr2")]

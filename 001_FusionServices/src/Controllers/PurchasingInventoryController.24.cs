@@ -14,14 +14,8 @@ using System.Web.Http;
 using NLog;
 using NLog.Config;
 using NLog.Targets;
-using BRAVIREN.CashReceipts.Dto;
-using BRAVIREN.CashReceipts.Dto.Globals;
-using BRAVIREN.CashReceipts.Dto.Models;
 
 using FusionServices;
-using FusionServices.Classes;
-using FwVBAHostObject = FusionServices.FwVBAHostObject;
-using FwConfig = FusionServices.FwConfig;
 
 namespace FusionServices.Controllers
 {

@@ -8,7 +8,6 @@ using System.Net.Http.Formatting;
 
 namespace FusionServices.Controllers
 {
-	[RoutePrefix("v{id:int}/Naviline/ProductInventory")]
 	public partial class PurchasingInventoryController : ApiController
 	{
 		/// <summary>

@@ -12,10 +12,8 @@ using Newtonsoft.Json;
 
 namespace FusionServices.Controllers
 {
-    [RoutePrefix("v{id:int}/Naviline/ProductInventory")]
-    public class PurchasingInventoryController : ApiController
+    public partial class PurchasingInventoryController : ApiController
     {
-        private static readonly Logger classLogger = LogManager.GetCurrentClassLogger();
 
         [HttpPost, Route("CreatePOLineItem")]
         public Result PostCreatePOLineItem(FormDataCollection formData)

@@ -11,7 +11,6 @@ using Newtonsoft.Json;
 using NLog;
 using System.ServiceModel.Channels;
 using System.Data.OleDb;
-using FusionServices.GaService;
 using IBM.Data.DB2.iSeries;
 using System.Web.UI;
 using Newtonsoft.Json.Linq;
@@ -21,7 +20,6 @@ namespace FusionServices.Controllers
     /// <summary>
     /// Methods for pruchasing inventory module.
     /// </summary>
-    [RoutePrefix("v{id:int}/Naviline/ProductInventory")]
     public partial class PurchasingInventoryController : ApiController
     {
         [HttpPost]

@@ -10,7 +10,6 @@ using System.Web.Http.Description;
 using System.Web.Http.Results;
 using System.Collections.Generic;
 using System.Linq;
-using ImpromptuInterface;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Reflection;

@@ -5,7 +5,6 @@ using System.Net.Http.Formatting;
 using System.Reflection;
 using System.Web;
 using System.Web.Http;
-using FusionLib;
 
 namespace FusionServices.Controllers
 {

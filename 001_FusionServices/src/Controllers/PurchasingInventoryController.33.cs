@@ -1,4 +1,3 @@
-using Elmah.Contrib.WebApi;
 using NLog;
 using System.Collections.Generic;
 using System.Net.Http.Formatting;
@@ -11,7 +10,6 @@ namespace FusionServices.Controllers
 {
     public partial class PurchasingInventoryController : ApiController
     {
-        private static readonly Logger classLogger = LogManager.GetCurrentClassLogger();
 
         [HttpPost]
         [Route("RetrieveItemIssuesInformation")]

@@ -1,4 +1,3 @@
-using FusionServices.Models;
 using IBM.Data.DB2.iSeries;
 using Newtonsoft.Json;
 using NLog;
@@ -7,7 +6,6 @@ using System.Web.Http;
 
 namespace FusionServices.Controllers
 {
-    [RoutePrefix("v{id:int}/Naviline/ProductInventory")]
     public partial class PurchasingInventoryController : ApiController
     {
     }

@@ -1,9 +1,7 @@
 using System.Net.Http;
 using System.Web.Http;
-using Elmah.Contrib.WebApi;
 using System.Reflection;
 using NLog;
-using BRAVIREN.Shared.Dto;
 using Newtonsoft.Json.Converters;
 using Newtonsoft.Json;
 using System.Linq;
@@ -14,8 +12,7 @@ namespace FusionServices.Controllers
     /// Every route carries a numeric version segment, for example
     /// v1/Naviline/ProductInventory/GetUnitsOfMeasure.
     /// </summary>
-    [RoutePrefix("v{id:int}/Naviline/ProductInventory")]
-    public class PurchasingInventoryController : ApiController
+    public partial class PurchasingInventoryController : ApiController
     {
         /// <summary>
         /// One logger is shared by every endpoint here, so log entries are tagged with this class

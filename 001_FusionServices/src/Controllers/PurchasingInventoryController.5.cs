@@ -6,11 +6,7 @@ using System.Web.Http;
 using System.Web.Http.Results;
 using System.Reflection;
 using System.Net.Http.Formatting;
-using FusionServices.Providers.v1.CashReceipt;
-using FusionServices.Providers.v1.Home;
 using NLog;
-using FusionServices.Providers.v1.ProgramAndCode;
-using FusionServices.Providers.v1.PurchasingInventory;
 
 namespace FusionServices.Controllers
 {

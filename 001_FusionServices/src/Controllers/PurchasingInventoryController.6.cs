@@ -1,4 +1,3 @@
-using BRAVIREN.Shared;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,11 +16,9 @@ using System.Security.Cryptography.X509Certificates;
 
 namespace FusionServices.Controllers
 {
-    [RoutePrefix("v{id:int}/Naviline/ProductInventory")]
-    public class PurchasingInventoryController : ApiController
+    public partial class PurchasingInventoryController : ApiController
     {
         //command log
-        private static readonly Logger classLogger = LogManager.GetCurrentClassLogger();
 
         [HttpPost]
         [Route("SubComm")]

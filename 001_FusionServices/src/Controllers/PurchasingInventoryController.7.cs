@@ -1,5 +1,3 @@
-using FusionServices.Utilities;
-using FusionServices.Utilities.MapTypes;
 using System;
 using System.Collections.Generic;
 using System.Net.Http.Formatting;

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Web;
 using System.Web.Http;
 using System.Net.Http.Formatting;
-using FusionServices.Models;
 using NLog;
 using System.Reflection;
 namespace FusionServices.Controllers

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Web;
 using System.Web.Http;
 using NLog;
-using ImpromptuInterface;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 
