@@ -65,9 +65,7 @@ namespace FusionServices.Controllers
             {
                 if (poLineNumber.Length > 3)
                     errors.Add("poLineNumber is invalid.  Must be 3 chars or less.");
-                // This call's return value is discarded, so poLineNumber is sent unpadded, unlike
-                // poNumber, itemQuantity and itemCost.
-                Helpers.FillZero(poLineNumber, 3);
+                poLineNumber = Helpers.FillZero(poLineNumber, 3);
             }
 
             string buildingCode = formData.Get("buildingCode");
