@@ -11,7 +11,6 @@ using Newtonsoft.Json;
 using NLog;
 using System.ServiceModel.Channels;
 using System.Data.OleDb;
-using FusionServices.GaService;
 using IBM.Data.DB2.iSeries;
 using System.Web.UI;
 using Newtonsoft.Json.Linq;
@@ -21,7 +20,6 @@ namespace FusionServices.Controllers
     /// <summary>
     /// Methods for pruchasing inventory module.
     /// </summary>
-    [RoutePrefix("v{id:int}/Naviline/ProductInventory")]
     public partial class PurchasingInventoryController : ApiController
     {
         [HttpPost]
@@ -67,9 +65,7 @@ namespace FusionServices.Controllers
             {
                 if (poLineNumber.Length > 3)
                     errors.Add("poLineNumber is invalid.  Must be 3 chars or less.");
-                // This call's return value is discarded, so poLineNumber is sent unpadded, unlike
-                // poNumber, itemQuantity and itemCost.
-                Helpers.FillZero(poLineNumber, 3);
+                poLineNumber = Helpers.FillZero(poLineNumber, 3);
             }
 
             string buildingCode = formData.Get("buildingCode");
