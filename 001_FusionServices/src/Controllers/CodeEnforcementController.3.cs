@@ -4,7 +4,6 @@ using System.Net.Http;
 using System.Web.Http;
 using System.Web.Http.Results;
 using System.ComponentModel.DataAnnotations;
-using ImpromptuInterface;
 using System.Reflection;
 using System.Web;
 using Newtonsoft.Json;

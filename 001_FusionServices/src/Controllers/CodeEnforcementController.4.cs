@@ -8,7 +8,6 @@ using System.Reflection;
 using System.Web;
 using System.Web.Http;
 using System.Web.Http.Description;
-using FusionServices.Controllers.Supporting;
 
 #endregion
 

@@ -13,13 +13,8 @@ using NLog;
 /// </summary>
 namespace FusionServices.Controllers
 {
-    [RoutePrefix("v{id:int}/Naviline/CodeEnforcement")]
-    public class CodeEnforcementController : ApiController
+    public partial class CodeEnforcementController : ApiController
     {
-        /// <summary>
-        /// Instantiate a class-level logger
-        /// </summary>
-        static readonly Logger classLogger = LogManager.GetCurrentClassLogger();
 
         /// <summary>
         /// get a crosswalk for a given location id

@@ -1,23 +1,11 @@
 using System.Collections.Generic;
 using System.Web;
 using System.Web.Http;
-using PropertyAppraiser.DataService.Entities;
-using PropertyAppraiser.DataService.Services;
-using PropertyAppraiser.Services.Helpers;
-using PropertyAppraiser.Services.Services;
-using PropertyAppraiser.Services.ViewModels;
 using NLog;
 using NLog.Time;
 using System.Net.Http;
 using System.Net.Http.Formatting;
 using System.Net.Http.Headers;
-using FusionServices.App_Start;
-using BRAVIREN.Shared;
-using BRAVIREN.CashReceipts.BusinessEntities;
-using BRAVIREN.CashReceipts.BusinessEntities.Payment;
-using BRAVIREN.CashReceipts.Dto.CashReceipt;
-using PropertyAppraiser.Services.DataContracts;
-using BRAVIREN.CashReceipts.Service.Contracts;
 
 namespace FusionServices.Controllers
 {

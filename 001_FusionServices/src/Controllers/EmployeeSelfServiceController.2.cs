@@ -6,7 +6,6 @@ using System.Net.Http;
 using System.Web;
 using System.Web.Http;
 using NLog;
-using BRAVIREN.Shared.Dto;
 using IBM.Data.DB2.iSeries;
 using System.Web.Http.Results;
 using System.Reflection;

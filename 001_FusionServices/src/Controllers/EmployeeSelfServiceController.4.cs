@@ -8,7 +8,6 @@ using System.Web.Http;
 using NLog;
 using System.Web.Http.Controllers;
 using System.Reflection;
-using FusionServices.Properties;
 
 namespace FusionServices.Controllers
 {
@@ -19,8 +18,7 @@ namespace FusionServices.Controllers
     /// the GET, DELETE, PUT, and POST requests.
     ///
     /// </summary>
-    [RoutePrefix("v{id:int}/Naviline/EmployeeSelfService")]
-    public class EmployeeSelfServiceController : ApiController
+    public partial class EmployeeSelfServiceController : ApiController
     {
         #region  Static Methods
         // The new instance of the nlog logger class to use to log messages tot the logger class

@@ -6,8 +6,6 @@ using System.Reflection;
 using System.Web;
 using System.Web.Http;
 using System.Web.UI;
-using BRAVIREN.CashReceipts.Dto;
-using BRAVIREN.Shared.Dto;
 using System.ComponentModel.DataAnnotations;
 using System.Web.Http.Controllers;
 using NLog;

@@ -6,8 +6,6 @@ using NLog;
 using System.Reflection;
 using System.Data.OleDb;
 using System.Net.Http;
-using FusionServices.com.Attributes;
-using FusionServices.com.Naviline2;
 using Newtonsoft.Json;
 using System.Net.Http.Formatting;
 using System.Security.Cryptography;

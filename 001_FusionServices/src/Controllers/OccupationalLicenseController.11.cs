@@ -2,11 +2,6 @@ using System;
 using System.Web.Http;
 using System.Reflection;
 using System.Collections.Generic;
-using BRAVIREN.CashReceipts;
-using BRAVIREN.CashReceipts.Dao;
-using BRAVIREN.CashReceipts.Http;
-using BRAVIREN.CashReceipts.Dto;
-using FieldProperties;
 
 namespace FusionServices.Controllers
 {

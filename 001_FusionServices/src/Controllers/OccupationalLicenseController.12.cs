@@ -13,11 +13,8 @@ using System.Web.Http.Results;
 using System.Xml.Serialization;
 using NLog;
 using System.Runtime.Serialization.Json;
-using Wrapper;
-using BRAVIREN.Shared.Dto;
 using System.Xml.Linq;
 using System.Reflection;
-using FusionServices.Models.OccLicenseModels;
 
 namespace FusionServices.Controllers
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Web;
 using System.Reflection;
 using NLog; //Used for logging
-using Elmah; //Used for error handling
 using System.Web.Http;
 using Newtonsoft.Json.Linq;
 

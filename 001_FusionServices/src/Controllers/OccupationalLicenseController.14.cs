@@ -9,16 +9,12 @@ using System.Web;
 using System.Web.Http;
 using System.Reflection;
 using NLog;
-using BRAVIREN.CashReceipts.Dto;
 using FusionServices.Controllers;
 
 namespace FusionServices.Controllers
 {
-    [RoutePrefix("v{id:int}/Naviline/OccupationalLicense")]
-    public class OccupationalLicenseController : ApiController
+    public partial class OccupationalLicenseController : ApiController
     {
-        // NLog
-        private static readonly Logger classLogger = LogManager.GetCurrentClassLogger();
 
         // ExploreGrossReceipts
         [HttpPost]

@@ -12,11 +12,8 @@ using NLog;
 
 namespace FusionServices.Controllers
 {
-    [RoutePrefix("v{id:int}/Naviline/OccupationalLicense")]
-    public class OccupationalLicenseController : ApiController
+    public partial class OccupationalLicenseController : ApiController
     {
-        // logger
-        private static readonly Logger classLogger = LogManager.GetCurrentClassLogger();
 
         [HttpPost]
         [Route("ExploreAddtlCharge")]

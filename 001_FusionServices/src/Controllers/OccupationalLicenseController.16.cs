@@ -10,7 +10,6 @@ using System.Reflection;
 using System.Security.Claims;
 using NLog;
 using CS_threescale;
-using FusionServices.Models;
 
 namespace FusionServices.Controllers
 {

@@ -4,16 +4,13 @@ using System.Net.Http;
 using System.Reflection;
 using System.Web;
 using System.Web.Http;
-using ServerExtensions;
 
 
 namespace FusionServices.Controllers
 {
     /// <exclude />
-    [RoutePrefix("v{id:int}/Naviline/OccupationalLicense")]
-    public class OccupationalLicenseController : ApiController
+    public partial class OccupationalLicenseController : ApiController
     {
-        static readonly NLog.Logger classLogger = NLog.LogManager.GetCurrentClassLogger();
 
         [HttpGet, Route("BusinessByOwnerName/{ownerName}")]
         public Result GetBusinessByOwnerName(string ownerName)

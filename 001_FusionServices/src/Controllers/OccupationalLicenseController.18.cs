@@ -1,4 +1,3 @@
-using ImpromptuInterface;
 using NLog;
 using System;
 using System.Collections.Generic;
@@ -10,7 +9,6 @@ using System.Web.Http;
 
 namespace FusionServices.Controllers
 {
-    [RoutePrefix("v{id:int}/Naviline/OccupationalLicense")]
     public partial class OccupationalLicenseController : ApiController
     {
         /// <summary>

@@ -1,4 +1,3 @@
-using BRAVIREN.Shared.Dto;
 using System;
 using System.Collections.Generic;
 using System.Dynamic;

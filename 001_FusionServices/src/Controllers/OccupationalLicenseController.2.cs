@@ -1,4 +1,3 @@
-using BRAVIREN.CashReceipts.Dto;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,3 @@
-using Elmah.Contrib.WebApi;
 using NLog;
 using System;
 using System.Collections.Generic;

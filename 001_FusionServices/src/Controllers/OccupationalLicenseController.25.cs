@@ -5,7 +5,6 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Web.Http;
 using NLog;
-using Elmah.Contrib.WebApi;
 using System.Web;
 using System.ServiceModel;
 using System.Net.Http.Formatting;

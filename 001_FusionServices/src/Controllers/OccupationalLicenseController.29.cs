@@ -11,10 +11,8 @@ namespace FusionServices.Controllers
     /// <summary>
     /// Every route takes a version number as its first segment.
     /// </summary>
-    [RoutePrefix("v{id:int}/Naviline/OccupationalLicense")]
-    public class OccupationalLicenseController : ApiController
+    public partial class OccupationalLicenseController : ApiController
     {
-        private static readonly NLog.Logger classLogger = NLog.LogManager.GetCurrentClassLogger();
 
         [HttpGet]
         [Route("OLRenewalInfo2/{licenseYear}/{licenseNumber}/{licenseClass}")]

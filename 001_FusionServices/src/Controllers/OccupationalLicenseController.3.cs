@@ -1,5 +1,3 @@
-using BRAVIREN.CashReceipts.Dto;
-using BRAVIREN.Shared.Dto;
 using System;
 using System.Collections.Generic;
 using System.Linq;

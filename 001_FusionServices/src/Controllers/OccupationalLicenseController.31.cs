@@ -12,7 +12,6 @@ using System.Web.Http;
 using System.Web.Http.Description;
 using System.Web.Http.Controllers;
 using System.Xml.XPath;
-using ImpromptuInterface;
 using Newtonsoft.Json;
 using NLog;
 using ContentDisposition = System.Net.Mime.ContentDisposition;

@@ -9,18 +9,14 @@ using System.Security.Principal;
 using System.Web.Http;
 using static FusionServices.Global;
 
-using ImpromptuInterface;
 using IBM.Data.DB2.iSeries;
 using System.Net.Http.Formatting;
 using System.Web;
 
 namespace FusionServices.Controllers
 {
-    [RoutePrefix("v{id:int}/Naviline/OccupationalLicense")]
-    public class OccupationalLicenseController : ApiController
+    public partial class OccupationalLicenseController : ApiController
     {
-        // http://www.nlog-project.org/
-        private static readonly NLog.Logger classLogger = NLog.LogManager.GetCurrentClassLogger();
 
         [HttpPost]
         [Route("UpdateBusinessOfficers")]

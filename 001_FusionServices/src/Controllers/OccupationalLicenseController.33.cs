@@ -1,4 +1,3 @@
-using FusionServices.PA.Shared;
 using IBM.Data.DB2.iSeries;
 using NLog;
 using System;
@@ -18,12 +17,7 @@ namespace FusionServices.Controllers {
     ///  Example    -  http://localhost/v1/Naviline/OccupationalLicense/CityStateZip/30062
     ///  
     /// </summary>
-    [RoutePrefix("v{id:int}/Naviline/OccupationalLicense")]
-    public class OccupationalLicenseController : ApiController {
-        /// <summary>
-        /// NLog logger for this class
-        /// </summary>
-        private static readonly Logger classLogger = LogManager.GetCurrentClassLogger();
+    public partial class OccupationalLicenseController : ApiController {
 
         /// <summary>
         /// GetCityStateZip

@@ -1,4 +1,3 @@
-using FusionServices.Dto;
 using NLog;
 using System;
 using System.Collections.Generic;

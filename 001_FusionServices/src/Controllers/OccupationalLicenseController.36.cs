@@ -7,7 +7,6 @@ using System.Web.Http;
 
 namespace FusionServices.Controllers
 {
-  [RoutePrefix("v{id:int}/Naviline/OccupationalLicense")]
   public partial class OccupationalLicenseController : ApiController
   {
     /// <summary>

@@ -4,7 +4,6 @@ using IBM.Data.DB2.iSeries;
 using NLog;
 using System.Security.Cryptography;
 using System.Web;
-using Elmah.Contrib.WebApi;
 using Newtonsoft.Json;
 
 namespace FusionServices.Controllers

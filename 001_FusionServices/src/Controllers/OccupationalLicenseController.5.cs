@@ -9,10 +9,8 @@ using System.Web.Http.Description;
 using System.Reflection;
 using IBM.Data.DB2.iSeries;
 using Newtonsoft.Json.Linq;
-using BRAVIREN.Shared;
 using System.Net.Http.Formatting;
 using System.Web;
-using ImpromptuInterface;
 using Newtonsoft.Json;
 
 namespace FusionServices.Controllers
@@ -20,10 +18,8 @@ namespace FusionServices.Controllers
     /// <summary>
     /// This controller acts as a data layer to micro-transact against Navilne data store(DB2).
     /// </summary>
-    [RoutePrefix("v{id:int}/Naviline/OccupationalLicense")]
-    public class OccupationalLicenseController : ApiController
+    public partial class OccupationalLicenseController : ApiController
     {
-        private static readonly NLog.Logger classLogger = NLog.LogManager.GetCurrentClassLogger();
 
         #region "GetRenewChangeGR"
 

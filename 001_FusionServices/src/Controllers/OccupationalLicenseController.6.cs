@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Web;
 using System.Web.Http;
 using IBM.Data.DB2.iSeries;
-using ImpromptuInterface;
 using CS_threescale;
 
 namespace FusionServices.Controllers

@@ -8,17 +8,13 @@ using System.Net.Http.Formatting;
 using System.Net.Http.Headers;
 using System.Reflection;
 using System.Web.Http.Results;
-using FusionServices.Util;
 using NLog;
-using FusionServices.Data;
 
 namespace FusionServices.Controllers
 {
-    [RoutePrefix("v{id:int}/Naviline/OccupationalLicense")]
-    public class OccupationalLicenseController : ApiController
+    public partial class OccupationalLicenseController : ApiController
     {
 
-        private static readonly Logger classLogger = LogManager.GetCurrentClassLogger();
 
         #region POST
 

@@ -1,6 +1,3 @@
-using FusionServices.Models;
-using FusionServices.Models.Dto;
-using Helper;
 using System;
 using System.Collections.Generic;
 using System.Linq;

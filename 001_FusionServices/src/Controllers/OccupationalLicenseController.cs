@@ -14,9 +14,8 @@ namespace FusionServices.Controllers
     /// The version segment must be an integer for the route to match at all.
     /// </summary>
     [RoutePrefix("v{id:int}/Naviline/OccupationalLicense")]
-    public class OccupationalLicenseController : ApiController
+    public partial class OccupationalLicenseController : ApiController
     {
-        private static readonly NLog.Logger classLogger = NLog.LogManager.GetCurrentClassLogger();
 
         // GET: v{id}/Naviline/OccupationalLicense/LicenseDetail/{licenseYear}/{licenseNumber}
         [HttpGet]
