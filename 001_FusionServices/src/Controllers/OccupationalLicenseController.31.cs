@@ -124,7 +124,7 @@ namespace FusionServices.Controllers
             }
             else
             {
-                if (!Global.IsValidMMddyyyy(changeDate) || (changeDate.Length > 6))
+                if (!Global.IsValidMMddyy(changeDate) || (changeDate.Length > 6))
                 {
                     errors.Add("changeDate is invalid.  Must be valid date in MMddyy format");        
                 }     

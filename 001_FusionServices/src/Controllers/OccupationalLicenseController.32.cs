@@ -85,7 +85,7 @@ namespace FusionServices.Controllers
             {
                 // The format check and the six-character limit must both pass; a blank date
                 // defaults to today in MMddyy.
-                if (!IsValidMMddyyyy(ChangeDate) || (ChangeDate.Length > 6))
+                if (!IsValidMMddyy(ChangeDate) || (ChangeDate.Length > 6))
                 {
                     errors.Add("changeDate is invalid.  Must be valid date in MMddyy format");
                 }
