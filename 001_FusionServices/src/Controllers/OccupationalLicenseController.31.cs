@@ -12,7 +12,6 @@ using System.Web.Http;
 using System.Web.Http.Description;
 using System.Web.Http.Controllers;
 using System.Xml.XPath;
-using ImpromptuInterface;
 using Newtonsoft.Json;
 using NLog;
 using ContentDisposition = System.Net.Mime.ContentDisposition;
@@ -125,7 +124,7 @@ namespace FusionServices.Controllers
             }
             else
             {
-                if (!Global.IsValidMMddyyyy(changeDate) || (changeDate.Length > 6))
+                if (!Global.IsValidMMddyy(changeDate) || (changeDate.Length > 6))
                 {
                     errors.Add("changeDate is invalid.  Must be valid date in MMddyy format");        
                 }     

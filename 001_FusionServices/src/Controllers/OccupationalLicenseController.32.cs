@@ -9,18 +9,14 @@ using System.Security.Principal;
 using System.Web.Http;
 using static FusionServices.Global;
 
-using ImpromptuInterface;
 using IBM.Data.DB2.iSeries;
 using System.Net.Http.Formatting;
 using System.Web;
 
 namespace FusionServices.Controllers
 {
-    [RoutePrefix("v{id:int}/Naviline/OccupationalLicense")]
-    public class OccupationalLicenseController : ApiController
+    public partial class OccupationalLicenseController : ApiController
     {
-        // http://www.nlog-project.org/
-        private static readonly NLog.Logger classLogger = NLog.LogManager.GetCurrentClassLogger();
 
         [HttpPost]
         [Route("UpdateBusinessOfficers")]
@@ -89,7 +85,7 @@ namespace FusionServices.Controllers
             {
                 // The format check and the six-character limit must both pass; a blank date
                 // defaults to today in MMddyy.
-                if (!IsValidMMddyyyy(ChangeDate) || (ChangeDate.Length > 6))
+                if (!IsValidMMddyy(ChangeDate) || (ChangeDate.Length > 6))
                 {
                     errors.Add("changeDate is invalid.  Must be valid date in MMddyy format");
                 }
