@@ -1,8 +1,6 @@
 #region Namespaces
 
 using CS_threescale;
-using Elmah.Contrib.WebApi;
-using FusionServices.Dto;
 using NLog;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,4 @@
 using Newtonsoft.Json.Linq;
-using PA.Naviline.Entities;
-using PA.Naviline.Entities.S;
-using BRAVIREN.Shared;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,10 +13,8 @@ namespace FusionServices.Controllers
     /// The version segment only has to be an integer for the route to match, so v1 and v2 paths
     /// both reach this controller.
     /// </summary>
-    [RoutePrefix("v{id:int}/Naviline/Land")]
-    public class LandController : ApiController
+    public partial class LandController : ApiController
     {
-        private static readonly NLog.Logger classLogger = NLog.LogManager.GetCurrentClassLogger();
 
         // ~/v1/Naviline/Land/MaintainValuation
         /// <summary>

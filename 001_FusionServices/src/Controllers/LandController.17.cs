@@ -14,10 +14,8 @@ using System.Reflection;
 
 namespace FusionServices.Controllers
 {
-    [RoutePrefix("v{id:int}/Naviline/Land")]
-    public class LandController : ApiController
+    public partial class LandController : ApiController
     {
-        private static readonly Logger classLogger = LogManager.GetCurrentClassLogger();
         #region call LMAPI180F to route valuation into LAND
         [HttpPost, Route("ValuationExists")]
         public Result PostValuationExists(FormDataCollection formData)

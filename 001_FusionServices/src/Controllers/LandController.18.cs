@@ -11,7 +11,6 @@ using System.Web.Http.Results;
 using System.Net.Http.Headers;
 using Newtonsoft.Json;
 using NLog;
-using braneTra.FusionServices.Lib;
 
 namespace FusionServices.Controllers
 {
@@ -19,10 +18,8 @@ namespace FusionServices.Controllers
     /// The version segment must be an integer for the route to match; it is not read in this
     /// method.
     /// </summary>
-    [RoutePrefix("v{id:int}/Naviline/Land")]
-    public class LandController : ApiController
+    public partial class LandController : ApiController
     {
-        private static readonly Logger classLogger = LogManager.GetCurrentClassLogger();
 
         [HttpPost]
         [Route("AddValuation")]

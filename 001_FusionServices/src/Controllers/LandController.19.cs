@@ -1,4 +1,3 @@
-using FusionServices.Util;
 using Newtonsoft.Json;
 using System;
 using System.Web.Http;
@@ -9,7 +8,6 @@ using System.Net.Http.Formatting;
 
 namespace FusionServices.Controllers
 {
-    [RoutePrefix("v{id:int}/Naviline/Land")]
     public partial class LandController : ApiController
     {
         /// <summary>

@@ -1,7 +1,3 @@
-using CS_threescale_dotnet;
-using FusionDto;
-using FusionResults;
-using FusionServices.FileResponse;
 using FusionServices.LandSvc;
 using FusionServices.Models;
 using NLog;

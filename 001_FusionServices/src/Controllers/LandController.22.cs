@@ -6,15 +6,12 @@ namespace FusionServices.Controllers
     using System.Net.Http.Formatting;
     using System.Reflection;
     using System.Web.Http;
-    using FusionServices.DTOs.Naviline;
     using NLog;
     using RouteAttribute = System.Web.Http.RouteAttribute;
     using RoutePrefixAttribute = System.Web.Http.RoutePrefixAttribute;
 
-    [RoutePrefix("v{id:int}/Naviline/Land")]
-    public class LandController : ApiController
+    public partial class LandController : ApiController
     {
-        private static readonly Logger classLogger = LogManager.GetCurrentClassLogger();
 
         [System.Web.Http.HttpPost, Route("AddRelatedParty")]
         public Result PostAddRelatedParty(FormDataCollection formData)

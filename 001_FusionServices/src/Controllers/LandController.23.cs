@@ -8,7 +8,6 @@ using System.Web.Http;
 using System.Web;
 using System.Web.Http.Controllers;
 using System.Web.Http.Routing;
-using ElmahApiAttribute = Elmah.Contrib.WebApi.ElmahHandleErrorApiAttribute;
 using HttpMethod = System.Web.Http.HttpGetAttribute;
 using NLog;
 using System.Security;
@@ -23,14 +22,12 @@ using System.Security.Policy;
 
 namespace FusionServices.Controllers
 {
-    [RoutePrefix("v{id:int}/Naviline/Land")]
-    public class LandController : ApiController
+    public partial class LandController : ApiController
     {
         #region Logger info and Attributes
 
 
 
-        private static readonly Logger classLogger = LogManager.GetCurrentClassLogger();
 
         #endregion
 

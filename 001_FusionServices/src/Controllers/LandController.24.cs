@@ -1,6 +1,5 @@
 using FusionServices.Models;
 using NLog;
-using BRAVIREN.Shared.Dto;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,10 +15,8 @@ namespace FusionServices.Controllers
 {
     #region Controllers
 
-    [RoutePrefix("v{id:int}/Naviline/Land")]
-    public class LandController : ApiController
+    public partial class LandController : ApiController
     {
-        private static readonly Logger classLogger = LogManager.GetCurrentClassLogger();  
 
 
         // POST v1/Naviline/Land/UpdateRelatedParty

@@ -3,8 +3,6 @@ using Microsoft.Win32;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using NLog;
-using BRAVIREN.CashReceipts.Dto;
-using BRAVIREN.Shared.Dto;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
@@ -22,7 +20,6 @@ namespace FusionServices.Controllers
 {
     public partial class LandController : ApiController
     {
-        private static readonly Logger classLogger = LogManager.GetCurrentClassLogger();
         private static bool initialized = false;
 
         [HttpPost, Route("SearchRelatedParty")]

@@ -1,7 +1,6 @@
 using System.Web;
 using System.Web.Http;
 using FusionServices.Models;
-using Naviline.DataServices;
 using IBM.Data.DB2.iSeries;
 
 namespace FusionServices.Controllers

@@ -11,12 +11,10 @@ using FusionServices.Models;
 using Newtonsoft.Json;
 
 using FusionServices.LandSvc;
-using BRAVIREN.Shared.Dto;
 using System.Reflection;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 
-using BRAVIREN.Shared.Dto.MiscInfo;
 
 namespace FusionServices.Controllers
 {
@@ -35,7 +33,7 @@ namespace FusionServices.Controllers
     {
       // Authorize runs before the try, so anything it throws is not turned into a 9991 result by
       // the catch below.
-      FusionServices.Controllers.FusionService.Authorize(this.Request, MethodInfo.GetCurrentMethod());
+      FusionService.Authorize(this.Request, MethodInfo.GetCurrentMethod());
       try
       {
         // Only the fields checked below, plus Order and Function, are set on this body before it
@@ -243,7 +241,7 @@ namespace FusionServices.Controllers
     [Route("MiscInfoParcelByApplCode/{LocationID}/{MiscCode}/{MiscCodeAppl}")]
     public Result GetMiscInfoParcelByApplCode(string LocationID, string MiscCode, string MiscCodeAppl)
     {
-      FusionServices.Controllers.FusionService.Authorize(this.Request, MethodInfo.GetCurrentMethod());
+      FusionService.Authorize(this.Request, MethodInfo.GetCurrentMethod());
       try
       {
         PostLandFormBody body = new PostLandFormBody();
@@ -418,7 +416,7 @@ namespace FusionServices.Controllers
     [Route("MiscInfoAddressByApplSeq/{LocationID}/{MiscCodeAppl}/{MiscSeqNo}")]
     public Result GetMiscInfoAddressByApplSeq(string LocationID, string MiscCodeAppl, string MiscSeqNo)
     {
-      FusionServices.Controllers.FusionService.Authorize(this.Request, MethodInfo.GetCurrentMethod());
+      FusionService.Authorize(this.Request, MethodInfo.GetCurrentMethod());
       try
       {
         PostLandFormBody body = new PostLandFormBody();
@@ -573,7 +571,7 @@ namespace FusionServices.Controllers
     [Route("MiscInfoParcelByApplSeq/{LocationID}/{MiscCodeAppl}/{MiscSeqNo}")]
     public Result GetMiscInfoParcelByApplSeq(string LocationID, string MiscCodeAppl, string MiscSeqNo)
     {
-      FusionServices.Controllers.FusionService.Authorize(this.Request, MethodInfo.GetCurrentMethod());
+      FusionService.Authorize(this.Request, MethodInfo.GetCurrentMethod());
       try
       {
         PostLandFormBody body = new PostLandFormBody();
@@ -728,7 +726,7 @@ namespace FusionServices.Controllers
     {
 
 
-      FusionServices.Controllers.FusionService.Authorize(this.Request, MethodInfo.GetCurrentMethod());
+      FusionService.Authorize(this.Request, MethodInfo.GetCurrentMethod());
 
 
       // The SOAP SecAttributes below are filled from this instance.
@@ -903,7 +901,7 @@ namespace FusionServices.Controllers
     [Route("MiscInfoAddressUpdate")]
     public Result PostMiscInfoAddressUpdate([FromBody] FormDataCollection formData)
     {
-      FusionServices.Controllers.FusionService.Authorize(this.Request, MethodInfo.GetCurrentMethod());
+      FusionService.Authorize(this.Request, MethodInfo.GetCurrentMethod());
 
       PostLandFormBody body = new PostLandFormBody();
       List<string> errors = Validate(formData, body);
@@ -976,7 +974,7 @@ namespace FusionServices.Controllers
     [Route("MiscInfoParcelUpdate")]
     public Result PostMiscInfoParcelUpdate([FromBody] FormDataCollection formData)
     {
-      FusionServices.Controllers.FusionService.Authorize(this.Request, MethodInfo.GetCurrentMethod());
+      FusionService.Authorize(this.Request, MethodInfo.GetCurrentMethod());
       PostLandFormBody body = new PostLandFormBody();
       List<string> errors = Validate(formData, body);
 
@@ -1043,7 +1041,7 @@ namespace FusionServices.Controllers
     [Route("MiscInfoAddressAdd")]
     public Result PostMiscInfoAddressAdd([FromBody] FormDataCollection formData)
     {
-      FusionServices.Controllers.FusionService.Authorize(this.Request, MethodInfo.GetCurrentMethod());
+      FusionService.Authorize(this.Request, MethodInfo.GetCurrentMethod());
 
       PostLandFormBody body = new PostLandFormBody();
       List<string> errors = Validate(formData, body);
@@ -1135,7 +1133,7 @@ namespace FusionServices.Controllers
     [Route("MiscInfoAddressDelete")]
     public Result PostMiscInfoAddressDelete([FromBody] FormDataCollection formData)
     {
-      FusionServices.Controllers.FusionService.Authorize(this.Request, MethodInfo.GetCurrentMethod());
+      FusionService.Authorize(this.Request, MethodInfo.GetCurrentMethod());
 
       PostLandFormBody body = new PostLandFormBody();
       List<string> errors = Validate(formData, body);

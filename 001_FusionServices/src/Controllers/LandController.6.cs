@@ -1,5 +1,3 @@
-using FusionServices.FusionWS;
-using FusionServices.ViewModels;
 using NLog;
 using System;
 using System.Collections.Generic;
@@ -7,10 +5,8 @@ using System.Net.Http;
 using System.Net.Http.Formatting;
 using System.Web;
 using System.Web.Http;
-using FusionServices.App_Code.ServiceClients.RennenexServices;
-using Helpers = FusionServices.Core.Helpers;
-using Global = FusionServices.Core.Global;
-using Props = FusionServices.Core.Props;
+using Helpers = FusionServices.Helpers;
+using Global = FusionServices.Global;
 
 namespace FusionServices.Controllers
 {

@@ -10,7 +10,6 @@ using System.Web.Http;
 using System.Web.Http.Controllers;
 using System.Web.Http.Results;
 using System.Web;
-using BRAVIREN.CashReceipts.Dto;
 using System.Web.Hosting;
 
 

@@ -5,20 +5,16 @@ using System.Net.Http;
 using System.Net.Http.Formatting;
 using System.Web.Http;
 using System.Web;
-using CashReceiptsDto;
 using PropertyInfo = System.Reflection.PropertyInfo;
 using System.Reflection;
 using System.Net.Mail;
-using ClaimActivityResponse = Captain.ClaimActivityResponse;
-using CaptainClaimInformation = Captain.CaptainClaimInformation;
 using NLog;
 using System.Web.Http.Description;
 using System.Web.Configuration;
 
 namespace FusionServices.Controllers
 {
-    [RoutePrefix("v{id:int}/Naviline/Land")]
-    public class LandController : ApiController
+    public partial class LandController : ApiController
     {
         #region fields (including logger)
         private static readonly NLog.Logger classLogger = NLog.LogManager.GetCurrentClassLogger();

@@ -1,4 +1,3 @@
-using Elmah.Contrib.WebApi;
 using FusionServices.Models;
 using System;
 using System.Collections.Generic;
