@@ -3,6 +3,7 @@ using System.Linq;
 using System.Security.AccessControl;
 using System.Security.Cryptography;
 using System.Security.Cryptography.Xml;
+using System.Security.Principal;
 using System.Web;
 using System.Xml;
 using NLog;
@@ -36,7 +37,7 @@ namespace FusionServices.Models
                 csp.KeyContainerName = "FUSION_XML_ENC_RSA_KEY";
                 csp.Flags = CspProviderFlags.UseMachineKeyStore;
                 csp.ProviderName = "Microsoft Strong Cryptographic Provider";
-                CryptoKeyAccessRule rule = new CryptoKeyAccessRule("everyone", CryptoKeyRights.FullControl, AccessControlType.Allow);
+                CryptoKeyAccessRule rule = new CryptoKeyAccessRule(new SecurityIdentifier(WellKnownSidType.WorldSid, null), CryptoKeyRights.FullControl, AccessControlType.Allow);
                 csp.CryptoKeySecurity = new CryptoKeySecurity();
                 csp.CryptoKeySecurity.SetAccessRule(rule);
 
@@ -223,6 +224,10 @@ namespace FusionServices.Models
             // This method can only decrypt documents
             // that present the specified key name.
             exml.AddKeyNameMapping(KeyName, Alg);
+
+            // The AES-256 method Encrypt records is named by its XML-Enc URI, which Mono's
+            // CryptoConfig does not know.
+            CryptoConfig.AddAlgorithm(typeof(RijndaelManaged), EncryptedXml.XmlEncAES256Url);
 
             // Decrypt the element.
             exml.DecryptDocument();
