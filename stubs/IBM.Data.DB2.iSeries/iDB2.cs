@@ -8,7 +8,9 @@
 // Parameters are in order; IN is the default direction. A CALL sets each output parameter to its
 // literal, else to the input it was given (INOUT), else to empty; its result set is one row that
 // holds every parameter and every result column (a column's literal, else the parameter of the
-// same name, else empty). An unknown procedure fails with an exception that names it.
+// same name, else empty). A line named NAME[parameter=value] is the procedure's answer when that
+// input has that value (the same parameters, other literals), for a host program that answers a
+// call by its mode. An unknown procedure fails with an exception that names it.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -90,7 +92,7 @@ namespace IBM.Data.DB2.iSeries
             {
                 throw new InvalidOperationException("The connection is not open.");
             }
-            HostProcedure procedure = HostCatalog.Find(CommandText);
+            HostProcedure procedure = HostCatalog.Find(CommandText, Parameters);
             DataTable table = new DataTable();
             foreach (HostItem item in procedure.Parameters)
             {
@@ -212,12 +214,20 @@ namespace IBM.Data.DB2.iSeries
 
         private static readonly Regex itemPattern = new Regex(@"^(?:(IN|OUT|INOUT)\s+)?(\S+?)(?:\s*=\s*(?:'([^']*)'|(.*)))?$", RegexOptions.IgnoreCase);
 
-        public static HostProcedure Find(string name)
+        public static HostProcedure Find(string name, iDB2ParameterCollection parameters = null)
         {
             HostProcedure procedure;
             if (name == null || !procedures.Value.TryGetValue(name.Trim(), out procedure))
             {
                 throw new iDB2SQLErrorException("SQL0204 " + name + " in *LIBL type *N not found.");
+            }
+            foreach (iDB2Parameter parameter in parameters ?? new iDB2ParameterCollection())
+            {
+                HostProcedure variant;
+                if (procedures.Value.TryGetValue(name.Trim() + "[" + parameter.ParameterName + "=" + parameter.Value + "]", out variant))
+                {
+                    return variant;
+                }
             }
             return procedure;
         }
