@@ -11,7 +11,6 @@ using System.Web;
 using NLog;
 using System.Configuration;
 using System.Net.Http.Headers;
-using BRAVIREN.Shared.Dto;
 using System.Threading;
 
 namespace FusionServices

@@ -1,10 +1,8 @@
-using Elmah.Contrib.WebApi;
 using System.Net.Http;
 using System.Net.Http.Formatting;
 using System.Web.Http;
 using System;
 using System.Web;
-using ImpromptuInterface;
 using NLog;
 using NLog.LayoutRenderers;
 using System.Data;

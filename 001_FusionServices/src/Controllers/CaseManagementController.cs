@@ -3,12 +3,8 @@ using System.Web.Http;
 using FusionServices.Controllers;
 using System.Reflection;
 using System;
-using constants;
 using System.Web;
-using BRAVIREN.Shared.Dto;
-using BRAVIREN.CashReceipts.Dto;
 using NLog;
-using QueueClass;
 
 namespace FusionServices.Controllers
 {
@@ -88,7 +84,7 @@ namespace FusionServices.Controllers
 			{
 				// The plan number is passed to FillZero with width 11, matching the width of the
 				// "00000000000" placeholder used by the other searches.
-				fs.PLANID = HelperClasses.Helpers.FillZero(paymentPlanNumber, 11); fs.MODE = "C"; fs.OPTION = "G";
+				fs.PLANID = Helpers.FillZero(paymentPlanNumber, 11); fs.MODE = "C"; fs.OPTION = "G";
 				if (!isNullOrWhiteSpacedefendentDriversLicense)
 				{
 					// A license without its state is rejected before the back-office call rather
@@ -254,7 +250,7 @@ namespace FusionServices.Controllers
 			fs.APP = "KE";
 			if (!isNullOrWhiteSpaceplanNumber)
 			{
-				fs.MODE = "C"; fs.OPTION = "G"; fs.PLANID = HelperClasses.Helpers.FillZero(HttpUtility.UrlDecode(planNumber), 11);
+				fs.MODE = "C"; fs.OPTION = "G"; fs.PLANID = Helpers.FillZero(HttpUtility.UrlDecode(planNumber), 11);
 			}
 			else
 			{
@@ -283,7 +279,7 @@ namespace FusionServices.Controllers
 			fs.APP = "KE";
 			if (!isNullOrWhiteSpaceplanNumber && !isNullOrWhiteSpacedateOfBirth)
 			{
-				fs.MODE = "C"; fs.OPTION = "H"; fs.PLANID = HelperClasses.Helpers.FillZero(HttpUtility.UrlDecode(planNumber), 11); fs.DOB = HttpUtility.UrlDecode(dateOfBirth);
+				fs.MODE = "C"; fs.OPTION = "H"; fs.PLANID = Helpers.FillZero(HttpUtility.UrlDecode(planNumber), 11); fs.DOB = HttpUtility.UrlDecode(dateOfBirth);
 			}
 			else
 			{
@@ -315,7 +311,7 @@ namespace FusionServices.Controllers
 			fs.APP = "KE";
 			if (!isNullOrWhiteSpaceplanNumber && !isNullOrWhiteSpacelicense && !isNullOrWhiteSpacestate)
 			{
-				fs.MODE = "C"; fs.PLANID = HelperClasses.Helpers.FillZero(HttpUtility.UrlDecode(planNumber), 11); fs.OPTION = "I"; fs.DL = HttpUtility.UrlDecode(license).ToUpper(); fs.DLST = HttpUtility.UrlDecode(state).ToUpper();
+				fs.MODE = "C"; fs.PLANID = Helpers.FillZero(HttpUtility.UrlDecode(planNumber), 11); fs.OPTION = "I"; fs.DL = HttpUtility.UrlDecode(license).ToUpper(); fs.DLST = HttpUtility.UrlDecode(state).ToUpper();
 			}
 			else
 			{

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Reflection;
 using NLog;
 using System.Web;
-using Elmah.Contrib.WebApi;
 using Newtonsoft.Json;
 using System.Data.Sql;
 

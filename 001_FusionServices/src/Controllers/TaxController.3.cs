@@ -6,8 +6,7 @@ using SC = System.Collections.Generic;
 
 namespace FusionServices.Controllers
 {
-    [RoutePrefix("v3/Naviline/Tax")]
-    public class TaxController : ApiController
+    public partial class TaxController : ApiController
     {
         private static readonly NLog.Logger classLogger = NLog.LogManager.GetCurrentClassLogger();
 

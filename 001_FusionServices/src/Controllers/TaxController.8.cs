@@ -9,7 +9,6 @@ namespace FusionServices.Controllers
 {
     public partial class TaxController : ApiController
     {
-        private static readonly NLog.Logger classLogger = NLog.LogManager.GetCurrentClassLogger();
 
 
         [HttpPost]

@@ -7,11 +7,9 @@ using System.Web;
 using System.Web.Http;
 using System.Web.Http.Description;
 using System.Web.Http.Controllers;
-using ImpromptuInterface;
 using Newtonsoft.Json.Linq;
 using System.Reflection;
 using NLog;
-using Elmah.Contrib.WebApi;
 
 namespace FusionServices.Controllers
 {

@@ -6,7 +6,6 @@ using System.Web.Http;
 using System.Net.Http.Formatting;
 using System.Reflection;
 using NLog;
-using Elmah.Contrib.WebApi;
 
 namespace FusionServices.Controllers {
     using System;

@@ -1,6 +1,5 @@
 namespace FusionServices.Controllers
 {
-    using FusionServices.Common;
     using Newtonsoft.Json;
     using NLog;
     using System;
@@ -13,9 +12,8 @@ namespace FusionServices.Controllers
     /// <summary>
     /// UtilitiesController
     /// </summary>
-    public class UtilitiesController : ApiController
+    public partial class UtilitiesController : ApiController
     {
-        private static readonly Logger classLogger = LogManager.GetCurrentClassLogger();
 
         //***********************************************************************
         /// <summary>                                                           

@@ -7,7 +7,6 @@ using System.Web.Http;
 using System.Net.Http.Formatting;
 
 using Newtonsoft.Json;
-using BRAVIREN.CashReceipts;
 using System.Dynamic;
 
 namespace FusionServices.Controllers

@@ -1,5 +1,4 @@
 using CS_threescale;
-using Elmah;
 using FusionServices.Models;
 using System;
 using System.Collections.Generic;
@@ -7,7 +6,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Net.Http.Formatting;
 using System.Web;
-using System.Web.Mvc;
 using System.Web.Http;
 using System.Web.Http.Filters;
 using System.Web.UI;

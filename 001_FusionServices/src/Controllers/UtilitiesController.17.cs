@@ -16,9 +16,8 @@ namespace FusionServices.Controllers
 	/// Web API controller that checks a caller's knowledge of account details against the back-end
 	/// records before granting access to a utility account.
 	/// </summary>
-	public class UtilitiesController : ApiController
+	public partial class UtilitiesController : ApiController
 	{
-		private static readonly Logger classLogger = LogManager.GetCurrentClassLogger();
 
 		[HttpPost]
 		[Route("v3/Naviline/Utilities/ValidatePin")]

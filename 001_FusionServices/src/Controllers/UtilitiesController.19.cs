@@ -10,8 +10,6 @@ using System.Web;
 using System.Web.Http;
 using System.Web.Http.Results;
 using NLog;
-using BRAVIREN.Shared.Dto;
-using BRAVIREN.CashReceipts.Dto;
 
 namespace FusionServices.Controllers
 {

@@ -1,8 +1,4 @@
-using Dto;
-using Elmah.Contrib.WebApi;
-using ImpromptuInterface;
 using NLog;
-using PaUtilitiesDto;
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;

@@ -7,9 +7,7 @@ using System.Web;
 using System.Web.Http;
 using System.Web.Http.Results;
 using System.Reflection;
-using FusionServices.Security;
 using NLog;
-using BRAVIREN.Shared.Dto;
 
 namespace FusionServices.Controllers
 {

@@ -8,19 +8,13 @@ namespace FusionServices.Controllers
     using System.Web.Http;
     using System.Net.Http.Formatting;
     using NLog;
-    using BRAVIREN.CashReceipts.Dto;
 
     /// <summary>
     /// This controller accepts one meter reading per POST, validates it into fixed-width fields,
     /// forwards it to the back-office service, and returns that service's result.
     /// </summary>
-    public class UtilitiesController : ApiController
+    public partial class UtilitiesController : ApiController
     {
-        /// <summary>
-        /// There is one logger shared by all requests. It is used to record each request and
-        /// response after the service call.
-        /// </summary>
-        static readonly Logger classLogger = LogManager.GetCurrentClassLogger();
 
         /// <summary>
         /// Post action upload a single meter reading

@@ -18,7 +18,6 @@ namespace FusionServices.Controllers
   {
     private LogLevel debugLevel = LogLevel.Trace;
 
-    private static readonly Logger classLogger = LogManager.GetCurrentClassLogger();
 
     // ========================================================================
     // Note: the two routes below (PostSvcOrderSync and PostSvcOrderUpdate) use the same

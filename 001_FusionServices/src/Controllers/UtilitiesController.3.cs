@@ -16,7 +16,6 @@ namespace FusionServices.Controllers
 {
     public partial class UtilitiesController : ApiController
     {
-        private static readonly Logger classLogger = LogManager.GetCurrentClassLogger();
 
         #region .. controllers ..
         [HttpPost()]

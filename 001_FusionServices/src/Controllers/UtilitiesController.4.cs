@@ -1,4 +1,3 @@
-using FusionServices.ERPPayment;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Net.Http.Formatting;
@@ -7,7 +6,6 @@ using System.Web.Http;
 using System.Web.Http.Results;
 using System;
 using System.Reflection;
-using Elmah;
 
 namespace FusionServices.Controllers
 {

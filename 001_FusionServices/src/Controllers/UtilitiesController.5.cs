@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Web;
 using System.Web.Http;
 using NLog;
-using BRAVIREN.Shared.Dto;
 
 namespace FusionServices.Controllers
 {

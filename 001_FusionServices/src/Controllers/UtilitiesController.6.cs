@@ -1,7 +1,6 @@
 namespace FusionServices.Controllers
 {
     using Newtonsoft.Json;
-    using BRAVIREN.Shared.Lib;
     using System;
     using System.Collections.Generic;
     using System.Net.Http.Formatting;

@@ -7,15 +7,9 @@ namespace FusionServices.Controllers {
 	using System.Reflection;
 	using System.Web;
 	using System.Web.Http;
-	using iSeriesAccess;
-	using BRAVIREN.CashReceipts.Dto;
-	using BRAVIREN.Shared.Dto;
-	using iSeries;
-	using ImpromptuInterface;
 	using NLog;
 	using System.ServiceModel;
 	using System.ServiceModel.Security;
-	using Exceptions;
 	using static FusionService;
 	using Newtonsoft.Json;
 

@@ -3,7 +3,6 @@ using System;
 using System.Net.Http.Formatting;
 using System.Reflection;
 using System.Web.Http;
-using BRAVIREN.CashReceipts.Dto;
 using System.Web;
 using System.Collections.Generic;
 

@@ -1,4 +1,3 @@
-using FusionServices.Utilities;
 using System;
 using System.Reflection;
 using System.Collections.Generic;
@@ -15,7 +14,7 @@ namespace FusionServices.Controllers
     /// <summary>
     /// Utilities API controller.
     /// </summary>
-    public class UtilitiesController : ApiController
+    public partial class UtilitiesController : ApiController
     {
         private string debugMsg = "";
         /// <summary>

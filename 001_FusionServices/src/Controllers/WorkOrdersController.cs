@@ -1,5 +1,4 @@
 using FusionServices.Models;
-using FusionServices.Properties;
 using Newtonsoft.Json;
 using NLog;
 using System;
