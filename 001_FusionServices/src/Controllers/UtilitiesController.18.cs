@@ -61,6 +61,8 @@ namespace FusionServices.Controllers
             {
                 return FusionService.ErrorResult("8888", string.Join(", ", errors.ToArray()));
             }
+            fs.AT_CustomerNumber = customerNumberTrim;
+            fs.AT_LocationNumber = locationNumberTrim;
             dynamic result = fs.Execute();
             // The back-end result is logged with the controller context and then returned
             // unchanged to the caller.
