@@ -1,21 +1,10 @@
 using System.Collections.Generic;
-using System.Web.Util;
 using Xunit;
 
 namespace FusionServices.Tests
 {
     public class CRMTests
     {
-        // PostCall hands its comments on through HttpUtility.UrlPathEncode. Outside ASP.NET, Mono's
-        // first read of HttpEncoder.Current starts the web configuration system, and from then on
-        // this test process no longer sees its appSettings (3scale:UserKeys, so every later
-        // Authorize answers 403). Setting the default encoder first, as that read would pick it,
-        // keeps the settings.
-        static CRMTests()
-        {
-            HttpEncoder.Current = new HttpEncoder();
-        }
-
         private static Dictionary<string, string> Call(string comments)
         {
             Dictionary<string, string> form = new Dictionary<string, string>

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Web.Http;
+using System.Web.Util;
 using FusionServices;
 using Xunit;
 
@@ -19,6 +20,11 @@ namespace FusionServices.Tests
 
         private static HttpClient CreateClient()
         {
+            // Outside ASP.NET, Mono's first read of HttpEncoder.Current (HttpUtility.UrlPathEncode,
+            // which CRM's comment posting calls) starts the web configuration system, and from then
+            // on the test process no longer sees its appSettings. Setting the default encoder
+            // first, as that read would pick it, keeps them.
+            HttpEncoder.Current = new HttpEncoder();
             HttpConfiguration config = new HttpConfiguration();
             WebApiConfig.Register(config);
             config.EnsureInitialized();
