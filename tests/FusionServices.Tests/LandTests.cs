@@ -70,5 +70,23 @@ namespace FusionServices.Tests
             Assert.Equal("000000077", Assert.Single(found.Rows)["LocationId"]);
             Assert.Equal("0001", notFound.OutputParms["ErrorCode"]);
         }
+
+        [Fact]
+        public void PropertyDescriptionsRunTheHostProgramsModes()
+        {
+            // "C" reads the first description, "R" calls read on until the end of the file.
+            Result read = TestServer.Get("v2/Naviline/Land/GetPropertyDesc/123/2024").ReadResult();
+            // "C" finds the location, then "U" updates it.
+            Result update = TestServer.Post("v2/Naviline/Land/PostUpdatePropertyDesc", new Dictionary<string, string>
+            {
+                { "locationID", "123" }, { "year", "2024" }, { "legalDesc", "LOT 2 BLOCK B" }, { "recordNumber", "1" }
+            }).ReadResult();
+
+            Assert.Equal("LOT 1 BLOCK A", Assert.Single(read.Rows)["Description"]);
+            FusionResultRow row = Assert.Single(update.Rows);
+            Assert.Equal("U", row["@@TRTYPE"]);
+            Assert.Equal("000000123", row["@@LMLCID"]);
+            Assert.Equal("LOT 2 BLOCK B", row["@@LMLGDS"]);
+        }
     }
 }
