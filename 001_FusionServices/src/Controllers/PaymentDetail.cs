@@ -1,6 +1,5 @@
 using System.Dynamic;
 using System.Net.Http;
-using CashReceiptDto = BRAVIREN.CashReceipts.Dto;
 
 namespace FusionServices.Controllers
 {

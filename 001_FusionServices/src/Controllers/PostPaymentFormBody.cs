@@ -1,9 +1,7 @@
-using BRAVIREN.CashReceipts.Dto;
 using System;
 using System.Collections.Generic;
 using System.Dynamic;
 using System.Net.Http;
-using CashReceiptDto = BRAVIREN.CashReceipts.Dto;
 
 namespace FusionServices.Controllers
 {
