@@ -25,6 +25,19 @@ namespace FusionServices.Tests
         }
 
         [Fact]
+        public void OldPaymentIsPostedThroughTheWcfProxy()
+        {
+            Result result = TestServer.Post("v2/Naviline/Payment/Utilities/Old", new Dictionary<string, string>
+            {
+                { "ApplCode", "CX" }, { "OrigCode", "WEB" }, { "PaymentStatus", "99" }, { "PaymentDate", "20240131" }, { "PaymentTime", "093000" }, { "ForeignKey", "WEB-1002" }, { "TotalPaidAmount", "9.50" }, { "PaymentAmount", "9.50" },
+                { "Quantity", "1" }, { "CustomerID", "1" }, { "LocationID", "2" }, { "LienNbr", "0" }, { "BankCode", "0" }
+            }).ReadResult();
+
+            Assert.Equal("0000", result.OutputParms["ErrorCode"]);
+            Assert.Equal("CX payment WEB-1002 of 9.50 posted, 1 detail line(s)", result.OutputParms["ErrorMessage"]);
+        }
+
+        [Fact]
         public void BatchPostIsSubmittedToThePostService()
         {
             Result result = TestServer.Post("v2/Naviline/Payment/BatchRequest", new Dictionary<string, string>

@@ -413,7 +413,7 @@ namespace FusionServices.Controllers
                 int tRt_min = Convert.ToInt32(Global.GetAppSetting("SPS:SendTimeoutSec", "0"));
                 cpsBinding.SendTimeout = new TimeSpan(0, tRt_hrs, tRt_min); // 1.0 minute
 
-                string endpointDescription = Global.GetAppSetting("SPS:iSeriesPaymentService", Global.PaymentService);
+                string endpointDescription = Global.GetAppSetting("SPS:iSeriesPaymentService", Global.PaymentService) + "crwebpymtc";
 
                 EndpointAddress cpsEndpointAddress = new EndpointAddress(endpointDescription);
                 debugMsg = "PostPayment - SPS:iSeriesPaymentService = " + endpointDescription;
