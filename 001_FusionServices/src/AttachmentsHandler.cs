@@ -436,7 +436,7 @@ namespace FusionServices
             timer.Start();
 
             DataTable resultTable = new DataTable();
-            resultTable.Columns.Add("FileStream");
+            resultTable.Columns.Add("FileStream", typeof(object));
             resultTable.Columns.Add("ErrorCode");
             resultTable.Columns.Add("ErrorMessage");
 
