@@ -1,7 +1,6 @@
+using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
-using System.Net.Http.Headers;
-using System.Web.Http;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -9,25 +8,10 @@ namespace FusionServices.Tests
 {
     public class RouteDebuggerTests
     {
-        private static readonly HttpClient client = CreateClient();
-
-        private static HttpClient CreateClient()
-        {
-            HttpConfiguration config = new HttpConfiguration();
-            WebApiConfig.Register(config);
-            config.EnsureInitialized();
-            return new HttpClient(new HttpServer(config));
-        }
-
         private static HttpResponseMessage Get(string path, bool inspect)
         {
-            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, "http://localhost/" + path + "?user_key=" + TestServer.UserKey);
-            request.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-            if (inspect)
-            {
-                request.Headers.Add("inspect", "true");
-            }
-            return client.SendAsync(request).Result;
+            return TestServer.Send(HttpMethod.Get, path, null, TestServer.UserKey,
+                inspect ? new Dictionary<string, string> { { "inspect", "true" } } : null);
         }
 
         [Fact]

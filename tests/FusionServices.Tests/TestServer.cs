@@ -31,7 +31,7 @@ namespace FusionServices.Tests
             return new HttpClient(new HttpServer(config));
         }
 
-        public static HttpResponseMessage Send(HttpMethod method, string path, IDictionary<string, string> form = null, string userKey = UserKey)
+        public static HttpResponseMessage Send(HttpMethod method, string path, IDictionary<string, string> form = null, string userKey = UserKey, IDictionary<string, string> headers = null)
         {
             string uri = "http://localhost/" + path + (userKey == null ? "" : (path.Contains("?") ? "&" : "?") + "user_key=" + userKey);
             HttpRequestMessage request = new HttpRequestMessage(method, uri);
@@ -39,6 +39,10 @@ namespace FusionServices.Tests
             if (form != null)
             {
                 request.Content = new FormUrlEncodedContent(form);
+            }
+            foreach (KeyValuePair<string, string> header in headers ?? new Dictionary<string, string>())
+            {
+                request.Headers.Add(header.Key, header.Value);
             }
             return client.SendAsync(request).Result;
         }
