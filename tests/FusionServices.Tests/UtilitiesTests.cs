@@ -43,6 +43,17 @@ namespace FusionServices.Tests
             Assert.Equal("0000", result.OutputParms["ErrorCode"]);
         }
 
+        // GetPINInfo has no [Route]: Web API's conventional route reaches it.
+        [Fact]
+        public void PinInfoSendsTheAccountZeroPaddedThroughTheConventionalRoute()
+        {
+            Result result = TestServer.Get("api/Utilities?accountNumber=4410").ReadResult();
+
+            FusionResultRow row = Assert.Single(result.Rows);
+            Assert.Equal("000004410", row["AccountId"]);
+            Assert.Equal("4321", row["PIN"]);
+        }
+
         [Fact]
         public void PendingAutoPayAnswersOnlyItsNineFields()
         {

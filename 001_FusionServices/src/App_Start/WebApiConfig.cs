@@ -10,8 +10,15 @@ namespace FusionServices
     {
         public static void Register(HttpConfiguration config)
         {
-            // Every controller action carries its own [Route]/[RoutePrefix].
+            // Every controller action carries its own [Route]/[RoutePrefix], except the two that
+            // Web API's conventional route reaches (UtilitiesController.GetPINInfo,
+            // CodeEnforcementController.Test).
             config.MapHttpAttributeRoutes();
+            config.Routes.MapHttpRoute(
+                name: "DefaultApi",
+                routeTemplate: "api/{controller}/{id}",
+                defaults: new { id = RouteParameter.Optional }
+            );
 
             // Web API trace output goes to NLog through NLogger.
             config.Services.Replace(typeof(ITraceWriter), new NLogger());

@@ -33,7 +33,7 @@ namespace FusionServices.Controllers
 
             if (file != "BP940AP")
             {
-                Global.ReportError(classLogger, HttpStatusCode.NotImplemented, "only BT940AP supported", "Critical Exception", "GetCodeLookup");
+                Global.ReportError(classLogger, HttpStatusCode.NotImplemented, "only BP940AP supported", "Critical Exception", "GetCodeLookup");
             }
 
             dynamic results = fs.Execute();
