@@ -396,8 +396,8 @@ namespace FusionServices
                 httpClient.BaseAddress = GetUri();
                 var response = httpClient.PostAsJsonAsync(UrlPathPrefix + "AttachmentService/GetFileList", screens).Result;
 
-                // When the response is missing or unsuccessful, no rows are added, yet the status
-                // below still reads "0000".
+                // When the response is missing or unsuccessful, no rows are added and the status
+                // below reports the failure.
                 bool success = (response != null && response.Content != null && response.IsSuccessStatusCode);
 
                 lock (fileList)
@@ -410,9 +410,16 @@ namespace FusionServices
                         }
                     }
                 }
+                if (!success)
+                {
+                    resultTable.Rows.Add("0500", "File list not returned");
+                }
                     
             }
-            resultTable.Rows.Add("0000", "All files listed");
+            if (resultTable.Rows.Count == 0)
+            {
+                resultTable.Rows.Add("0000", "All files listed");
+            }
             Result result = new Result();
             result.OutputParms = new FusionResult(resultTable.Rows[0]);
             result.Rows = new List<FusionResultRow>();
@@ -444,7 +451,7 @@ namespace FusionServices
             {
                 httpClient.BaseAddress = GetUri();                
                 StringBuilder requestString = new StringBuilder(UrlPathPrefix);
-                requestString.AppendFormat("GetFile?App={0}&ScreenID={1}&SubFolders={2}&FileName={3}", EncodeQueryValue(application), EncodeQueryValue(screen), EncodeQueryValue(subFolders), EncodeQueryValue(fileName));
+                requestString.AppendFormat("AttachmentService/GetFile?App={0}&ScreenID={1}&SubFolders={2}&FileName={3}", EncodeQueryValue(application), EncodeQueryValue(screen), EncodeQueryValue(subFolders), EncodeQueryValue(fileName));
                 foreach (string dataKey in dataKeys)
                 {
                     requestString.AppendFormat("&DataKeys={0}", EncodeQueryValue(dataKey));

@@ -9,7 +9,7 @@
 //        {ErrorCode 0000, ErrorMessage, ToFile}; ErrorCode 0001 if the file is there already;
 //   POST AttachmentService/GetFileList  (JSON GetFileListRequest[]) -> JSON AttachmentFileInfo[] of the
 //        files kept for each record;
-//   GET  GetFile?App=&ScreenID=&SubFolders=&FileName=&DataKeys=...  -> the file's bytes, or 404.
+//   GET  AttachmentService/GetFile?App=&ScreenID=&SubFolders=&FileName=&DataKeys=...  -> the file's bytes, or 404.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -30,8 +30,7 @@ namespace HostServices
         public bool Handles(HttpListenerRequest request)
         {
             string path = request.Url.AbsolutePath;
-            return path.StartsWith("/AttachmentService/", StringComparison.OrdinalIgnoreCase)
-                || path.Equals("/GetFile", StringComparison.OrdinalIgnoreCase);
+            return path.StartsWith("/AttachmentService/", StringComparison.OrdinalIgnoreCase);
         }
 
         public void Answer(HttpListenerContext context)
