@@ -402,11 +402,11 @@ namespace FusionServices.Controllers.CE
 				nsMgr.AddNamespace("soapenv", "http://schemas.xmlsoap.org/soap/envelope/");
 				nsMgr.AddNamespace("fjs1", "http://spi/webservices/Community");
 
-				// Any reply without this element, including the normal replies for the functions
-				// above, is replaced by the error template carrying the raw reply text. Callers
+				// Any reply without a SOAP body is replaced by the error template carrying the raw
+				// reply text. Callers
 				// that then look for their own response element in that template find nothing and
 				// end up with an empty result.
-				XmlNode faultNode = XmlReplyTable.SelectSingleNode("//soapenv:Envelope/soapenv:Body/fjs1:AXGetProfResponse", nsMgr);
+				XmlNode faultNode = XmlReplyTable.SelectSingleNode("//soapenv:Envelope/soapenv:Body", nsMgr);
 				if (faultNode == null) {
 					XmlReplyTable = ConvertErrorToXml(resultString);
 				}
