@@ -289,8 +289,8 @@ public class CRMController : ApiController
                            });
 
                     Result comResults = this.PostRequestComments(comFormData);
-                        if (res.OutputParms["ErrorCode"].ToString() != "0") {
-                            return res;
+                        if (comResults.OutputParms["ErrorCode"].ToString() != "0") {
+                            return comResults;
                         }
 
                         // The call and comment outputs are merged into one set. A key the call
@@ -454,7 +454,7 @@ public class CRMController : ApiController
 
 
 
-        [HttpGet]
+        [HttpPost]
         [Route("v2/Naviline/CRM/PostLocation")]
         public Result PostLocation([FromBody]FormDataCollection formData)
         {
