@@ -544,8 +544,8 @@ namespace FusionServices.Controllers
 
             string key = contractorNumber;
             key = HttpUtility.UrlDecode( key );
-            // This key is checked but not zero-filled, so the host gets the caller's own length,
-            // e.g. "123" rather than "0000123".
+            // This key is checked and then zero-filled, so the host gets 7 digits,
+            // e.g. "123" becomes "0000123".
             if( string.IsNullOrWhiteSpace( key ) )
             {
                 string errorMsg = "contractorNumber is required";
@@ -555,6 +555,7 @@ namespace FusionServices.Controllers
             {
                 return FusionService.ErrorResult( "8888", "contractorNumber is invalid.  Must be numeric.  Max of 7 digits" );
             }
+            key = Helpers.FillZero( key, 7 ); // set string length to 7, left zero filled
 
             // values to pass need to be strings.  Body parameters, in order.
             service.AT_AT_CTRNBR = key;
