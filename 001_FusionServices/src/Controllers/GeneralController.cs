@@ -83,7 +83,6 @@ namespace FusionServices.Controllers
             fs.AT_AT_ACTN = "I";
 
             dynamic results = fs.Execute();
-            Global.LogInfo(typeof(Global), classLogger, base.ControllerContext, results);
 
             bool Match = false;
             if (results.Rows.Count > 0)
@@ -95,7 +94,9 @@ namespace FusionServices.Controllers
                 }
             }
 
-            return FusionService.BuildResultList("ErrorCode", Match ? "0000" : "8888");
+            dynamic response = FusionService.BuildResultList("ErrorCode", Match ? "0000" : "8888");
+            Global.LogInfo(typeof(Global), classLogger, base.ControllerContext, response);
+            return response;
 
         } // C2GValidateMasterPIN
 
@@ -160,7 +161,6 @@ namespace FusionServices.Controllers
             fs.AccountId = Helpers.FillZeroAccount(AccountNumber);
 
             dynamic results = fs.Execute();
-            Global.LogInfo(typeof(Global), classLogger, base.ControllerContext, results);
 
             bool Match = false;
             if (results.Rows.Count > 0)
@@ -172,7 +172,9 @@ namespace FusionServices.Controllers
                 }
             }
 
-            return FusionService.BuildResultList("ErrorCode", Match ? "0000" : "8888");
+            dynamic response = FusionService.BuildResultList("ErrorCode", Match ? "0000" : "8888");
+            Global.LogInfo(typeof(Global), classLogger, base.ControllerContext, response);
+            return response;
 
         } // C2GValidateAccountPIN
 
