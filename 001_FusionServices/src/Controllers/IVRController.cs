@@ -430,7 +430,7 @@ namespace FusionServices.Controllers
                 // A blank "inspectorID" falls back to the "inspectionID" key. Values from that key
                 // are sent without decoding, a length check or upper-casing.
                 inspectorID = formData.Get("inspectionID") ?? "";
-                if (String.IsNullOrWhiteSpace(inspectionIVR))
+                if (String.IsNullOrWhiteSpace(inspectorID))
                 {
                     errs.Add("inspectorID is required.");
                 }
