@@ -119,6 +119,10 @@ namespace FusionServices.Controllers
             {
                 errors.Add("permitSequence is invalid.  Must be numeric.  Max length is 2 digits.");
             }
+            else
+            {
+                permitSequence = Helpers.FillZero(permitSequence, 2);
+            }
             string inspectionType = (formData.Get("inspectionType") ?? "").Trim();
             inspectionType = HttpUtility.UrlDecode(inspectionType);
             if (String.IsNullOrWhiteSpace(inspectionType))
