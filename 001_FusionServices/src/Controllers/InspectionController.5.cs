@@ -79,6 +79,8 @@ namespace FusionServices.Controllers
                 errors.Add("startNumber is required.");
             else if (!Global.IsNumeric(stnostr) || stnostr.Length > 3)
                 errors.Add("startNumber is invalid.  Must be numeric.  Max length is 3 digits.");
+            else
+                stnostr = Helpers.FillZero(stnostr, 3);
 
             // start sequence
             var stseqstr = startSequence;
@@ -87,6 +89,8 @@ namespace FusionServices.Controllers
                 errors.Add("startSequence is required.");
             else if (!Global.IsNumeric(stseqstr) || stseqstr.Length > 3)
                 errors.Add("startSequence is invalid.  Must be numeric.  Max length is 3 digits.");
+            else
+                stseqstr = Helpers.FillZero(stseqstr, 3);
 
             // permit type
             var pmtypstr = permitType;
