@@ -151,10 +151,10 @@ namespace FusionServices.Controllers
             Global.LogInfo(LandController.classLogger, this.ControllerContext, result);
 
             string errorCode = result.OutputParms["ErrorCode"].ToString();
-            // The insert runs only when the update reports ErrorCode "0", and it reuses the same
+            // The insert runs only when the update reports an ErrorCode other than "0", and it reuses the same
             // profile, so city, state, wlkNumber, tapeID and foreignFlag still hold the update's
             // values; only TRTYPE and the zip are set again.
-            if ("0" == errorCode)
+            if ("0" != errorCode)
             {
                 // Set the record did not previously exists flag by setting TRTYPE='I'
                 api.AT_AT_TRTYPE = "I";
