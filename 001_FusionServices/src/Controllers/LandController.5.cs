@@ -168,6 +168,7 @@ namespace FusionServices.Controllers
 				return result;
 			}
 
+			landData.RecordNo = result.Rows[0]["RecordNo"].ToString();
 			landData.Function = "DELETE";
 			result = SendMiscInfoUpdate(landData);
 			return result;
