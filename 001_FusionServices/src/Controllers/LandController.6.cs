@@ -859,7 +859,8 @@ namespace FusionServices.Controllers
                 // year past the current year, and "1" otherwise. Example in 2024: "251231" gives
                 // 2025, which is not above 2025, so the result is "1251231". "990101" gives 2099,
                 // so the result is "0990101".
-                if (sOwnerEffectiveDate.Length == 6)
+                short ownerYearPart;
+                if (sOwnerEffectiveDate.Length == 6 && short.TryParse(sOwnerEffectiveDate.Substring(0, 2), out ownerYearPart))
                 {
                     string currentSerialOrYear = sOwnerEffectiveDate.Substring(0, 2);
                     int century = 2000 + Convert.ToInt16(currentSerialOrYear);
@@ -873,7 +874,7 @@ namespace FusionServices.Controllers
 
 
                 // An 8-character value is taken as YYYYMMDD. It gets "1" when its century matches
-                // the current century, and "0" otherwise. All 8 characters are kept after the
+                // the current century, and "0" otherwise. Only the YYMMDD part is kept after the
                 // prefix.
                 if (sOwnerEffectiveDate.Length == 8)
                 {
@@ -883,9 +884,9 @@ namespace FusionServices.Controllers
                     int currentCentury = currentYear / 100;
 
                     if (dateCentury == currentCentury)
-                        sOwnerEffectiveDate = "1" + sOwnerEffectiveDate;
+                        sOwnerEffectiveDate = "1" + sOwnerEffectiveDate.Substring(2);
                     else
-                        sOwnerEffectiveDate = "0" + sOwnerEffectiveDate;
+                        sOwnerEffectiveDate = "0" + sOwnerEffectiveDate.Substring(2);
                 }
 
 
@@ -1106,7 +1107,8 @@ namespace FusionServices.Controllers
             {
                 // Same century handling as OwnerEffectiveDate. 6-character YYMMDD input gets "0"
                 // or "1" based on the current year plus one.
-                if (sAddressEffectiveDate.Length == 6)
+                short addressYearPart;
+                if (sAddressEffectiveDate.Length == 6 && short.TryParse(sAddressEffectiveDate.Substring(0, 2), out addressYearPart))
                 {
                     string currentSerialOrYear = sAddressEffectiveDate.Substring(0, 2);
                     int century = 2000 + Convert.ToInt16(currentSerialOrYear);
@@ -1129,9 +1131,9 @@ namespace FusionServices.Controllers
                     int currentCentury = currentYear / 100;
 
                     if (dateCentury == currentCentury)
-                        sAddressEffectiveDate = "1" + sAddressEffectiveDate;
+                        sAddressEffectiveDate = "1" + sAddressEffectiveDate.Substring(2);
                     else
-                        sAddressEffectiveDate = "0" + sAddressEffectiveDate;
+                        sAddressEffectiveDate = "0" + sAddressEffectiveDate.Substring(2);
                 }
 
 
