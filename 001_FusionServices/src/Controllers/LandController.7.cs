@@ -324,10 +324,12 @@ namespace FusionServices.Controllers {
                     string columnValue = innerNode.InnerText;
 
                     // DataTable.Columns.Add throws DuplicateNameException if a column of the same
-                    // name already exists, so a second result node with the same child names, or a
-                    // repeated child in one node, fails here. All rows share tmpTable, so every
-                    // node after the first repeats names and throws.
-                    tmpTable.Columns.Add(columnName);
+                    // name already exists. All rows share tmpTable, so a column is added only the
+                    // first time its name appears; a repeated child in one node keeps the last value.
+                    if (!tmpTable.Columns.Contains(columnName))
+                    {
+                        tmpTable.Columns.Add(columnName);
+                    }
                     row[columnName] = columnValue;
 
                     if ("Error" == columnName)
@@ -469,7 +471,10 @@ namespace FusionServices.Controllers {
                     string columnName = innerNode.Name.Replace("tns:", "");
                     string columnValue = innerNode.InnerText;
 
-                    tmpTable.Columns.Add(columnName);
+                    if (!tmpTable.Columns.Contains(columnName))
+                    {
+                        tmpTable.Columns.Add(columnName);
+                    }
                     row[columnName] = columnValue;
 
                     if ("Error" == columnName)
