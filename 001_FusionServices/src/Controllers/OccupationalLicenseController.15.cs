@@ -173,12 +173,16 @@ namespace FusionServices.Controllers
                     string nn = unitCharge.Substring(0, idx);
                     string dd = unitCharge.Substring(idx + 1);
                     // Splits at the first '.' and pads each side to 5, making a fixed 5.5 layout:
-                    // "12.5" gives "00012" + "00005" = "0001200005". The fraction is left-padded,
-                    // so "12.5" and "12.05" produce the same digits.
-                    unitCharge = Helpers.FillZero(nn, 5) + Helpers.FillZero(dd, 5);
+                    // "12.5" gives "00012" + "50000" = "0001250000". The fraction is right-padded,
+                    // so "12.5" and "12.05" produce different digits.
+                    unitCharge = Helpers.FillZero(nn, 5) + dd.PadRight(5, '0');
                 }
-                // Without a decimal point the value is taken as already holding the implied
-                // decimals, so "12" is padded to "0000000012", not read as 12 whole units.
+                else
+                {
+                    unitCharge = Helpers.FillZero(unitCharge, 5) + "00000";
+                }
+                // Without a decimal point the value is read as whole units, so "12" becomes
+                // "0001200000".
                 if (unitCharge.Length > 10)
                 {
                     errors.Add("unitCharge is invalid.  Max length is 10 digits, with 5 decimal places.  Ex 12345.67890");
@@ -220,7 +224,11 @@ namespace FusionServices.Controllers
                     // Same split as unitCharge, but as 7 whole digits plus 2 decimals: "3.25"
                     // gives "0000003" + "25" = "000000325". A fraction longer than 2 digits makes
                     // the total exceed 9 and fails the length check.
-                    quantity = Helpers.FillZero(nn, 7) + Helpers.FillZero(dd, 2);
+                    quantity = Helpers.FillZero(nn, 7) + dd.PadRight(2, '0');
+                }
+                else
+                {
+                    quantity = Helpers.FillZero(quantity, 7) + "00";
                 }
                 if (quantity.Length > 9)
                 {
