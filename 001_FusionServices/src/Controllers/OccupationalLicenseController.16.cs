@@ -113,8 +113,8 @@ namespace FusionServices.Controllers
             {
                 unitCharge = Global.RemoveDollar(unitCharge);
                 // A decimal value becomes five dollar digits plus five fractional digits. For
-                // example, "12.5" gives "00012" + "00005" = "0001200005". The fractional part is
-                // left-padded, so the digits are not scaled by place value.
+                // example, "12.5" gives "00012" + "50000" = "0001250000". The fractional part is
+                // right-padded, so the digits keep their place value.
                 if (unitCharge.Contains("."))
                 {
                     int pos = unitCharge.IndexOf(".");
@@ -123,10 +123,13 @@ namespace FusionServices.Controllers
                     // With more than five digits on either side of the point, FillZero's result
                     // for that side decides the final length, and the check below then rejects
                     // anything over 10.
-                    unitCharge = Helpers.FillZero(dollars, 5) + Helpers.FillZero(cents, 5);
+                    unitCharge = Helpers.FillZero(dollars, 5) + cents.PadRight(5, '0');
                 }
-                // A value with no point skips the split and is only length-checked and padded.
-                // "12" becomes "0000000012", so it is not read as 12 whole units.
+                else
+                {
+                    unitCharge = Helpers.FillZero(unitCharge, 5) + "00000";
+                }
+                // A value with no point is read as whole units, so "12" becomes "0001200000".
                 if (unitCharge.Length > 10)
                 {
                     errors.Add("unitCharge is invalid.  Max length is 10 digits, with 5 decimal places.  Ex 12345.67890");
@@ -164,14 +167,18 @@ namespace FusionServices.Controllers
                 // stripped here before the split.
                 quantity = Global.RemoveDollar(quantity);
                 // A decimal quantity is laid out the same way as unitCharge, as seven whole digits
-                // plus two fractional digits. For example, "3.5" gives "0000003" + "05" =
-                // "000000305".
+                // plus two fractional digits. For example, "3.5" gives "0000003" + "50" =
+                // "000000350".
                 if (quantity.Contains("."))
                 {
                     int pos = quantity.IndexOf(".");
                     string whole = quantity.Substring(0, pos);
                     string parts = quantity.Substring(pos + 1);
-                    quantity = Helpers.FillZero(whole, 7) + Helpers.FillZero(parts, 2);
+                    quantity = Helpers.FillZero(whole, 7) + parts.PadRight(2, '0');
+                }
+                else
+                {
+                    quantity = Helpers.FillZero(quantity, 7) + "00";
                 }
                 if (quantity.Length > 9)
                 {
