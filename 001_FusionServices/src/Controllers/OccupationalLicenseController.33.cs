@@ -134,9 +134,9 @@ namespace FusionServices.Controllers {
             // the date Fusion stores.
             string yymmdd = now.ToString("MMddyy");
 
-            // Unlike the other endpoints, these route values are only URL-decoded: no trim, length
-            // or numeric check, and no zero fill to 9 chars, so "156" reaches Fusion as-is.
-            fs.AT_AT_INSNBR = HttpUtility.UrlDecode(inspectionNumber);
+            // Unlike the other endpoints, these route values get no length or numeric check; the
+            // inspection number is trimmed and zero filled to 9 chars, so "156" matches the other paths.
+            fs.AT_AT_INSNBR = Helpers.FillZero(HttpUtility.UrlDecode(inspectionNumber).Trim(), 9);    //  string must be 9 char
             fs.AT_AT_RSLDAT = yymmdd;
             fs.AT_AT_APPCOD = HttpUtility.UrlDecode(appCode);
             fs.AT_AT_COMMNT = HttpUtility.UrlDecode(comments);
