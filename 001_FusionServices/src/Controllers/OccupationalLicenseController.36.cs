@@ -144,14 +144,18 @@ namespace FusionServices.Controllers
         quantity = Global.RemoveDollar(quantity);  // 12.3  or 123
         // A decimal quantity is rebuilt as seven whole-number positions plus two decimal
         // positions, so "12.3" becomes 9 characters with the point dropped. A whole number such as
-        // "123" skips this and is only padded below. That means the two layouts read the same
-        // digits differently.
+        // "123" gets two zero decimal positions appended instead, so both layouts read the same
+        // digits the same way.
         if (quantity.Contains("."))
         {
           var indexPeriod = quantity.IndexOf(".");
           var firstPart = quantity.Substring(0, indexPeriod); //12.3 
           var afterPeriod = quantity.Substring(indexPeriod + 1);
-          quantity = Helpers.FillZero(firstPart, 7) + Helpers.FillZero(afterPeriod, 2);
+          quantity = Helpers.FillZero(firstPart, 7) + afterPeriod.PadRight(2, '0');
+        }
+        else
+        {
+          quantity = quantity + "00";
         }
 
         // The 9-character limit is applied after the decimal rebuild, so it counts the fixed
