@@ -206,15 +206,18 @@ namespace FusionServices.Controllers
                     var decloc = unitCharge.IndexOf(".");
                     var dollarval = unitCharge.Substring(0, decloc);
                     var centval = unitCharge.Substring(decloc + 1);
-                    // With a decimal point, dollars pad to 5 and the fraction pads to 5 with no
-                    // point kept, e.g. "12.5" gives "00012" + "00005" = "0001200005". FillZero
-                    // pads on the left, so the fraction digits are not shifted as a decimal would
-                    // be.
-                    unitCharge = Helpers.FillZero(dollarval, 5) + Helpers.FillZero(centval, 5);
+                    // With a decimal point, dollars pad to 5 on the left and the fraction pads to 5
+                    // on the right with no point kept, e.g. "12.5" gives "00012" + "50000" =
+                    // "0001250000".
+                    unitCharge = Helpers.FillZero(dollarval, 5) + centval.PadRight(5, '0');
+                }
+                else
+                {
+                    unitCharge = Helpers.FillZero(unitCharge, 5) + "00000";
                 }
                 // Dollars longer than 5 digits or a fraction longer than 5 digits push the joined
-                // value past 10 characters and fail here. A value with no point is checked only on
-                // its raw length.
+                // value past 10 characters and fail here. A value with no point is treated as whole
+                // dollars.
                 if (unitCharge.Length > 10)
                 {
                     errors.Add("unitCharge is invalid.  Max length is 10 digits, with 5 decimal places.  Ex 12345.67890");
@@ -257,8 +260,12 @@ namespace FusionServices.Controllers
                     var dval = quantity.Substring(0, decloc);
                     var cval = quantity.Substring(decloc + 1);
                     // Whole part pads to 7 and the fraction to 2, giving 9 characters with the
-                    // point dropped, e.g. "3.5" gives "0000003" + "05" = "000000305".
-                    quantity = Helpers.FillZero(dval, 7) + Helpers.FillZero(cval, 2);
+                    // point dropped, e.g. "3.5" gives "0000003" + "50" = "000000350".
+                    quantity = Helpers.FillZero(dval, 7) + cval.PadRight(2, '0');
+                }
+                else
+                {
+                    quantity = Helpers.FillZero(quantity, 7) + "00";
                 }
                 // A fraction of more than 2 digits or a whole part of more than 7 makes the joined
                 // value longer than 9 and is rejected.
