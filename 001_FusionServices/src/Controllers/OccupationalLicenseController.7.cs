@@ -175,17 +175,21 @@ namespace FusionServices.Controllers
             {
                 unitCharge = Global.RemoveDollar(unitCharge);
                 // Integer and fraction parts are padded to five digits each, e.g. "12.5" becomes
-                // "00012" + "00005" = "0001200005"; the fraction is padded on the left, so ".5"
-                // and ".00005" yield the same digits.
+                // "00012" + "50000" = "0001250000"; the fraction is padded on the right, so ".5"
+                // and ".50000" yield the same digits.
                 if (unitCharge.Contains("."))
                 {
                     int idx = unitCharge.IndexOf(".");
                     string s1 = unitCharge.Substring(0, idx);
                     string s2 = unitCharge.Substring(idx + 1);
-                    unitCharge = Helpers.FillZero(s1, 5) + Helpers.FillZero(s2, 5);
+                    unitCharge = Helpers.FillZero(s1, 5) + s2.PadRight(5, '0');
                 }
-                // With a decimal point the length is always at least 10, so this only catches a
-                // part longer than five digits or an undotted value over ten.
+                else
+                {
+                    unitCharge = Helpers.FillZero(unitCharge, 5) + "00000";
+                }
+                // The length is always at least 10 now, so this only catches a part longer than
+                // five digits.
                 if (unitCharge.Length > 10)
                 {
                     listErrors.Add("unitCharge is invalid.  Max length is 10 digits, with 5 decimal places.  Ex 12345.67890");
@@ -225,13 +229,17 @@ namespace FusionServices.Controllers
                 // accepted as 3.
                 qty = Global.RemoveDollar(qty);
                 // Same split as unitCharge but seven integer and two fraction digits, e.g. "3.5"
-                // becomes "0000003" + "05" = "000000305".
+                // becomes "0000003" + "50" = "000000350".
                 if (qty.Contains("."))
                 {
                     int idx = qty.IndexOf(".");
                     string s1 = qty.Substring(0, idx);
                     string s2 = qty.Substring(idx + 1);
-                    qty = Helpers.FillZero(s1, 7) + Helpers.FillZero(s2, 2);
+                    qty = Helpers.FillZero(s1, 7) + s2.PadRight(2, '0');
+                }
+                else
+                {
+                    qty = Helpers.FillZero(qty, 7) + "00";
                 }
                 if (qty.Length > 9)
                 {
