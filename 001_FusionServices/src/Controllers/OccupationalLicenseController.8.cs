@@ -182,8 +182,8 @@ namespace FusionServices.Controllers
             {
 
                 // With a decimal point, the whole part is filled to 5 and the fraction to 5. This
-                // gives a 10-character value with no point. Without a point, the text goes
-                // straight to the length check.
+                // gives a 10-character value with no point. Without a point, the text is read as
+                // whole units and gets five zero decimals.
                 unitCharge = Global.RemoveDollar(unitCharge);
                 if (unitCharge.Contains(".") == true)
                 {
@@ -194,7 +194,11 @@ namespace FusionServices.Controllers
                     // Both halves go through FillZero independently. The result's length depends
                     // on how FillZero treats input longer than its width, and the check below
                     // catches anything over 10.
-                    unitCharge = Helpers.FillZero(pre_dec, 5) + Helpers.FillZero(post_dec, 5);
+                    unitCharge = Helpers.FillZero(pre_dec, 5) + post_dec.PadRight(5, '0');
+                }
+                else
+                {
+                    unitCharge = Helpers.FillZero(unitCharge, 5) + "00000";
                 }
 
                 // This length check is the only validation of unitCharge. There is no numeric
@@ -242,7 +246,11 @@ namespace FusionServices.Controllers
 
                     var pre_dec = quantity.Substring(0, dec_pos);
                     var post_dec = quantity.Substring(dec_pos + 1);
-                    quantity = Helpers.FillZero(pre_dec, 7) + Helpers.FillZero(post_dec, 2);
+                    quantity = Helpers.FillZero(pre_dec, 7) + post_dec.PadRight(2, '0');
+                }
+                else
+                {
+                    quantity = Helpers.FillZero(quantity, 7) + "00";
                 }
                 
                 // This check is applied after the whole and fraction parts are rebuilt, so it
@@ -412,7 +420,7 @@ namespace FusionServices.Controllers
             service.AT_AT_OUTTYP = "";
 
             service.AT_AT_UNTCHG = unitCharge;
-            service.AT_AT_UNTOFM = "";
+            service.AT_AT_UNTOFM = unitMeasure;
             service.AT_AT_QUANTY = quantity;
             service.AT_AT_DOCMNT = documentNum;
             service.AT_AT_EXPDTE = expireDate;
