@@ -170,13 +170,17 @@ namespace FusionServices.Controllers
                     string d2 = unitCharge.Substring(pos + 1);
 
                     // The whole part and the fraction are each padded to 5 characters. The
-                    // fraction is padded on the same side as the whole part, so the result depends
-                    // on which side FillZero pads. The result has no decimal point.
-                    unitCharge = d1.FillZero(5) + d2.FillZero(5);
+                    // whole part is left-padded and the fraction is right-padded. The result
+                    // has no decimal point.
+                    unitCharge = d1.FillZero(5) + d2.PadRight(5, '0');
+                }
+                else
+                {
+                    unitCharge = unitCharge + "00000";
                 }
                 // The length is checked after the split, so a whole or fractional part longer than
-                // 5 characters pushes the total over 10. A value with no "." must already be 10
-                // characters or fewer.
+                // 5 characters pushes the total over 10. A value with no "." gets 5 zero
+                // decimal places, so it must be 5 characters or fewer.
                 if (unitCharge.Length > 10)
                     errors.Add("unitCharge is invalid.  Max length is 10 digits, with 5 decimal places.  Ex 12345.67890");
                 unitCharge = unitCharge.FillZero(10);
@@ -217,10 +221,14 @@ namespace FusionServices.Controllers
 
                     // This uses the same split as unitCharge, with a 7-character whole part and a
                     // 2-character fraction, giving 9 characters.
-                    quantity = d1.FillZero(7) + d2.FillZero(2);
+                    quantity = d1.FillZero(7) + d2.PadRight(2, '0');
                 }
-                // A quantity with no decimal point skips the split, so it is checked and padded as
-                // one 9-character string.
+                else
+                {
+                    quantity = quantity + "00";
+                }
+                // A quantity with no decimal point skips the split and gets 2 zero decimal
+                // places before it is checked and padded as one 9-character string.
                 if (quantity.Length > 9)
                     errors.Add("quantity is invalid.  Max length is 9 digits, with 2 decimal places.  Ex 12345.67");
                 quantity = quantity.FillZero(9);
