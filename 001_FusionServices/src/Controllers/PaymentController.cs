@@ -2194,7 +2194,7 @@ namespace FusionServices.Controllers
             {
                 if (bConvenienceFee)
                 {
-                    paymentData.AfcMiscRevFlag = "Y";
+                    t = "Y";
                 }
             }
             else
