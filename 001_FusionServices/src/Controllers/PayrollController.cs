@@ -627,7 +627,8 @@ namespace FusionServices.Controllers
             // Fusion Optional =D 
             var AT_AT_PAYCODE = formData.Get("addlPayCode") ?? "";
             AT_AT_PAYCODE = HttpUtility.UrlDecode(AT_AT_PAYCODE);
-            // The pay, benefit and deduction codes allow 2 characters.
+            // The pay and benefit codes allow 2 characters; the deduction code allows 3 with its
+            // sign prefix, e.g. "=HS".
             if (!string.IsNullOrWhiteSpace(AT_AT_PAYCODE) && AT_AT_PAYCODE.Length > 2) {
                 errList.Add("addlPayCode is invalid.  Max of 2 chars. ");
             }
@@ -685,8 +686,8 @@ namespace FusionServices.Controllers
             // Fusion Optional =LS 
             var AT_AT_DEDCODE = formData.Get("dedCode") ?? "";
             AT_AT_DEDCODE = HttpUtility.UrlDecode(AT_AT_DEDCODE);
-            if (!string.IsNullOrWhiteSpace(AT_AT_DEDCODE) && AT_AT_DEDCODE.Length > 2) {
-                errList.Add("dedCode is invalid.  Max of 2 chars. ");
+            if (!string.IsNullOrWhiteSpace(AT_AT_DEDCODE) && AT_AT_DEDCODE.Length > 3) {
+                errList.Add("dedCode is invalid.  Max of 3 chars. ");
             }
 
             // Fusion Optional =2000.00 
