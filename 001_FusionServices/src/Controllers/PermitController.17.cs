@@ -156,10 +156,8 @@ namespace FusionServices.Controllers
             var rtnVal =   fusionService.ExecuteReturnParms();
             Global.LogInfo(classLogger, this.ControllerContext,rtnVal);
                         
-            // The success result is fixed at "0000" with an empty message; rtnVal from the service
-            // is only logged, not returned.
-            var result = FusionService.BuildResultList(new string[] { "ErrorCode", "ErrorMessage" }, new string[] { "0000", "" });
-            return result;
+            // rtnVal from the service is logged and returned, so its error code reaches the caller.
+            return rtnVal;
         }
 
         #endregion PostWritePermit
