@@ -151,7 +151,9 @@ namespace FusionServices.Controllers
             if (vendorNumber.Length > 7) {
                 validationErrors.Add("vendorNumber is invalid.  Must be 7 chars or less.");
             }
-            Helpers.FillZero(vendorNumber, 7);
+            if (vendorNumber != "") {
+                vendorNumber = Helpers.FillZero(vendorNumber, 7);
+            }
 
             // reqNumber
             var reqNumber = formData.Get("reqNumber") ?? "";
@@ -160,7 +162,10 @@ namespace FusionServices.Controllers
             {
                 validationErrors.Add("reqNumber is invalid.  Must be 10 chars or less.");
             }
-            Helpers.FillZero(reqNumber, 10);
+            if (reqNumber != "")
+            {
+                reqNumber = Helpers.FillZero(reqNumber, 10);
+            }
 
             // issueDateFrom
             var issueDateFrom = formData.Get("issueDateFrom") ?? "";
