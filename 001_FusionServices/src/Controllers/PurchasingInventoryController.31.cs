@@ -37,14 +37,18 @@ namespace FusionServices.Controllers
             if(vendorNumber.Length > 7) {
                 errors.Add("vendorNumber is invalid.  Must be 7 chars or less.");
             }
-            Helpers.FillZero(vendorNumber, 7);
+            if(vendorNumber != "") {
+                vendorNumber = Helpers.FillZero(vendorNumber, 7);
+            }
 
             string poNumber = formData.Get("poNumber") ?? "";
             poNumber = HttpUtility.UrlDecode(poNumber);
             if(poNumber.Length > 6) {
                 errors.Add("poNumber is invalid.  Must be 6 chars or less.");
             }
-            Helpers.FillZero(poNumber, 6);
+            if(poNumber != "") {
+                poNumber = Helpers.FillZero(poNumber, 6);
+            }
 
             string reqDateFrom = formData.Get("reqDateFrom") ?? "";
             reqDateFrom = HttpUtility.UrlDecode(reqDateFrom);
@@ -116,14 +120,18 @@ namespace FusionServices.Controllers
             if(vendorNumber.Length > 7) {
                 errors.Add("vendorNumber is invalid.  Must be 7 chars or less.");
             }
-            Helpers.FillZero(vendorNumber, 7);
+            if(vendorNumber != "") {
+                vendorNumber = Helpers.FillZero(vendorNumber, 7);
+            }
 
             string poNumber = formData.Get("poNumber") ?? "";
             poNumber = HttpUtility.UrlDecode(poNumber);
             if(poNumber.Length > 6) {
                 errors.Add("poNumber is invalid.  Must be 6 chars or less.");
             }
-            Helpers.FillZero(poNumber, 6);
+            if(poNumber != "") {
+                poNumber = Helpers.FillZero(poNumber, 6);
+            }
 
             if(errors.Count > 0)
             {
