@@ -40,7 +40,7 @@ namespace FusionServices.Controllers
             else if (vendorNumber.Length > 7)
                 lstErrorParameters.Add("vendorNumber is invalid.  Must be 7 chars or less.");
 
-            Helpers.FillZero(vendorNumber, 7);
+            vendorNumber = Helpers.FillZero(vendorNumber, 7);
 
             string invoiceNumber = formData.Get("invoiceNumber") ?? "";
             invoiceNumber = System.Web.HttpUtility.UrlDecode(invoiceNumber);
@@ -63,7 +63,7 @@ namespace FusionServices.Controllers
             else if (seqNumber.Length > 7)
                 lstErrorParameters.Add("seqNumber is invalid.  Must be 7 chars or less.");
 
-            Helpers.FillZero(seqNumber, 7);
+            seqNumber = Helpers.FillZero(seqNumber, 7);
 
             string fiscalYear = formData.Get("fiscalYear") ?? "";
             fiscalYear = System.Web.HttpUtility.UrlDecode(fiscalYear);
@@ -72,7 +72,7 @@ namespace FusionServices.Controllers
             else if (fiscalYear.Length > 3)
                 lstErrorParameters.Add("fiscalYear is invalid.  Must be 3 chars or less.");
 
-            Helpers.FillZero(fiscalYear, 3);
+            fiscalYear = Helpers.FillZero(fiscalYear, 3);
 
             string fyPeriod = formData.Get("fyPeriod") ?? "";
             fyPeriod = System.Web.HttpUtility.UrlDecode(fyPeriod);
@@ -81,7 +81,7 @@ namespace FusionServices.Controllers
             else if (fyPeriod.Length > 3)
                 lstErrorParameters.Add("fyPeriod is invalid.  Must be 3 chars or less.");
 
-            Helpers.FillZero(fyPeriod, 3);
+            fyPeriod = Helpers.FillZero(fyPeriod, 3);
 
             // All fields are validated before any is assigned to n_cst, so Execute never runs with
             // a partly checked set. Messages are joined with ", ", e.g. "vendorNumber is
