@@ -142,9 +142,7 @@ namespace FusionServices.Controllers
             }
             else
             {
-                // termMonth is not checked as numeric first, so a non-numeric value throws from
-                // Convert.ToInt32 rather than being added to errors.
-                if (Convert.ToInt32(termMo) < 1 || Convert.ToInt32(termMo) > 12)
+                if (!Global.IsNumeric(termMo) || Convert.ToInt32(termMo) < 1 || Convert.ToInt32(termMo) > 12)
                 {
                     errors.Add("termMonth is invalid.  Must be numeric.  Max length is 2 digits.");
                 }
@@ -160,8 +158,8 @@ namespace FusionServices.Controllers
             {
                 // The day limit comes from the term month and a two-digit year read as 20YY, so
                 // termYear "24" with termMonth "02" allows up to 29. A termMonth left at "00"
-                // gives a month outside 1 to 12, and DaysInMonth throws.
-                if (Convert.ToInt32(termDay) < 1 || Convert.ToInt32(termDay) > DateTime.DaysInMonth(Convert.ToInt32("20" + termYr), Convert.ToInt32(termMo)))
+                // skips the month check, as do a bad year or month, which are reported above.
+                if (!Global.IsNumeric(termDay) || Convert.ToInt32(termDay) < 1 || (errors.Count == 0 && termMo != "00" && Convert.ToInt32(termDay) > DateTime.DaysInMonth(Convert.ToInt32("20" + termYr), Convert.ToInt32(termMo))))
                 {
                     errors.Add("termDay is invalid.  Must be numeric.  Max length is 2 digits.");
                 }
@@ -190,7 +188,7 @@ namespace FusionServices.Controllers
             }
             else
             {
-                if (Convert.ToInt32(startMo) < 1 || Convert.ToInt32(startMo) > 12)
+                if (!Global.IsNumeric(startMo) || Convert.ToInt32(startMo) < 1 || Convert.ToInt32(startMo) > 12)
                 {
                     errors.Add("startMonth is invalid.  Must be numeric.  Max length is 2 digits.");
                 }
@@ -204,10 +202,9 @@ namespace FusionServices.Controllers
             }
             else
             {
-                // A value of 0 or below passes this check, since only the upper bound is tested.
-                // The month and year must already be numeric here, because DaysInMonth is built
-                // from them; an empty startMo reaches Convert.ToInt32 and that call throws.
-                if (Convert.ToInt32(startDay) > 0 && Convert.ToInt32(startDay) > DateTime.DaysInMonth(Convert.ToInt32("20" + startYr), Convert.ToInt32(startMo)))
+                // A value below 1 or above the days in the month is rejected.
+                // The month check needs a good year and a startMonth, so it is skipped otherwise.
+                if (!Global.IsNumeric(startDay) || Convert.ToInt32(startDay) < 1 || (errors.Count == 0 && startMo != "" && Convert.ToInt32(startDay) > DateTime.DaysInMonth(Convert.ToInt32("20" + startYr), Convert.ToInt32(startMo))))
                 {
                     errors.Add("startDay is invalid.  Must be numeric.  Max length is 2 digits.");
                 }
