@@ -41,7 +41,7 @@ namespace FusionServices.Controllers
                 var errorList = new List<string>();
 
                 // customerID validation
-                string customerID = formData.Get("customerId").Trim();
+                string customerID = (formData.Get("customerId") ?? "").Trim();
                 // Each value is trimmed first and then URL-decoded, so the decoded text is what
                 // the length and numeric checks see. For example, "%20" decodes to a space after
                 // trimming has already run.
@@ -65,7 +65,7 @@ namespace FusionServices.Controllers
                 }
 
                 // locationID validation
-                string locationID = formData.Get("locationId").Trim();
+                string locationID = (formData.Get("locationId") ?? "").Trim();
                 locationID = HttpUtility.UrlDecode(locationID);
                 if (String.IsNullOrWhiteSpace(locationID))
                 {
@@ -143,6 +143,7 @@ namespace FusionServices.Controllers
 
                 // readMonth validation
                 string readMonth = formData.Get("readMonth");
+                int monthValue = 0;
                 readMonth = HttpUtility.UrlDecode(readMonth);
                 // A blank month and a literal "00" are treated alike and sent as "00". Any other
                 // value is range-checked as a whole number from 1 to 12. It is not zero-filled, so
@@ -151,13 +152,14 @@ namespace FusionServices.Controllers
                 {
                     readMonth = "00";
                 }
-                else if ((Convert.ToInt32(readMonth) < 1) || (Convert.ToInt32(readMonth) > 12))
+                else if (!int.TryParse(readMonth, out monthValue) || (monthValue < 1) || (monthValue > 12))
                 {
                     errorList.Add("readMonth is invalid.  Must be between 1 and 12.");
                 }
 
                 // readDay validation
                 string readDay = formData.Get("readDay");
+                int dayValue, yearValue;
                 readDay = HttpUtility.UrlDecode(readDay);
                 // A blank day is sent as an empty string. Otherwise the day is checked against the
                 // length of its month, with the year taken as "20" plus the two-digit year. For
@@ -167,7 +169,11 @@ namespace FusionServices.Controllers
                 {
                     readDay = "";
                 }
-                else if ((Convert.ToInt32(readDay) > 0) && (Convert.ToInt32(readDay) > System.DateTime.DaysInMonth(Convert.ToInt32("20" + readYear), Convert.ToInt32(readMonth))))
+                else if (!int.TryParse(readDay, out dayValue))
+                {
+                    errorList.Add("readDay is invalid.  Must be a valid day of the month.");
+                }
+                else if ((dayValue > 0) && (monthValue >= 1) && (monthValue <= 12) && int.TryParse("20" + readYear, out yearValue) && (yearValue <= 9999) && (dayValue > System.DateTime.DaysInMonth(yearValue, monthValue)))
                 {
                     errorList.Add("readDay is invalid.  Must be a valid day of the month.");
                 }
@@ -206,7 +212,7 @@ namespace FusionServices.Controllers
                 }
 
                 // readerCommentCode validation
-                string readerCommentCode = formData.Get("readerCommentCode").Trim();
+                string readerCommentCode = (formData.Get("readerCommentCode") ?? "").Trim();
                 readerCommentCode = HttpUtility.UrlDecode(readerCommentCode);
                 // The reader comment code is optional, so there is no required check. Whether it
                 // is empty or short, it is always padded to the fixed width of 2 below.
@@ -277,7 +283,7 @@ namespace FusionServices.Controllers
                 }
 
                 // estCode validation
-                string estCode = formData.Get("estCode").Trim();
+                string estCode = (formData.Get("estCode") ?? "").Trim();
                 estCode = HttpUtility.UrlDecode(estCode);
                 // The estimate code is optional and always padded to one character. An empty value
                 // goes out as a single space.
@@ -344,7 +350,7 @@ namespace FusionServices.Controllers
                 }
 
                 // warehouse validation
-                string warehouse = formData.Get("warehouse").Trim();
+                string warehouse = (formData.Get("warehouse") ?? "").Trim();
                 warehouse = HttpUtility.UrlDecode(warehouse);
                 // The warehouse is optional and always padded to two characters, so an empty value
                 // goes out as two spaces.
