@@ -23,9 +23,9 @@ namespace FusionServices.Controllers
 
             List<string> validationErrors = new List<string>();
 
-            // Trim is called on the raw value, so a missing customerId field throws instead of
-            // adding a validation message; the same holds for locationId, type and function.
-            var custId = formData.Get("customerId").Trim();
+            // A missing customerId field is treated as "" and adds a validation message instead
+            // of throwing; the same holds for locationId, type and function.
+            var custId = (formData.Get("customerId") ?? "").Trim();
             // Decoding happens after the trim, so encoded leading or trailing spaces survive into
             // the checks below.
             custId = HttpUtility.UrlDecode(custId);
@@ -41,7 +41,7 @@ namespace FusionServices.Controllers
                 custId = Helpers.FillZero(custId, 9);  
             }
 
-            var locationId = formData.Get("locationId").Trim();
+            var locationId = (formData.Get("locationId") ?? "").Trim();
             locationId = HttpUtility.UrlDecode(locationId);
             if (string.IsNullOrWhiteSpace(locationId))
             {
@@ -90,7 +90,7 @@ namespace FusionServices.Controllers
 
             List<string> validationErrors = new List<string>();
 
-            var type = formData.Get("type").Trim();
+            var type = (formData.Get("type") ?? "").Trim();
             type = HttpUtility.UrlDecode(type);
             if (string.IsNullOrWhiteSpace(type))
             {
@@ -142,7 +142,7 @@ namespace FusionServices.Controllers
 
             List<string> validationErrors = new List<string>();
 
-            var function = formData.Get("function").Trim();
+            var function = (formData.Get("function") ?? "").Trim();
             function = HttpUtility.UrlDecode(function);
             if (string.IsNullOrWhiteSpace(function))
             {
@@ -153,7 +153,7 @@ namespace FusionServices.Controllers
                 validationErrors.Add("function is invalid.  Max length is 1 digit.");
             }
 
-	        // Unlike function, a missing meterNumber or assocDevType is treated as "" and reported
+	        // Like function, a missing meterNumber or assocDevType is treated as "" and reported
 	        // as required rather than throwing.
 	        var meterNumber = (formData.Get("meterNumber") ?? "").Trim();
             meterNumber = HttpUtility.UrlDecode(meterNumber);
