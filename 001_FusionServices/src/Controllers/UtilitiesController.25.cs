@@ -161,9 +161,9 @@ namespace FusionServices.Controllers
 
       completionAction = HttpUtility.UrlDecode(completionAction);
 
-      // Trim runs before any null check, so completionDate must be present in the posted form even
-      // when no completion action is sent.
-      string completionDate = formData.Get("completionDate").Trim();
+      // Missing completionDate becomes "" before trimming, so it may be absent when no completion
+      // action is sent.
+      string completionDate = (formData.Get("completionDate") ?? "").Trim();
       completionDate = HttpUtility.UrlDecode(completionDate);
 
       // if completionAction present, check its length and the completion date
