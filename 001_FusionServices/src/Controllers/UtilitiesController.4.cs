@@ -6,6 +6,7 @@ using System.Web.Http;
 using System.Web.Http.Results;
 using System;
 using System.Reflection;
+using System.Globalization;
 
 namespace FusionServices.Controllers
 {
@@ -95,9 +96,10 @@ namespace FusionServices.Controllers
 			{
 				// The 13-character limit is checked on the raw text before formatting, so
 				// separators such as a decimal point count toward it.
-				if (amount.Length > 13)
+				decimal parsedAmount;
+				if (amount.Length > 13 || !decimal.TryParse(amount, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out parsedAmount))
 				{
-					errors.Add("Amount is invalid.  Max length is 13 char.");
+					errors.Add("Amount is invalid.  Must be numeric.  Max length is 13 char.");
 				}
 				amount = Helpers.GetAmount112(amount);
 			}			
