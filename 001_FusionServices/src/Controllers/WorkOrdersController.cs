@@ -754,7 +754,7 @@ namespace FusionServices.Controllers
             {
                 schedStartDate = System.DateTime.Now.ToString("yyyyMMdd");
             }
-            else if (!Global.IsValidyyyyMMdd(schedStartDate) || schedStartDate.Length > 8)
+            else if (!String.IsNullOrWhiteSpace(schedStartDate) && (!Global.IsValidyyyyMMdd(schedStartDate) || schedStartDate.Length > 8))
             {
                 errors.Add("schedStartDateVal is invalid.  Must be valid date in YYYYMMDD format");
             }
