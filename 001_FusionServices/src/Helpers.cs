@@ -106,12 +106,12 @@ namespace FusionServices
             // this one is used for TD records.  There is no currency, there is no 100% but there is sign at end
 
             bool isNeg = str.IndexOf('-') > -1;
-            str = str.Replace('-', ' ');
+            str = str.Replace("-", "");
 
             // if string is in form of 1234.56, convert to full amount 12345600, assume no currency
             if (str.IndexOf('.') > -1)
             {
-                str = ((decimal.Parse(str)) * 100m).ToString().Replace(".00","");
+                str = decimal.Truncate((decimal.Parse(str)) * 100m).ToString().Replace(".00","");
             }
 
             var ret = str.FillLeft('0', 9);
@@ -127,11 +127,11 @@ namespace FusionServices
             public static string GetAmount82(this string str)
         {
             bool isNeg = str.IndexOf('-') > -1;
-            str = str.Replace('-', ' ');
+            str = str.Replace("-", "");
 
             if (str.IndexOf('.') > -1)
             {
-                str = ((decimal.Parse(str)) * 100m).ToString().Replace(".00", "");
+                str = decimal.Truncate((decimal.Parse(str)) * 100m).ToString().Replace(".00", "");
             }
 
             var ret = str.FillLeft('0', 8);
