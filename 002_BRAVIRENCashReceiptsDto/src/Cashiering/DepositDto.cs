@@ -24,18 +24,25 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         /// Private setters mean these totals are filled only by deserialization or within this
         /// class, never by callers.
         /// </summary>
+        [JsonProperty]
         public decimal BatchTotal { get; private set; }
 
+        [JsonProperty]
         public decimal CreditTotal { get; private set; }
 
+        [JsonProperty]
         public int ReceiptCount { get; private set; }
 
+        [JsonProperty]
         public int SubmissionCount { get; private set; }
 
+        [JsonProperty]
         public int BatchCount { get; private set; }
 
+        [JsonProperty]
         public bool HasJobs { get; private set; }
 
+        [JsonProperty]
         public string DepositStatusTypeName { get; private set; }
 
         public bool ApplicationExportRecordsUpdated { get; set; }
