@@ -101,7 +101,10 @@ namespace FusionServices.Controllers
 				{
 					errors.Add("Amount is invalid.  Must be numeric.  Max length is 13 char.");
 				}
-				amount = Helpers.GetAmount112(amount);
+				else
+				{
+					amount = Helpers.GetAmount112(amount);
+				}
 			}			
 
 			string paymentDate = formData.Get("paymentDate") ?? "";
