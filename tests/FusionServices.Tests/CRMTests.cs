@@ -45,6 +45,20 @@ namespace FusionServices.Tests
         }
 
         [Fact]
+        public void LocationEventIsPostedForThePaddedCall()
+        {
+            Result result = TestServer.Post("v2/Naviline/CRM/PostLocation", new Dictionary<string, string>
+            {
+                { "callID", "4711" }, { "eventText", "Truck on site" }
+            }).ReadResult();
+
+            FusionResultRow row = Assert.Single(result.Rows);
+            Assert.Equal("000004711", row["I_CAID"]);
+            Assert.Equal("Truck on site", row["TEXT"]);
+            Assert.Equal("N", row["EVEG"]);
+        }
+
+        [Fact]
         public void CaseSearchByPlanPrefersTheLicenseAndWantsItsState()
         {
             Dictionary<string, string> form = new Dictionary<string, string>

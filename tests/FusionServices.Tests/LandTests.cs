@@ -30,7 +30,7 @@ namespace FusionServices.Tests
         {
             Result result = TestServer.Post("v2/Naviline/Land/LocationUpdate", new Dictionary<string, string>
             {
-                { "LocationID", "4567" }, { "OwnerName", "John Roe" }, { "OwnerAreaCode", "407" }
+                { "LocationID", "4567" }, { "OwnerName", "John Roe" }, { "OwnerAreaCode", "407" }, { "OwnerEffectiveDate", "20240115" }
             }).ReadResult();
             Result noLocation = TestServer.Post("v2/Naviline/Land/LocationUpdate", new Dictionary<string, string>
             {
@@ -42,6 +42,7 @@ namespace FusionServices.Tests
             Assert.Equal("000004567", row["LocationId"]);
             Assert.Equal("JOHN ROE", row["OwnerName"]);
             Assert.Equal("407", row["OwnerAreaCode"]);
+            Assert.Equal("1240115", row["OwnerEffectiveDate"]);
             Assert.Equal("8888", noLocation.OutputParms["ErrorCode"]);
             Assert.Equal("LocationID required for Location update.", noLocation.OutputParms["ErrorMessage"]);
         }

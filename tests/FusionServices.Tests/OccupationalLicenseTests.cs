@@ -29,6 +29,22 @@ namespace FusionServices.Tests
             Assert.Equal("00000123450", row["GRCPTS"]);
         }
 
+        // A fraction fills the decimal places from the left; a whole number has none.
+        [Theory]
+        [InlineData("12.5", "3.5", "0001250000", "000000350")]
+        [InlineData("12", "3", "0001200000", "000000300")]
+        public void ChargesAreSentAsWholeUnitsAndDecimalPlaces(string unitCharge, string quantity, string sentCharge, string sentQuantity)
+        {
+            Result result = TestServer.Post(Prefix + "ExploreCalcCharges", new Dictionary<string, string>
+            {
+                { "licenseClass", "B100" }, { "grossReceipts", "100" }, { "unitCharge", unitCharge }, { "quantity", quantity }
+            }).ReadResult();
+
+            FusionResultRow row = Assert.Single(result.Rows);
+            Assert.Equal(sentCharge, row["UNTCHG"]);
+            Assert.Equal(sentQuantity, row["QUANTY"]);
+        }
+
         [Theory]
         [InlineData("12.345", "grossReceipts is invalid.  Must be dollar amount. Ex. $12.34.   Max length is 11 digits.")]
         [InlineData("$1234567890.00", "grossReceipts is invalid.  Max length is 11 digits.")]

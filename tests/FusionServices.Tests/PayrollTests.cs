@@ -13,7 +13,9 @@ namespace FusionServices.Tests
         [Fact]
         public void OpenEnrollmentAddsARowForTheEmployee()
         {
-            Result result = TestServer.Post("v3/Naviline/Payroll/OpenEnrollment", Enrollment("addlPayAmount", "2000.00")).ReadResult();
+            Dictionary<string, string> form = Enrollment("addlPayAmount", "2000.00");
+            form.Add("dedCode", "=HS");
+            Result result = TestServer.Post("v3/Naviline/Payroll/OpenEnrollment", form).ReadResult();
 
             FusionResultRow row = Assert.Single(result.Rows);
             Assert.Equal("A", row["@@ACTION"]);
@@ -21,6 +23,7 @@ namespace FusionServices.Tests
             Assert.Equal("H", row["@@CATCODE"]);
             Assert.Equal("D", row["@@PAYCODE"]);
             Assert.Equal("2000.00", row["@@PAYAMT"]);
+            Assert.Equal("=HS", row["@@DEDCODE"]);
             Assert.Equal("", row["@@DEDAMT"]);
         }
 
