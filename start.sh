@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Builds and starts the service: the host stand-in (stubs/HostServices), then fastcgi-mono-server4
-# on the web root 001_FusionServices/src and nginx on http://127.0.0.1:8082/.
+# on the web root FusionServices/src and nginx on http://127.0.0.1:8082/.
 #   bash start.sh         start (stops a running copy first)
 #   bash start.sh stop    stop
 cd "$(dirname "$0")" || exit 1
@@ -26,7 +26,7 @@ dotnet build FusionServices.sln -nologo -v q || exit 1
 nohup dotnet stubs/HostServices/bin/Debug/net10.0/HostServices.dll >"$run/hostservices.log" 2>&1 &
 echo $! >"$run/hostservices.pid"
 
-MONO_IOMAP=all TMPDIR="$run/tmp" nohup fastcgi-mono-server4 /applications=/:"$top/001_FusionServices/src/" \
+MONO_IOMAP=all TMPDIR="$run/tmp" nohup fastcgi-mono-server4 /applications=/:"$top/FusionServices/src/" \
     /socket=tcp:127.0.0.1:9000 /printlog=True /loglevels=Standard >"$run/fastcgi.log" 2>&1 &
 echo $! >"$run/fastcgi.pid"
 
@@ -36,7 +36,7 @@ echo $! >"$run/nginx.pid"
 # The first request compiles Global.asax and starts Web API.
 for i in $(seq 1 60); do
     if [ "$(curl -s -o /dev/null -w '%{http_code}' "http://127.0.0.1:8082/v2/General/About")" = 200 ]; then
-        echo "Service started on http://127.0.0.1:8082/ (logs in .run/ and 001_FusionServices/src/App_Data/logs/)"
+        echo "Service started on http://127.0.0.1:8082/ (logs in .run/ and FusionServices/src/App_Data/logs/)"
         exit 0
     fi
     sleep 1

@@ -1,4 +1,4 @@
-// Stand-in for the host's attachment service, which AttachmentsHandler (001_FusionServices/src) finds
+// Stand-in for the host's attachment service, which AttachmentsHandler (FusionServices/src) finds
 // through HTGETDTAA2's VALUE (here http://127.0.0.1:81/) or the setting SPS:NaviLineServerName. It keeps
 // the files it is given under .run/attachments of the folder it runs in, one folder per record:
 // App/ScreenID/DataKeys.../SubFolders/FileName. It answers

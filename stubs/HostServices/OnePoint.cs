@@ -1,5 +1,5 @@
 // Stand-in for the OnePoint card-authorization gateway (http://127.0.0.1:81/OnePoint) that the client
-// OnePointPortClient (001_FusionServices/src/OnePoint) calls: SOAP 1.1, one body element per request in
+// OnePointPortClient (FusionServices/src/OnePoint) calls: SOAP 1.1, one body element per request in
 // the namespace http://www.hteinc.com/OnePoint/types. It answers ping (PingRequest -> PingResponse) and
 // the manual-entry authorization (ManualEntryCCAuthRequest -> AuthResponse), whose answer is built from
 // the request's merchant, amount and currency. An authorization is DECLINED, unless a caller first
