@@ -18,7 +18,7 @@ namespace BRAVIREN.CashReceipts.Dto
         /// Active only when the integration app exists and its StatusType equals 1; a null app
         /// counts as inactive.
         /// </summary>
-        public bool IsActive => IntegrationAppConfig?.StatusType == 1;
+        public bool IsActive => IntegrationAppConfig?.StatusType == (short)StatusType.Active;
 
         public EndpointDto(RouteConfigurationDto routeConfig, IntegrationAppConfigurationDto integrationApp)
         {

@@ -40,8 +40,7 @@ namespace BRAVIREN.CashReceipts.Dto {
                                                                   .Replace("data:text/csv;base64,", string.Empty));
                 // Bytes are decoded with the platform default encoding, so non-ASCII text depends
                 // on the host.
-                string fileRaw = Encoding.Default.GetString(bytes);
-                return fileRaw;
+                return Encoding.Default.GetString(bytes);
             }
             else {
                 return this.File;

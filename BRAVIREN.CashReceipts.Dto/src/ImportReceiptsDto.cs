@@ -8,11 +8,11 @@ namespace BRAVIREN.CashReceipts.Dto {
     /// Import request that also opens a receipt batch; a cash drawer is always required.
     /// </summary>
     public class ImportReceiptsDto : IToReceiptBatchDto, IFileProvider {
-        [MaxLength(20, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.BatchNameMaxLength))]
+        [MaxLength(ValidationConstants.BatchNameMaxLength, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.BatchNameMaxLength))]
         public string BatchName { get; set; }
 
         [Required(ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.CashierNameRequired))]
-        [MaxLength(100, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.CashierNameMaxLength))]
+        [MaxLength(ValidationConstants.CashierNameMaxLength, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.CashierNameMaxLength))]
         public string CashierName { get; set; }
 
         /// <summary>

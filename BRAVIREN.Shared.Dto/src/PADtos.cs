@@ -110,7 +110,7 @@ namespace BRAVIREN.Shared.Dto
                 ErrorMessage = message,
                 ErrorMessageId = messageId,
                 ErrorType = PAResultType.ValidationError,
-                ErrorCode = 400
+                ErrorCode = SharedErrorContants.ValidationError
             };
 
             Errors.Add(error);

@@ -18,13 +18,13 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         /// <summary>
         /// User who created the object.
         /// </summary>
-        [MaxLength(100)]
+        [MaxLength(SharedValidationConstants.UserNameCreatedByMaxLength)]
         public string CreatedByUserName { get; set; }
 
         /// <summary>
         /// User who made last change on the object.
         /// </summary>
-        [MaxLength(100)]
+        [MaxLength(SharedValidationConstants.UserNameUpdatedByMaxLength)]
         public string UpdatedByUserName { get; set; }
 
         /// <summary>
@@ -61,13 +61,13 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         /// <summary>
         /// Name of the account code.
         /// </summary>
-        [Required(ErrorMessage = "NameRequired"), MaxLength(50, ErrorMessage = "NameMaxLength")]
+        [Required(ErrorMessage = "NameRequired"), MaxLength(ValidationConstants.NameMaxLength, ErrorMessage = "NameMaxLength")]
         public string Name { get; set; }
 
         /// <summary>
         /// Description of the account code.
         /// </summary>
-        [MaxLength(200, ErrorMessage = "DescriptionMaxLength")]
+        [MaxLength(ValidationConstants.DescriptionMaxLength, ErrorMessage = "DescriptionMaxLength")]
         public string Description { get; set; }
 
         /// <summary>

@@ -14,9 +14,9 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         /// <summary>
         /// Length caps are enforced only where data-annotation validation is run.
         /// </summary>
-        [MaxLength(100)]
+        [MaxLength(SharedValidationConstants.UserNameCreatedByMaxLength)]
         public string CreatedByUserName { get; set; }
-        [MaxLength(100)]
+        [MaxLength(SharedValidationConstants.UserNameUpdatedByMaxLength)]
         public string UpdatedByUserName { get; set; }
         public bool CanEdit { get; set; }
     }

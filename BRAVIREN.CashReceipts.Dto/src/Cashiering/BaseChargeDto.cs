@@ -12,13 +12,13 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         /// <summary>
         /// Name of the code.
         /// </summary>
-        [Required(ErrorMessage = "Required"), MaxLength(50, ErrorMessage = "NameMaxLength")]
+        [Required(ErrorMessage = "Required"), MaxLength(ValidationConstants.NameMaxLength, ErrorMessage = "NameMaxLength")]
         public string Code { get; set; }
 
         /// <summary>
         /// Description of the master charge.
         /// </summary>
-        [MaxLength(200, ErrorMessage = "DescriptionMaxLength")]
+        [MaxLength(ValidationConstants.DescriptionMaxLength, ErrorMessage = "DescriptionMaxLength")]
         public string Description { get; set; }
 
         /// <summary>

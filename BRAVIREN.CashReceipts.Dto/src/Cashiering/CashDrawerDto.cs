@@ -11,11 +11,11 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
     public class CashDrawerDto : UpdateCashDrawerDto
     {
         public DateTimeOffset CreatedDate { get; set; }
-        [MaxLength(100)]
+        [MaxLength(SharedValidationConstants.UserNameCreatedByMaxLength)]
         public string CreatedByUserName { get; set; }
-        [MaxLength(100)]
+        [MaxLength(SharedValidationConstants.UserNameUpdatedByMaxLength)]
         public string UpdatedByUserName { get; set; }
-        [MaxLength(100, ErrorMessage = "CashierNameMaxLength")]
+        [MaxLength(ValidationConstants.CashierNameMaxLength, ErrorMessage = "CashierNameMaxLength")]
         public string CashDrawerUserName { get; set; }
 
         public string SiteLocationCode { get; set; }

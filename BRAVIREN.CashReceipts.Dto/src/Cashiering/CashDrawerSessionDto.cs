@@ -14,7 +14,7 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         public Guid Id { get; set; }
 
         [Required(ErrorMessage = "Required")]
-        [MaxLength(100, ErrorMessage = "CashierNameMaxLength")]
+        [MaxLength(ValidationConstants.CashierNameMaxLength, ErrorMessage = "CashierNameMaxLength")]
         public string CashierName { get; set; }
 
         public Guid CashDrawerId { get; set; }

@@ -14,12 +14,12 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         /// <summary>
         /// ErrorMessage values are keys, presumably resolved to text by the client.
         /// </summary>
-        [MaxLength(100, ErrorMessage = "OutOfBalanceReasonMaxLength")]
+        [MaxLength(ValidationConstants.OutOfBalanceReasonMaxLength, ErrorMessage = "OutOfBalanceReasonMaxLength")]
         public string Oobreason { get; set; }
-        [MaxLength(30, ErrorMessage = "SecurityBagMaxLength")]
+        [MaxLength(ValidationConstants.SecurityBagMaxLength, ErrorMessage = "SecurityBagMaxLength")]
         public string SecurityBag { get; set; }
         public int BalanceSubmissionStatusType { get; set; }
-        [MaxLength(100, ErrorMessage = "ManagerCommentMaxLength")]
+        [MaxLength(ValidationConstants.ManagerCommentMaxLength, ErrorMessage = "ManagerCommentMaxLength")]
         public string ManagerComment { get; set; }
         /// <summary>
         /// Starts empty so a submission can be built up one currency at a time.

@@ -12,7 +12,7 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         /// <summary>
         /// The limit is 30 characters, while the read model caps user names at 100.
         /// </summary>
-        [MaxLength(30, ErrorMessage = "PostedByUsernameMaxLength")]
+        [MaxLength(ValidationConstants.PostedByUsernameMaxLength, ErrorMessage = "PostedByUsernameMaxLength")]
         public string PostedByUserName { get; set; }
 
         public int DepositStatusType { get; set; }

@@ -12,10 +12,10 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
     {
         public Guid DepositId { get; set; }
 
-        [MaxLength(30, ErrorMessage = "SecurityBagMaxLength")]
+        [MaxLength(ValidationConstants.SecurityBagMaxLength, ErrorMessage = "SecurityBagMaxLength")]
         public string SecurityBag { get; set; }
 
-        [MaxLength(30, ErrorMessage = "ReferenceNumberMaxLength")]
+        [MaxLength(ValidationConstants.ReferenceNumberMaxLength, ErrorMessage = "ReferenceNumberMaxLength")]
         public string ReferenceNumber { get; set; }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         /// A cashier name is required and may hold at most 100 characters.
         /// </summary>
         [Required(ErrorMessage = "CashierNameRequired")]
-        [MaxLength(100, ErrorMessage = "CashierNameMaxLength")]
+        [MaxLength(ValidationConstants.CashierNameMaxLength, ErrorMessage = "CashierNameMaxLength")]
         public string CashierName { get; set; }
 
         public Guid PaymentTypeCodeId { get; set; }
@@ -24,7 +24,7 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         /// <summary>
         /// Capped at 10 characters, shorter than the 20 allowed for a lockbox batch name.
         /// </summary>
-        [MaxLength(10, ErrorMessage = "BatchNamePrefixMaxLength")]
+        [MaxLength(ValidationConstants.BatchNamePrefixMaxLength, ErrorMessage = "BatchNamePrefixMaxLength")]
         public string BatchNamePrefix { get; set; }
 
         public Guid IntegrationApplicationId { get; set; }

@@ -9,10 +9,10 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
     public class CreateHardwareDto : BaseDtoV2
     {
         [Required(ErrorMessage = "Required")]
-        [MaxLength(50, ErrorMessage = "NameMaxLength")]
+        [MaxLength(ValidationConstants.NameMaxLength, ErrorMessage = "NameMaxLength")]
         public string Name { get; set; }
 
-        [MaxLength(200, ErrorMessage = "DescriptionMaxLength")]
+        [MaxLength(ValidationConstants.DescriptionMaxLength, ErrorMessage = "DescriptionMaxLength")]
         public string Description { get; set; }
 
         /// <summary>

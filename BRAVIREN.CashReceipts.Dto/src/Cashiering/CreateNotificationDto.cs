@@ -15,7 +15,7 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         /// <summary>
         /// Messages are capped at 100 characters.
         /// </summary>
-        [MaxLength(100, ErrorMessage = "NotificationMessageMaxLength")]
+        [MaxLength(ValidationConstants.NotificationMessageMaxLength, ErrorMessage = "NotificationMessageMaxLength")]
         public string Message { get; set; }
 
         public int NotificationTypeId { get; set; }

@@ -22,7 +22,7 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         [Range((double)0.01M, (double)decimal.MaxValue, ErrorMessage = "PaymentTransactionAmountRange")]
         public decimal Amount { get; set; }
 
-        [MaxLength(50, ErrorMessage = "PaymentTransactionDescriptionMaxLength")]
+        [MaxLength(ValidationConstants.PaymentTransactionDescriptionMaxLength, ErrorMessage = "PaymentTransactionDescriptionMaxLength")]
         public string Description { get; set; }
         
         public Guid? AccountCodeVersionId { get; set; }

@@ -18,13 +18,13 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         /// Code is required, and its error keys are named for Name.
         /// </summary>
         [Required(ErrorMessage = "NameRequired")]
-        [MaxLength(50, ErrorMessage = "NameMaxLength")]
+        [MaxLength(ValidationConstants.NameMaxLength, ErrorMessage = "NameMaxLength")]
         public string Code { get; set; }
         
-        [MaxLength(200, ErrorMessage = "DescriptionMaxLength")]
+        [MaxLength(ValidationConstants.DescriptionMaxLength, ErrorMessage = "DescriptionMaxLength")]
         public string Description { get; set; }
 
-        [MaxLength(50, ErrorMessage = "MerchantIdMaxLength")]
+        [MaxLength(ValidationConstants.MerchantIdMaxLength, ErrorMessage = "MerchantIdMaxLength")]
         public string MerchantId { get; set; }
 
         /// <summary>

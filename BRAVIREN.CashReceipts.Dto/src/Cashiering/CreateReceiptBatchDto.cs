@@ -11,16 +11,16 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
     /// </summary>
     public class CreateReceiptBatchDto : BaseDtoV2
     {
-        [MaxLength(20, ErrorMessage = "BatchNameMaxLength")]
+        [MaxLength(ValidationConstants.BatchNameMaxLength, ErrorMessage = "BatchNameMaxLength")]
         public string BatchName { get; set; }
 
-        [MaxLength(200, ErrorMessage = "BatchDescriptionMaxLength")]
+        [MaxLength(ValidationConstants.BatchDescriptionMaxLength, ErrorMessage = "BatchDescriptionMaxLength")]
         public string BatchDescription { get; set; }
 
         public DateTimeOffset OpenDate { get; set; }
 
         [Required(ErrorMessage = "CashierNameRequired")]
-        [MaxLength(100, ErrorMessage = "CashierNameMaxLength")]
+        [MaxLength(ValidationConstants.CashierNameMaxLength, ErrorMessage = "CashierNameMaxLength")]
         public string CashierName { get; set; }
 
         public Guid? DefaultReceiptTemplateId { get; set; }
@@ -29,7 +29,7 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         /// <summary>
         /// New batches start with status type 1 unless the caller sets another.
         /// </summary>
-        public int ReceiptBatchStatusType { get; set; } = 1;
+        public int ReceiptBatchStatusType { get; set; } = (int)ReceiptBatchStatusEnumType.Ready;
         public Guid? CashDrawerId { get; set; }
         public Guid? CashDrawerSessionId { get; set; }
     }

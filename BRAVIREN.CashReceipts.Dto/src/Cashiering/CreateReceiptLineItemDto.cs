@@ -20,14 +20,14 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         /// Unlike the read shape, EntityId has no length limit here.
         /// </summary>
         public string EntityId { get; set; }
-        [MaxLength(100, ErrorMessage = "EntityNameMaxLength")]
+        [MaxLength(ValidationConstants.EntityNameMaxLength, ErrorMessage = "EntityNameMaxLength")]
         public string EntityName { get; set; }
 
         [Required(ErrorMessage = "ReceiptLineItemDescriptionRequired", AllowEmptyStrings = true)]
-        [MaxLength(500, ErrorMessage = "ReceiptLineItemDescriptionMaxLength")]
+        [MaxLength(ValidationConstants.ReceiptLineItemDescriptionMaxLength, ErrorMessage = "ReceiptLineItemDescriptionMaxLength")]
         public string ReceiptDescription { get; set; }
         [Required(ErrorMessage = "AccountNumberRequired", AllowEmptyStrings = true)]
-        [MaxLength(100, ErrorMessage = "ReceiptLineItemAccountNumberMaxLength")]
+        [MaxLength(ValidationConstants.ReceiptLineItemAccountNumberMaxLength, ErrorMessage = "ReceiptLineItemAccountNumberMaxLength")]
         public string ChargeAccountNumber { get; set; }
         [Required(ErrorMessage = "ReceiptLineItemPaidAmountRequired")]
         [Range(0.01, 7.922816251426434e+28, ErrorMessage = "ReceiptLineItemPaidAmountRange")]
@@ -38,7 +38,7 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         [Range(1, int.MaxValue, ErrorMessage = "ReceiptLineItemQuantityRange")]
         public int Quantity { get; set; }
         [Required(ErrorMessage = "SourceSystemKeyRequired", AllowEmptyStrings = true)]
-        [MaxLength(2048, ErrorMessage = "ReceiptLineItemSourceSystemKeyMaxLength")]
+        [MaxLength(ValidationConstants.ReceiptLineItemSourceSystemKeyMaxLength, ErrorMessage = "ReceiptLineItemSourceSystemKeyMaxLength")]
         public string SourceSystemKey { get; set; }
         [Required]
         public int SourceApplicationId { get; set; }
@@ -50,10 +50,10 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         public bool PostedToSourceSystem { get; set; }
         public Guid? AccountCodeVersionId { get; set; }
 
-        [MaxLength(255, ErrorMessage = "ReceiptLineItemCommentMaxLength")]
+        [MaxLength(ValidationConstants.ReceiptLineItemCommentMaxLength, ErrorMessage = "ReceiptLineItemCommentMaxLength")]
         public string Comment { get; set; }
 
-        public bool IsMiscOrTaxCharge() => ChargeTypeId == 1 || ChargeTypeId == 2;
+        public bool IsMiscOrTaxCharge() => ChargeTypeId == (int)ChargeEnumType.Misc || ChargeTypeId == (int)ChargeEnumType.Tax;
 
         public virtual ICollection<TaxLineItemDto> TaxLineItems { get; set; } = new HashSet<TaxLineItemDto>();
     }

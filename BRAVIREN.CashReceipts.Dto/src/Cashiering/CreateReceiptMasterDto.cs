@@ -20,9 +20,9 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         public int ReceiptStatusTypeId { get; set; }
         public decimal Total { get; set; }
         public decimal ChangeDue { get; set; }
-        [MaxLength(100, ErrorMessage = "PayerNameMaxLength")]
+        [MaxLength(ValidationConstants.PayerNameMaxLength, ErrorMessage = "PayerNameMaxLength")]
         public string PayerName { get; set; }
-        [MaxLength(250, ErrorMessage = "ReceiptCommentMaxLength")]
+        [MaxLength(ValidationConstants.ReceiptCommentMaxLength, ErrorMessage = "ReceiptCommentMaxLength")]
         public string ReceiptComment { get; set; }
         public int ReceiptOriginationTypeId { get; set; }
         public Guid IntegrationApplicationId { get; set; }

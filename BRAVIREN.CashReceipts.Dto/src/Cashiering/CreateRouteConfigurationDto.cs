@@ -20,7 +20,7 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         /// <summary>
         /// Gets or sets the Route Type identifier.  This is for internal use and is hard coded to '1'.
         /// </summary>
-        public int RouteTypeId { get; set; } = 1;
+        public int RouteTypeId { get; set; } = (int)RouteEnumType.Rest;
 
         /// <summary>
         /// Gets or sets the route configuration version associated with this route configuration.  Used to dynamically load configurations.

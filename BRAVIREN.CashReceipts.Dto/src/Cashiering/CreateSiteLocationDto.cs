@@ -10,7 +10,7 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
     public class CreateSiteLocationDto : BaseDtoV2
     {
         [Required(ErrorMessage = "Required")]
-        [MaxLength(50, ErrorMessage = "NameMaxLength")]
+        [MaxLength(ValidationConstants.NameMaxLength, ErrorMessage = "NameMaxLength")]
         public string Code { get; set; }
 
         [MaxLength(200, ErrorMessage = "NameMaxLength")]

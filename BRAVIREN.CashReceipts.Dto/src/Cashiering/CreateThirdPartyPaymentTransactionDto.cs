@@ -17,37 +17,37 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         /// Gets / Sets the merchant identifier assigned to the user/device.
         /// </summary>
         [Required(AllowEmptyStrings = true, ErrorMessage = "Required")]
-        [MaxLength(50, ErrorMessage = "TransactionMerchantIdMaxLength")]
+        [MaxLength(ValidationConstants.TransactionMerchantIdMaxLength, ErrorMessage = "TransactionMerchantIdMaxLength")]
         public string MerchantId { get; set; }
 
         /// <summary>
         /// Gets / Sets the error code returned by CardPointe.
         /// </summary>
-        [MaxLength(30, ErrorMessage = "TransactionErrorCodeMaxLength")]
+        [MaxLength(ValidationConstants.TransactionErrorCodeMaxLength, ErrorMessage = "TransactionErrorCodeMaxLength")]
         public string ErrorCode { get; set; }
 
         /// <summary>
         /// Gets / Sets the error message.
         /// </summary>
-        [MaxLength(100, ErrorMessage = "TransactionErrorMessageMaxLength")]
+        [MaxLength(ValidationConstants.TransactionErrorMessageMaxLength, ErrorMessage = "TransactionErrorMessageMaxLength")]
         public string ErrorMessage { get; set; }
 
         /// <summary>
         /// Gets / Sets the card type.
         /// </summary>
-        [MaxLength(30, ErrorMessage = "TransactionCardTypeMaxLength")]
+        [MaxLength(ValidationConstants.TransactionCardTypeMaxLength, ErrorMessage = "TransactionCardTypeMaxLength")]
         public string CardType { get; set; }
 
         /// <summary>
         /// Gets / Sets the CCR transaction id.
         /// </summary>
-        [MaxLength(50, ErrorMessage = "CCRTransactionIdMaxLength")]
+        [MaxLength(ValidationConstants.CCRTransactionIdMaxLength, ErrorMessage = "CCRTransactionIdMaxLength")]
         public string CcrTransactionId { get; set; }
 
         /// <summary>
         /// Gets / Sets the masked card number.
         /// </summary>
-        [MaxLength(30, ErrorMessage = "TransactionMaskedCardNumberMaxLength")]
+        [MaxLength(ValidationConstants.TransactionMaskedCardNumberMaxLength, ErrorMessage = "TransactionMaskedCardNumberMaxLength")]
         public string MaskedCardNumber { get; set; }
 
         /// <summary>
@@ -68,13 +68,13 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         /// <summary>
         /// Gets / Sets the reference/trans id.
         /// </summary>
-        [MaxLength(36, ErrorMessage = "TransactionReferenceNumberMaxLength")]
+        [MaxLength(ValidationConstants.TransactionReferenceNumberMaxLength, ErrorMessage = "TransactionReferenceNumberMaxLength")]
         public string ReferenceNumber { get; set; }
 
         /// <summary>
         /// Gets or sets the authorization code.  Null if not auth'd.
         /// </summary>
-        [MaxLength(30, ErrorMessage = "TransactionAuthorizationCodeMaxLength")]
+        [MaxLength(ValidationConstants.TransactionAuthorizationCodeMaxLength, ErrorMessage = "TransactionAuthorizationCodeMaxLength")]
         public string AuthorizationCode { get; set; }
 
         /// <summary>
@@ -85,7 +85,7 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         /// <summary>
         /// Gets / Sets the service type associated with this transaction - In Person vs. Manual Entry.
         /// </summary>
-        [MaxLength(20, ErrorMessage = "TransactionServiceTypeMaxLength")]
+        [MaxLength(ValidationConstants.TransactionServiceTypeMaxLength, ErrorMessage = "TransactionServiceTypeMaxLength")]
         public string ServiceType { get; set; }
 
         /// <summary>

@@ -2,6 +2,7 @@ using Newtonsoft.Json;
 using BRAVIREN.CashReceipts.Resources;
 using System;
 using System.ComponentModel.DataAnnotations;
+using BRAVIREN.Shared.Dto;
 
 namespace BRAVIREN.CashReceipts.Dto.Cashiering
 {
@@ -12,10 +13,10 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
     {
         public DateTimeOffset CreatedDate { get; set; }
 
-        [MaxLength(100)]
+        [MaxLength(SharedValidationConstants.UserNameCreatedByMaxLength)]
         public string CreatedByUserName { get; set; }
 
-        [MaxLength(100)]
+        [MaxLength(SharedValidationConstants.UserNameUpdatedByMaxLength)]
         public string UpdatedByUserName { get; set; }
 
         public DepositSlipDto() { }

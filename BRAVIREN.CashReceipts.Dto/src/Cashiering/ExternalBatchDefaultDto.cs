@@ -1,6 +1,7 @@
 using BRAVIREN.CashReceipts.Resources;
 using System;
 using System.ComponentModel.DataAnnotations;
+using BRAVIREN.Shared.Dto;
 
 namespace BRAVIREN.CashReceipts.Dto.Cashiering
 {
@@ -11,10 +12,10 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
     {
         public DateTimeOffset CreatedDate { get; set; }
 
-        [MaxLength(100)]
+        [MaxLength(SharedValidationConstants.UserNameCreatedByMaxLength)]
         public string CreatedByUserName { get; set; }
 
-        [MaxLength(100)]
+        [MaxLength(SharedValidationConstants.UserNameUpdatedByMaxLength)]
         public string UpdatedByUserName { get; set; }
     }
 }

@@ -11,13 +11,13 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
     public class LockboxDto : IToReceiptBatchDto, IFileProvider
     {
         [Required(ErrorMessage = "CashierNameRequired")]
-        [MaxLength(100, ErrorMessage = "CashierNameMaxLength")]
+        [MaxLength(ValidationConstants.CashierNameMaxLength, ErrorMessage = "CashierNameMaxLength")]
         public string CashierName { get; set; }
 
-        [MaxLength(20, ErrorMessage = "BatchNameMaxLength")]
+        [MaxLength(ValidationConstants.BatchNameMaxLength, ErrorMessage = "BatchNameMaxLength")]
         public string BatchName { get; set; }
 
-        [MaxLength(200, ErrorMessage = "BatchDescriptionMaxLength")]
+        [MaxLength(ValidationConstants.BatchDescriptionMaxLength, ErrorMessage = "BatchDescriptionMaxLength")]
         public string BatchDescription { get; set; }
 
         public DateTimeOffset OpenDate { get; set; }

@@ -9,10 +9,10 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
     {
         public DateTimeOffset CreatedDate { get; set; }
 
-        [MaxLength(100)]
+        [MaxLength(SharedValidationConstants.UserNameCreatedByMaxLength)]
         public string CreatedByUserName { get; set; }
 
-        [MaxLength(100)]
+        [MaxLength(SharedValidationConstants.UserNameUpdatedByMaxLength)]
         public string UpdatedByUserName { get; set; }
 
         /// <summary>

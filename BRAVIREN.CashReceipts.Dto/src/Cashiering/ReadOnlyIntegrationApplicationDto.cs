@@ -26,12 +26,12 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
 
         public DateTimeOffset CreatedDate { get; set; }
 
-        [MaxLength(100)]
+        [MaxLength(SharedValidationConstants.UserNameCreatedByMaxLength)]
         public string CreatedByUserName { get; set; }
 
         public DateTimeOffset UpdatedDate { get; set; }
 
-        [MaxLength(100)]
+        [MaxLength(SharedValidationConstants.UserNameUpdatedByMaxLength)]
         public string UpdatedByUserName { get; set; }
 
         #endregion

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
+using BRAVIREN.Shared.Dto;
 
 namespace BRAVIREN.CashReceipts.Dto.Cashiering
 {
@@ -10,9 +11,9 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
     public class ReceiptBatchDto : UpdateReceiptBatchDto
     {
         public DateTimeOffset CreatedDate { get; set; }
-        [MaxLength(100)]
+        [MaxLength(SharedValidationConstants.UserNameCreatedByMaxLength)]
         public string CreatedByUserName { get; set; }
-        [MaxLength(100)]
+        [MaxLength(SharedValidationConstants.UserNameUpdatedByMaxLength)]
         public string UpdatedByUserName { get; set; }
 
         public int ReceiptCount { get; private set; }

@@ -17,7 +17,7 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         public string SubModule { get; set; }
         public string Account { get; set; }
 
-        [MaxLength(2048, ErrorMessage = "ReceiptLineItemSourceSystemKeyMaxLength")]
+        [MaxLength(ValidationConstants.ReceiptLineItemSourceSystemKeyMaxLength, ErrorMessage = "ReceiptLineItemSourceSystemKeyMaxLength")]
         public string SourceSystemKey { get; set; }
         public decimal AmountDue { get; set; }
         public decimal AmountToPay { get; set; }

@@ -13,7 +13,7 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         public Guid TenantId { get; set; }
         public Guid ReceiptDraftLineItemId { get; set; }
 
-        [MaxLength(2048, ErrorMessage = "ReceiptLineItemSourceSystemKeyMaxLength")]
+        [MaxLength(ValidationConstants.ReceiptLineItemSourceSystemKeyMaxLength, ErrorMessage = "ReceiptLineItemSourceSystemKeyMaxLength")]
         public string SourceSystemKey { get; set; } 
         public decimal AmountDue { get; set; }
         public decimal AmountToPay { get; set; }

@@ -13,9 +13,9 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         public Guid Id { get; set; }
         public DateTimeOffset UpdatedDate { get; set; }
         public DateTimeOffset CreatedDate { get; set; }
-        [MaxLength(100)]
+        [MaxLength(SharedValidationConstants.UserNameCreatedByMaxLength)]
         public string CreatedByUserName { get; set; }
-        [MaxLength(100)]
+        [MaxLength(SharedValidationConstants.UserNameUpdatedByMaxLength)]
         public string UpdatedByUserName { get; set; }
         public Guid ReceiptBatchId { get; set; }
         public Guid ReceiptId { get; set; }
@@ -25,15 +25,15 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         [Range(0, int.MaxValue)]
         public int LineItemNumber { get; set; }
 
-        [MaxLength(100, ErrorMessage = "EntityIdMaxLength")]
+        [MaxLength(ValidationConstants.EntityIdMaxLength, ErrorMessage = "EntityIdMaxLength")]
         public string EntityId { get; set; }
-        [MaxLength(100, ErrorMessage = "EntityNameMaxLength")]
+        [MaxLength(ValidationConstants.EntityNameMaxLength, ErrorMessage = "EntityNameMaxLength")]
         public string EntityName { get; set; }
 
-        [MaxLength(500, ErrorMessage = "ReceiptLineItemDescriptionMaxLength")]
+        [MaxLength(ValidationConstants.ReceiptLineItemDescriptionMaxLength, ErrorMessage = "ReceiptLineItemDescriptionMaxLength")]
         [Required(ErrorMessage = "ReceiptLineItemDescriptionRequired", AllowEmptyStrings = true)]
         public string ReceiptDescription { get; set; }
-        [MaxLength(100, ErrorMessage = "ReceiptLineItemAccountNumberMaxLength")]
+        [MaxLength(ValidationConstants.ReceiptLineItemAccountNumberMaxLength, ErrorMessage = "ReceiptLineItemAccountNumberMaxLength")]
         [Required(ErrorMessage = "AccountNumberRequired", AllowEmptyStrings = true)]
         public string ChargeAccountNumber { get; set; }
         [Required(ErrorMessage = "ReceiptLineItemPaidAmountRequired")]
@@ -58,13 +58,13 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
 
         public Guid? AccountCodeVersionId { get; set; }
 
-        [MaxLength(255, ErrorMessage = "ReceiptLineItemCommentMaxLength")]
+        [MaxLength(ValidationConstants.ReceiptLineItemCommentMaxLength, ErrorMessage = "ReceiptLineItemCommentMaxLength")]
         public string Comment { get; set; }
 
         /// <summary>
         /// Charge types 1 and 2 are grouped together here.
         /// </summary>
-        public bool IsMiscOrTaxCharge() => ChargeTypeId == 1 || ChargeTypeId == 2;
+        public bool IsMiscOrTaxCharge() => ChargeTypeId == (int)ChargeEnumType.Misc || ChargeTypeId == (int)ChargeEnumType.Tax;
 
         public virtual ICollection<TaxLineItemDto> TaxLineItems { get; set; } = new HashSet<TaxLineItemDto>();
     }

@@ -7,7 +7,7 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
     /// </summary>
     public class ReceiptLineItemDtoForPosting : ReceiptLineItemDto
     {
-        [MaxLength(2048, ErrorMessage = "ReceiptLineItemSourceSystemKeyMaxLength")]
+        [MaxLength(ValidationConstants.ReceiptLineItemSourceSystemKeyMaxLength, ErrorMessage = "ReceiptLineItemSourceSystemKeyMaxLength")]
         [Required(ErrorMessage = "SourceSystemKeyRequired", AllowEmptyStrings = true)]
         public string SourceSystemKey { get; set; }
     }

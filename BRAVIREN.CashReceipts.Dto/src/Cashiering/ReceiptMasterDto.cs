@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
+using BRAVIREN.Shared.Dto;
 
 namespace BRAVIREN.CashReceipts.Dto.Cashiering
 {
@@ -23,9 +24,9 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         public string ReceiptSourceApplicationName { get; set; }
 
         public System.DateTimeOffset CreatedDate { get; set; }
-        [MaxLength(100)]
+        [MaxLength(SharedValidationConstants.UserNameCreatedByMaxLength)]
         public string CreatedByUserName { get; set; }
-        [MaxLength(100)]
+        [MaxLength(SharedValidationConstants.UserNameUpdatedByMaxLength)]
         public string UpdatedByUserName { get; set; }
     }
 }

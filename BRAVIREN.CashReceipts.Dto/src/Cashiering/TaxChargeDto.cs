@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
+using BRAVIREN.Shared.Dto;
 
 namespace BRAVIREN.CashReceipts.Dto.Cashiering
 {
@@ -13,13 +14,13 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         /// <summary>
         /// Gets or sets created user name for the Tax. 
         /// </summary>
-        [MaxLength(100)]
+        [MaxLength(SharedValidationConstants.UserNameCreatedByMaxLength)]
         public string CreatedByUserName { get; set; }
 
         /// <summary>
         /// Gets or sets updated user name for the Tax.  
         /// </summary>
-        [MaxLength(100)]
+        [MaxLength(SharedValidationConstants.UserNameUpdatedByMaxLength)]
         public string UpdatedByUserName { get; set; }
     }
 }

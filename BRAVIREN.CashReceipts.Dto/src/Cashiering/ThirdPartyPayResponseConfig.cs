@@ -96,11 +96,11 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
                 resp.IsErrored = true;
 
                 if (response.ContainsKey("TransactionNotFound")) {
-                    bool transactionFound;
+                    bool transactionNotFound;
                     // An unparsable TransactionNotFound value is ignored and the flag keeps its
                     // default.
-                    if (bool.TryParse(response["TransactionNotFound"], out transactionFound)) {
-                        resp.TransactionNotFound = transactionFound;
+                    if (bool.TryParse(response["TransactionNotFound"], out transactionNotFound)) {
+                        resp.TransactionNotFound = transactionNotFound;
                     }
                 }
             }

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
+using BRAVIREN.Shared.Dto;
 
 namespace BRAVIREN.CashReceipts.Dto.Cashiering
 {
@@ -16,19 +17,19 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         /// <summary>
         /// Gets or sets name of user that created this Third Party Payment transaction.
         /// </summary>
-        [MaxLength(100)]
+        [MaxLength(SharedValidationConstants.UserNameCreatedByMaxLength)]
         public string CreatedByUserName { get; set; }
 
         /// <summary>
         /// Gets or sets the user name that last updated this third party payment transaction.
         /// </summary>
-        [MaxLength(100)]
+        [MaxLength(SharedValidationConstants.UserNameUpdatedByMaxLength)]
         public string UpdatedByUserName { get; set; }
 
         /// <summary>
         /// Receipt numbers longer than 30 characters fail validation.
         /// </summary>
-        [MaxLength(30, ErrorMessage = "ReceiptNumberMaxLength")]
+        [MaxLength(ValidationConstants.ReceiptNumberMaxLength, ErrorMessage = "ReceiptNumberMaxLength")]
         public string ReceiptNumber { get; set; }
 
         public virtual PaymentTypeCodeDto PaymentTypeCode { get; set; }

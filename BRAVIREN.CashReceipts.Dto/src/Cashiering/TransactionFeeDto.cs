@@ -26,13 +26,13 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         [Range(0.01, double.MaxValue, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.AmountGreaterThanZero))]
         public decimal Amount { get; set; }
 
-        [MaxLength(50, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.TransactionFeeCodeMaxLength))]
+        [MaxLength(ValidationConstants.TransactionFeeCodeMaxLength, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.TransactionFeeCodeMaxLength))]
         public string Code { get; set; }
 
-        [MaxLength(30, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.TransactionAuthorizationCodeMaxLength))]
+        [MaxLength(ValidationConstants.TransactionAuthorizationCodeMaxLength, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.TransactionAuthorizationCodeMaxLength))]
         public string AuthorizationCode { get; set; }
 
-        [MaxLength(36, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.TransactionReferenceNumberMaxLength))]
+        [MaxLength(ValidationConstants.TransactionReferenceNumberMaxLength, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.TransactionReferenceNumberMaxLength))]
         public string ReferenceNumber { get; set; }
 
         /// <summary>

@@ -13,7 +13,7 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         public Guid Id { get; set; }
 
         [Required]
-        [MaxLength(30, ErrorMessage = "DepositNumberMaxLength")]
+        [MaxLength(ValidationConstants.DepositNumberMaxLength, ErrorMessage = "DepositNumberMaxLength")]
         public string DepositNumber { get; set; }
         
         public DateTimeOffset UpdatedDate { get; set; }

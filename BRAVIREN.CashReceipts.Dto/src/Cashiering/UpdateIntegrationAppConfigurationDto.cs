@@ -9,7 +9,7 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
 {
     public class UpdateIntegrationAppConfigurationDto : IDto
     {
-        [MaxLength(100)]
+        [MaxLength(SharedValidationConstants.UserNameUpdatedByMaxLength)]
         public string UpdatedByUserName { set; get; }
 
         public DateTimeOffset UpdatedDate { set; get; }

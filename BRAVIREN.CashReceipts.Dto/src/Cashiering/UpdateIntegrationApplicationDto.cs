@@ -27,7 +27,7 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
 
         public DateTimeOffset UpdatedDate { set; get; }
 
-        [MaxLength(100)]
+        [MaxLength(SharedValidationConstants.UserNameUpdatedByMaxLength)]
         public string UpdatedByUserName { set; get; }
     }
 }

@@ -14,7 +14,7 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         public Guid ReceiptBatchId { get; set; }
 
         [Required]
-        [MaxLength(30, ErrorMessage = "BatchNumberMaxLength")]
+        [MaxLength(ValidationConstants.BatchNumberMaxLength, ErrorMessage = "BatchNumberMaxLength")]
 
         public string BatchNumber { get; set; }
         public DateTimeOffset? CloseDate { get; set; }

@@ -14,7 +14,7 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         [Required]
         public Guid ReceiptId { get; set; }
         [Required]
-        [MaxLength(30, ErrorMessage = "ReceiptNumberMaxLength")]
+        [MaxLength(ValidationConstants.ReceiptNumberMaxLength, ErrorMessage = "ReceiptNumberMaxLength")]
         public string ReceiptNumber { get; set; }
 
         

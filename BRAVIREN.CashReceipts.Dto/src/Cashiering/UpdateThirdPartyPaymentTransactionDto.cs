@@ -25,14 +25,14 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
             if (tpppResponse == null) throw new ArgumentNullException("tpppResponse");
 
             // Transposed the gathered tp pp status provided. This is why all the null coallising operators are invoked.
-            if (tpppResponse.RequestedAction == ThirdPartyPayActionType.Sale || this.ThirdPartyPaymentStatusTypeId == 1)
+            if (tpppResponse.RequestedAction == ThirdPartyPayActionType.Sale || this.ThirdPartyPaymentStatusTypeId == (int)ThirdPartyPaymentStatusEnumType.Pending)
             {
                 // Card details and amount are copied only for a Sale, or when the current status
                 // id is 1; other actions keep the existing card data.
                 this.AuthorizationCode = tpppResponse.AuthCode;
                 // The response amount replaces the stored amount, so the transaction amount
                 // follows what the provider authorised.
-                this.Amount = Convert.ToDecimal(tpppResponse.Amount);
+                this.Amount = tpppResponse.Amount;
                 this.CardType = tpppResponse.CardType;
                 this.MaskedCardNumber = tpppResponse.MaskedCardNumber;
             }
@@ -40,7 +40,7 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
             // Falls back to the Result text when the provider gave no error code.
             this.ErrorCode = tpppResponse.ErrorCode ?? tpppResponse.Result;
             // Trims to 30 characters to fit the ErrorCode MaxLength of 30.
-            this.ErrorCode = this.ErrorCode?.Length > 30 ? this.ErrorCode.Substring(0, 30) : this.ErrorCode;
+            this.ErrorCode = this.ErrorCode?.Length > ValidationConstants.TransactionErrorCodeMaxLength ? this.ErrorCode.Substring(0, ValidationConstants.TransactionErrorCodeMaxLength) : this.ErrorCode;
 
             this.ErrorMessage = tpppResponse.ErrorMessage;
             // Trimmed to 999 characters, well past the 100 MaxLength on ErrorMessage, so
@@ -61,31 +61,31 @@ namespace BRAVIREN.CashReceipts.Dto.Cashiering
         {
             // Error code "01462" is handled like an approval; the checks go in order, so approval
             // wins over decline, void, not-found and error.
-            if (tpppResponse.IsApproved || this.ErrorCode == "01462")
+            if (tpppResponse.IsApproved || this.ErrorCode == ThirdPartyPayConstants.CardknoxAlreadyVoided)
             {
                 // For a Void request an approval maps to 7, the same status a voided response
                 // gets; otherwise 2.
-                this.ThirdPartyPaymentStatusTypeId = tpppResponse.RequestedAction == ThirdPartyPayActionType.Void ? 7 : 2;
+                this.ThirdPartyPaymentStatusTypeId = tpppResponse.RequestedAction == ThirdPartyPayActionType.Void ? (int)ThirdPartyPaymentStatusEnumType.Voided : (int)ThirdPartyPaymentStatusEnumType.Approved;
             }
             else if (tpppResponse.IsDeclined)
             {
                 // Decline maps to 8 for a Void, else 4.
-                this.ThirdPartyPaymentStatusTypeId = tpppResponse.RequestedAction == ThirdPartyPayActionType.Void ? 8 : 4;
+                this.ThirdPartyPaymentStatusTypeId = tpppResponse.RequestedAction == ThirdPartyPayActionType.Void ? (int)ThirdPartyPaymentStatusEnumType.VoidDeclined : (int)ThirdPartyPaymentStatusEnumType.Declined;
             }
             else if (tpppResponse.IsVoided)
             {
-                this.ThirdPartyPaymentStatusTypeId = 7;
+                this.ThirdPartyPaymentStatusTypeId = (int)ThirdPartyPaymentStatusEnumType.Voided;
             }
             else if (tpppResponse.TransactionNotFound)
             {
                 // Not-found and error both map to 9 for a Void, but to 3 and 5 respectively
                 // otherwise.
-                this.ThirdPartyPaymentStatusTypeId = tpppResponse.RequestedAction == ThirdPartyPayActionType.Void ? 9 : 3;
+                this.ThirdPartyPaymentStatusTypeId = tpppResponse.RequestedAction == ThirdPartyPayActionType.Void ? (int)ThirdPartyPaymentStatusEnumType.VoidError : (int)ThirdPartyPaymentStatusEnumType.Canceled;
             }
             else if (tpppResponse.IsErrored)
             {
                 // When no flag is set the status id is left unchanged.
-                this.ThirdPartyPaymentStatusTypeId = tpppResponse.RequestedAction == ThirdPartyPayActionType.Void ? 9 : 5;
+                this.ThirdPartyPaymentStatusTypeId = tpppResponse.RequestedAction == ThirdPartyPayActionType.Void ? (int)ThirdPartyPaymentStatusEnumType.VoidError : (int)ThirdPartyPaymentStatusEnumType.Error;
             }
         }
     }

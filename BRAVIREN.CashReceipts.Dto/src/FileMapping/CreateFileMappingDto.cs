@@ -13,13 +13,13 @@ namespace BRAVIREN.CashReceipts.Dto.FileMapping
         /// Name of the File Mapping.
         /// </summary>
         [Required(ErrorMessage = "NameRequired")]
-        [MaxLength(50, ErrorMessage = "NameMaxLength")]
+        [MaxLength(ValidationConstants.NameMaxLength, ErrorMessage = "NameMaxLength")]
         public string Name { get; set; }
 
         /// <summary>
         /// File mapping description.
         /// </summary>
-        [MaxLength(200, ErrorMessage = "DescriptionMaxLength")]
+        [MaxLength(ValidationConstants.DescriptionMaxLength, ErrorMessage = "DescriptionMaxLength")]
         public string Description { get; set; }
 
         /// <summary>

@@ -10,7 +10,7 @@ namespace BRAVIREN.CashReceipts.Dto.Integration
     /// </summary>
     public class ChargeDto : IDto
     {
-        [MaxLength(2048, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.ReceiptLineItemSourceSystemKeyMaxLength))]
+        [MaxLength(ValidationConstants.ReceiptLineItemSourceSystemKeyMaxLength, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.ReceiptLineItemSourceSystemKeyMaxLength))]
         public string Id { get; set; }
         private string _description;
         /// <summary>
@@ -18,7 +18,7 @@ namespace BRAVIREN.CashReceipts.Dto.Integration
         /// would otherwise fail Required.
         /// </summary>
         [Required(ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.ReceiptLineItemDescriptionRequired), AllowEmptyStrings = true)]
-        [MaxLength(500, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.ReceiptLineItemDescriptionMaxLength))]
+        [MaxLength(ValidationConstants.ReceiptLineItemDescriptionMaxLength, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.ReceiptLineItemDescriptionMaxLength))]
         public string Description {
             get { return _description; }
             // Trimmed on assignment, so length checks see the trimmed text.
@@ -27,7 +27,7 @@ namespace BRAVIREN.CashReceipts.Dto.Integration
         public DateTimeOffset? DateDue { get; set; }
         private string _account;
 
-        [MaxLength(100, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.ReceiptLineItemAccountNumberMaxLength))]
+        [MaxLength(ValidationConstants.ReceiptLineItemAccountNumberMaxLength, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.ReceiptLineItemAccountNumberMaxLength))]
         public string Account {
             get { return _account; }
             set { _account = value?.Trim() ?? string.Empty; }
@@ -37,7 +37,7 @@ namespace BRAVIREN.CashReceipts.Dto.Integration
         [Range(0.01, 7.922816251426434E+28, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.ChargeAmountDueRange))]
         public decimal AmountDue { get; set; }
         public int ApplicationId { get; set; }
-        [MaxLength(30, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.ChargeSubModuleMaxLength))]
+        [MaxLength(ValidationConstants.ChargeSubModuleMaxLength, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.ChargeSubModuleMaxLength))]
         public string SubModule { get; set; }
         /// <summary>
         /// Unlike AmountDue, zero is allowed here.

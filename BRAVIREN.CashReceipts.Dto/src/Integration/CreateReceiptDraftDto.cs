@@ -17,10 +17,10 @@ namespace BRAVIREN.CashReceipts.Dto.Integration
         /// An empty or whitespace-only cashier name fails, as does null.
         /// </summary>
         [Required(AllowEmptyStrings = false, ErrorMessage = nameof(Ccr.ValidationResources.CashierNameRequired))]
-        [MaxLength(100, ErrorMessage = nameof(ValidationResources.CashierNameMaxLength))]
+        [MaxLength(ValidationConstants.CashierNameMaxLength, ErrorMessage = nameof(ValidationResources.CashierNameMaxLength))]
         public string CashierName { get; set; }
 
-        [MaxLength(100, ErrorMessage = nameof(ValidationResources.PayerNameMaxLength))]
+        [MaxLength(ValidationConstants.PayerNameMaxLength, ErrorMessage = nameof(ValidationResources.PayerNameMaxLength))]
         public string PayerName { get; set; }
 
         /// <summary>

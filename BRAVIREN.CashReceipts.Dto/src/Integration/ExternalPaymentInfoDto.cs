@@ -14,13 +14,13 @@ namespace BRAVIREN.CashReceipts.Dto.Integration
         [Range(0.01, (double)decimal.MaxValue, ErrorMessage = nameof(ValidationResources.PaymentTransactionAmountRange))]
         public decimal Amount { get; set; }
 
-        [MaxLength(36, ErrorMessage = nameof(ValidationResources.TransactionReferenceNumberMaxLength))]
+        [MaxLength(ValidationConstants.TransactionReferenceNumberMaxLength, ErrorMessage = nameof(ValidationResources.TransactionReferenceNumberMaxLength))]
         public string ReferenceNumber { get; set; }
 
-        [MaxLength(30, ErrorMessage = nameof(ValidationResources.TransactionAuthorizationCodeMaxLength))]
+        [MaxLength(ValidationConstants.TransactionAuthorizationCodeMaxLength, ErrorMessage = nameof(ValidationResources.TransactionAuthorizationCodeMaxLength))]
         public string AuthorizationCode { get; set; }
 
-        [MaxLength(50, ErrorMessage = nameof(ValidationResources.PaymentTransactionDescriptionMaxLength))]
+        [MaxLength(ValidationConstants.PaymentTransactionDescriptionMaxLength, ErrorMessage = nameof(ValidationResources.PaymentTransactionDescriptionMaxLength))]
         public string Description { get; set; }
     }
 }

@@ -11,7 +11,7 @@ namespace BRAVIREN.CashReceipts.Dto.Integration
         public Guid TenantId { get; set; }
         public DateTime ReceiptDate { get; set; }
 
-        [MaxLength(250, ErrorMessage = nameof(ValidationResources.ReceiptCommentMaxLength))]
+        [MaxLength(ValidationConstants.ReceiptCommentMaxLength, ErrorMessage = nameof(ValidationResources.ReceiptCommentMaxLength))]
         public string Comment { get; set; }
 
         /// <summary>
@@ -36,7 +36,7 @@ namespace BRAVIREN.CashReceipts.Dto.Integration
 
         public decimal ChangeDue { get; set; }
 
-        [MaxLength(100, ErrorMessage = nameof(ValidationResources.PayerNameMaxLength))]
+        [MaxLength(ValidationConstants.PayerNameMaxLength, ErrorMessage = nameof(ValidationResources.PayerNameMaxLength))]
         public string PayerName { get; set; }
 
         public int? ApplicationId { get; set; }

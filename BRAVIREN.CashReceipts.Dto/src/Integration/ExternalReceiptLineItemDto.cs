@@ -22,14 +22,14 @@ namespace BRAVIREN.CashReceipts.Dto.Integration
         /// Quantity must be at least 1; zero or a negative count fails validation.
         /// </summary>
         [Required(ErrorMessage = nameof(ValidationResources.ReceiptLineItemQuantityRequired))]
-        [Range(1, (int)int.MaxValue, ErrorMessage = nameof(ValidationResources.ReceiptLineItemQuantityRange))]
+        [Range(1, int.MaxValue, ErrorMessage = nameof(ValidationResources.ReceiptLineItemQuantityRange))]
         public int Quantity { get; set; }
 
         [Required]
         public int SourceApplicationId { get; set; }
 
         [Required(ErrorMessage = nameof(ValidationResources.AccountNumberRequired))]
-        [MaxLength(100, ErrorMessage = nameof(ValidationResources.ReceiptLineItemAccountNumberMaxLength))]
+        [MaxLength(ValidationConstants.ReceiptLineItemAccountNumberMaxLength, ErrorMessage = nameof(ValidationResources.ReceiptLineItemAccountNumberMaxLength))]
         public string AccountNumber { get; set; }
 
         /// <summary>
@@ -37,11 +37,11 @@ namespace BRAVIREN.CashReceipts.Dto.Integration
         /// to Description below.
         /// </summary>
         [Required(AllowEmptyStrings = true, ErrorMessage = nameof(ValidationResources.SourceSystemKeyRequired))]
-        [MaxLength(2048, ErrorMessage = nameof(ValidationResources.ReceiptLineItemSourceSystemKeyMaxLength))]
+        [MaxLength(ValidationConstants.ReceiptLineItemSourceSystemKeyMaxLength, ErrorMessage = nameof(ValidationResources.ReceiptLineItemSourceSystemKeyMaxLength))]
         public string SourceSystemKey { get; set; }
 
         [Required(AllowEmptyStrings = true, ErrorMessage = nameof(ValidationResources.ReceiptLineItemDescriptionRequired))]
-        [MaxLength(500, ErrorMessage = nameof(ValidationResources.ReceiptLineItemDescriptionMaxLength))]
+        [MaxLength(ValidationConstants.ReceiptLineItemDescriptionMaxLength, ErrorMessage = nameof(ValidationResources.ReceiptLineItemDescriptionMaxLength))]
         public string Description { get; set; }
     }
 }

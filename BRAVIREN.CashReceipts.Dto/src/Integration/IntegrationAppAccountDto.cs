@@ -10,7 +10,7 @@ namespace BRAVIREN.CashReceipts.Dto.Integration {
     /// </summary>
     public class IntegrationAppAccountDto : IDto, IHaveApplicationId {
         [Required(ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.AccountNumberRequired))]
-        [MaxLength(100, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.ReceiptLineItemAccountNumberMaxLength))]
+        [MaxLength(ValidationConstants.ReceiptLineItemAccountNumberMaxLength, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.ReceiptLineItemAccountNumberMaxLength))]
         public string AccountNumber { get; set; }
         public string Description { get; set; }
         public string Address { get; set; }
@@ -18,9 +18,9 @@ namespace BRAVIREN.CashReceipts.Dto.Integration {
         public string City { get; set; }
         public string State { get; set; }
         public string PostalCode { get; set; }
-        [MaxLength(100, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.EntityNameMaxLength))]
+        [MaxLength(ValidationConstants.EntityNameMaxLength, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.EntityNameMaxLength))]
         public string EntityName { get; set; }
-        [MaxLength(100, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.EntityIdMaxLength))]
+        [MaxLength(ValidationConstants.EntityIdMaxLength, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.EntityIdMaxLength))]
         public string EntityId { get; set; }
         public int ApplicationId { get; set; }
 
@@ -36,7 +36,7 @@ namespace BRAVIREN.CashReceipts.Dto.Integration {
         /// <summary>
         /// Source-system key, held to the same 2048 limit as ChargeDto.Id.
         /// </summary>
-        [MaxLength(2048, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.ReceiptLineItemSourceSystemKeyMaxLength))]
+        [MaxLength(ValidationConstants.ReceiptLineItemSourceSystemKeyMaxLength, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.ReceiptLineItemSourceSystemKeyMaxLength))]
         public string Id { get; set; }
 
         public bool DisableAutoAddChargesToCart { get; set; }

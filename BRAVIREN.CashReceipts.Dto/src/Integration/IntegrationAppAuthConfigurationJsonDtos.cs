@@ -16,10 +16,10 @@ namespace BRAVIREN.CashReceipts.Dto.Integration
         public DateTimeOffset UpdatedDate { get; set; }
         public DateTimeOffset CreatedDate { get; set; }
 
-        [MaxLength(100)]
+        [MaxLength(SharedValidationConstants.UserNameCreatedByMaxLength)]
         public string CreatedByUserName { get; set; }
 
-        [MaxLength(100)]
+        [MaxLength(SharedValidationConstants.UserNameUpdatedByMaxLength)]
         public string UpdatedByUserName { get; set; }
 
         public Guid TenantId { get; set; }
@@ -28,7 +28,7 @@ namespace BRAVIREN.CashReceipts.Dto.Integration
 
         
         [Required(ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.HostUrlIsRequired))]
-        [MaxLength(500, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.HostUrlMaxLength))]
+        [MaxLength(ValidationConstants.HostUrlMaxLength, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.HostUrlMaxLength))]
         [UriValidation(UriKind.Absolute, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.UrlNotValid))]
         public string HostUrl { get; set; }
 
@@ -48,7 +48,7 @@ namespace BRAVIREN.CashReceipts.Dto.Integration
         public string AuthProvider { get; set; }
 
         [Required(ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.HostUrlIsRequired))]
-        [MaxLength(500, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.HostUrlMaxLength))]
+        [MaxLength(ValidationConstants.HostUrlMaxLength, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.HostUrlMaxLength))]
         [UriValidation(UriKind.Absolute, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.UrlNotValid))]
         public string HostUrl { get; set; }
         public IntegrationAppAuthJsonDto Configuration { get; set; }
@@ -69,10 +69,10 @@ namespace BRAVIREN.CashReceipts.Dto.Integration
         public DateTimeOffset UpdatedDate { get; set; }
         public DateTimeOffset CreatedDate { get; set; }
 
-        [MaxLength(100)]
+        [MaxLength(SharedValidationConstants.UserNameCreatedByMaxLength)]
         public string CreatedByUserName { get; set; }
 
-        [MaxLength(100)]
+        [MaxLength(SharedValidationConstants.UserNameUpdatedByMaxLength)]
         public string UpdatedByUserName { get; set; }
 
         /// <summary>

@@ -15,10 +15,10 @@ namespace BRAVIREN.CashReceipts.Dto.Integration {
     public class IntegrationAppConfigurationDto : IDto {
         public DateTimeOffset CreatedDate { get; set; }
 
-        [MaxLength(100)]
+        [MaxLength(SharedValidationConstants.UserNameCreatedByMaxLength)]
         public string CreatedByUserName { get; set; }
 
-        [MaxLength(100)]
+        [MaxLength(SharedValidationConstants.UserNameUpdatedByMaxLength)]
         public string UpdatedByUserName { get; set; }
 
         public DateTimeOffset UpdatedDate { get; set; }
@@ -44,14 +44,14 @@ namespace BRAVIREN.CashReceipts.Dto.Integration {
         /// <summary>
         /// Optional, but capped at 500 characters.
         /// </summary>
-        [MaxLength(500, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.ApiKeyMaxLength))]
+        [MaxLength(ValidationConstants.ApiKeyMaxLength, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.ApiKeyMaxLength))]
         public string ApiKey { get; set; }
 
         /// <summary>
         /// Must be an absolute URI of at most 500 characters.
         /// </summary>
         [Required(ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.HostUrlIsRequired))]
-        [MaxLength(500, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.HostUrlMaxLength))]
+        [MaxLength(ValidationConstants.HostUrlMaxLength, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.HostUrlMaxLength))]
         [UriValidation(UriKind.Absolute, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.UrlNotValid))]
         public string HostUrl { get; set; }
 
@@ -111,7 +111,7 @@ namespace BRAVIREN.CashReceipts.Dto.Integration {
         public string ApplicationName => this.IntegrationApplication?.Name;
 
         [Required(ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.HostUrlIsRequired))]
-        [MaxLength(500, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.HostUrlMaxLength))]
+        [MaxLength(ValidationConstants.HostUrlMaxLength, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.HostUrlMaxLength))]
         [UriValidation(UriKind.Absolute, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.UrlNotValid))]
         public string HostUrl { get; set; }
 
@@ -150,7 +150,7 @@ namespace BRAVIREN.CashReceipts.Dto.Integration {
         /// <summary>
         /// Same 500-character cap as on the full DTO.
         /// </summary>
-        [MaxLength(500, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.ApiKeyMaxLength))]
+        [MaxLength(ValidationConstants.ApiKeyMaxLength, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.ApiKeyMaxLength))]
         public string ApiKey { get; set; }
 
         /// <summary>
@@ -158,7 +158,7 @@ namespace BRAVIREN.CashReceipts.Dto.Integration {
         /// valid host.
         /// </summary>
         [Required(ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.HostUrlIsRequired))]
-        [MaxLength(500, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.HostUrlMaxLength))]
+        [MaxLength(ValidationConstants.HostUrlMaxLength, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.HostUrlMaxLength))]
         [UriValidation(UriKind.Absolute, ErrorMessageResourceType = typeof(ErrorMessages), ErrorMessageResourceName = nameof(ErrorMessages.UrlNotValid))]
         public string HostUrl { get; set; }
 
