@@ -147,17 +147,17 @@ namespace FusionServices
             resultTable.Columns.Add("ErrorCode");
             resultTable.Columns.Add("ErrorMessage");
 
-            DataTable fileFesults = new DataTable();
-            fileFesults.Columns.Add("ToFile");
-            fileFesults.Columns.Add("ErrorCode");
-            fileFesults.Columns.Add("ErrorMessage");
+            DataTable fileResults = new DataTable();
+            fileResults.Columns.Add("ToFile");
+            fileResults.Columns.Add("ErrorCode");
+            fileResults.Columns.Add("ErrorMessage");
             bool allFilesUploaded = true;
 
             HttpRequest request = HttpContext.Current.Request;
             if (request.Files.Count > 0)
             {
-                // Files upload concurrently, so rows land in fileFesults in completion order, not
-                // posted order. Every write to fileFesults or allFilesUploaded happens under the
+                // Files upload concurrently, so rows land in fileResults in completion order, not
+                // posted order. Every write to fileResults or allFilesUploaded happens under the
                 // same lock.
                 System.Threading.Tasks.Parallel.ForEach(request.Files.AllKeys, fileName =>
                 {
@@ -187,7 +187,7 @@ namespace FusionServices
 
                                 var response = httpClient.PostAsync(requestString.ToString(), content).Result;
 
-                                lock (fileFesults)
+                                lock (fileResults)
                                 {
                                     if (response != null && response.Content != null)
                                     {
@@ -199,13 +199,13 @@ namespace FusionServices
                                             // characters are removed to leave the bare stored
                                             // path.
                                             pathFilename = pathFilename.Replace("\"", "");                                            
-                                            fileFesults.Rows.Add(pathFilename, ((int)response.StatusCode).ToString(), response.ReasonPhrase);
+                                            fileResults.Rows.Add(pathFilename, ((int)response.StatusCode).ToString(), response.ReasonPhrase);
                                         }
                                         else
                                         {
                                             // Failed rows keep the posted file name in ToFile and
                                             // put the request URI and reason in the message.
-                                            fileFesults.Rows.Add(fileName, ((int)response.StatusCode).ToString(), String.Format("{0} was {1}.", response.RequestMessage.RequestUri, response.ReasonPhrase));
+                                            fileResults.Rows.Add(fileName, ((int)response.StatusCode).ToString(), String.Format("{0} was {1}.", response.RequestMessage.RequestUri, response.ReasonPhrase));
                                         }
                                         if (!success)
                                         {
@@ -216,7 +216,7 @@ namespace FusionServices
                                     {
                                         // "0500" marks a failure with no usable HTTP response. The
                                         // same code is used for exceptions below.
-                                        fileFesults.Rows.Add(fileName, "0500", "File not added");
+                                        fileResults.Rows.Add(fileName, "0500", "File not added");
                                         allFilesUploaded = false;
                                     }
                                 }
@@ -227,9 +227,9 @@ namespace FusionServices
                     {
                         // Any failure for one file is recorded as its own row and does not stop
                         // the other uploads.
-                        lock (fileFesults)
+                        lock (fileResults)
                         {
-                            fileFesults.Rows.Add(fileName, "0500", e.Message);
+                            fileResults.Rows.Add(fileName, "0500", e.Message);
                             allFilesUploaded = false;
                         }
                     }
@@ -250,7 +250,7 @@ namespace FusionServices
             // above.
             result.OutputParms = new FusionResult(resultTable.Rows[0]);
             result.Rows = new List<FusionResultRow>();
-            foreach (DataRow fileRow in fileFesults.Rows)
+            foreach (DataRow fileRow in fileResults.Rows)
             {
                 result.Rows.Add(new FusionResultRow(fileRow));
             }
@@ -273,10 +273,10 @@ namespace FusionServices
             resultTable.Columns.Add("ErrorCode");
             resultTable.Columns.Add("ErrorMessage");
 
-            DataTable fileFesults = new DataTable();
-            fileFesults.Columns.Add("ToFile");
-            fileFesults.Columns.Add("ErrorCode");
-            fileFesults.Columns.Add("ErrorMessage");
+            DataTable fileResults = new DataTable();
+            fileResults.Columns.Add("ToFile");
+            fileResults.Columns.Add("ErrorCode");
+            fileResults.Columns.Add("ErrorMessage");
             bool allFilesUploaded = true;
 
             HttpRequest request = HttpContext.Current.Request;
@@ -310,7 +310,7 @@ namespace FusionServices
                             }
                             var response = httpClient.PostAsXmlAsync(UrlPathPrefix + "AttachmentService/AddFile", addFileRequest).Result;
 
-                            lock (fileFesults)
+                            lock (fileResults)
                             {
                                 if (response != null && response.Content != null)
                                 {
@@ -321,11 +321,11 @@ namespace FusionServices
                                         // An HTTP success still counts as a failure unless the
                                         // server's own ErrorCode is "0000".
                                         success = (addFileResponse.ErrorCode == "0000");
-                                        fileFesults.Rows.Add(addFileResponse.ToFile, addFileResponse.ErrorCode, addFileResponse.ErrorMessage);
+                                        fileResults.Rows.Add(addFileResponse.ToFile, addFileResponse.ErrorCode, addFileResponse.ErrorMessage);
                                     }
                                     else
                                     {
-                                        fileFesults.Rows.Add(fileName, ((int)response.StatusCode).ToString(), String.Format("{0} was {1}.", response.RequestMessage.RequestUri, response.ReasonPhrase));
+                                        fileResults.Rows.Add(fileName, ((int)response.StatusCode).ToString(), String.Format("{0} was {1}.", response.RequestMessage.RequestUri, response.ReasonPhrase));
                                     }
                                     if (!success)
                                     {
@@ -334,7 +334,7 @@ namespace FusionServices
                                 }
                                 else
                                 {
-                                    fileFesults.Rows.Add(fileName, "0500", "File not added");
+                                    fileResults.Rows.Add(fileName, "0500", "File not added");
                                     allFilesUploaded = false;
                                 }
                             }
@@ -342,9 +342,9 @@ namespace FusionServices
                     }
                     catch (Exception e)
                     {
-                        lock (fileFesults)
+                        lock (fileResults)
                         {
-                            fileFesults.Rows.Add(fileName, "0500", e.Message);
+                            fileResults.Rows.Add(fileName, "0500", e.Message);
                             allFilesUploaded = false;
                         }
                     }
@@ -361,7 +361,7 @@ namespace FusionServices
             Result result = new Result();
             result.OutputParms = new FusionResult(resultTable.Rows[0]);
             result.Rows = new List<FusionResultRow>();
-            foreach (DataRow fileRow in fileFesults.Rows)
+            foreach (DataRow fileRow in fileResults.Rows)
             {
                 result.Rows.Add(new FusionResultRow(fileRow));
             }

@@ -28,7 +28,7 @@ public partial class UtilitiesController : ApiController
         dynamic fs = new FusionService("K2C2G020", Request);
         FusionService.Authorize(Request, MethodBase.GetCurrentMethod());
 
-        List<string> vStrArg = new List<string>();
+        List<string> errors = new List<string>();
 
         //customerNumber required
         var sCustomerNumber = formData.Get("customerNumber") ?? "";
@@ -40,11 +40,11 @@ public partial class UtilitiesController : ApiController
             sCustomerNumber = HttpUtility.UrlDecode(sCustomerNumber);
         }
         if (String.IsNullOrWhiteSpace(sCustomerNumber)) {
-            vStrArg.Add("customerNumber is required.");
+            errors.Add("customerNumber is required.");
         }
         else {
             if (!sCustomerNumber.IsNumeric() || sCustomerNumber.Length > 9) {
-                vStrArg.Add("customerNumber is invalid.  Must be numeric.  Max length is 9 digits.");
+                errors.Add("customerNumber is invalid.  Must be numeric.  Max length is 9 digits.");
             }
             // Padding runs even when the value failed validation; that is harmless only because
             // any message stops the request before the backend. Example: "1234" becomes
@@ -61,11 +61,11 @@ public partial class UtilitiesController : ApiController
             sLocationNumber = HttpUtility.UrlDecode(sLocationNumber);
         }
         if (String.IsNullOrWhiteSpace(sLocationNumber)) {
-            vStrArg.Add("locationNumber is required.");
+            errors.Add("locationNumber is required.");
         }
         else {
             if (!sLocationNumber.IsNumeric() || sLocationNumber.Length > 9) {
-                vStrArg.Add("locationNumber is invalid.  Must be numeric.  Max length is 9 digits.");
+                errors.Add("locationNumber is invalid.  Must be numeric.  Max length is 9 digits.");
             }
             sLocationNumber = sLocationNumber.FillZero(9);
         }
@@ -84,7 +84,7 @@ public partial class UtilitiesController : ApiController
         }
         else {
             if (sTransactionCode.Length > 1) {
-                vStrArg.Add(
+                errors.Add(
                     "transactionCode is invalid.  Max length is 1 char.");
             }
             // Uppercasing runs after the length check, so "u" is accepted and matches the "U" and
@@ -106,7 +106,7 @@ public partial class UtilitiesController : ApiController
             // and it is sent to the backend as "".
             if (sTransactionCode == "U" ||
                 sTransactionCode == "V") {
-                vStrArg.Add("autoPayTypeCode required on update or validation");
+                errors.Add("autoPayTypeCode required on update or validation");
             }
             else {
                 sAutoPayTypeCode = "";
@@ -114,7 +114,7 @@ public partial class UtilitiesController : ApiController
         }
         else {
             if (sAutoPayTypeCode.Length > 1) {
-                vStrArg.Add("autoPayTypeCode is invalid.  Max length is 1 char.");
+                errors.Add("autoPayTypeCode is invalid.  Max length is 1 char.");
             }
             sAutoPayTypeCode = sAutoPayTypeCode.ToUpper();
             // This check also runs for values longer than one character, so one bad value may add
@@ -122,7 +122,7 @@ public partial class UtilitiesController : ApiController
             if (sAutoPayTypeCode != "N" &&
                 sAutoPayTypeCode != "R" &&
                 sAutoPayTypeCode != "C") {
-                vStrArg.Add("autoPayTypeCode is invalid.  Vaild values: " +
+                errors.Add("autoPayTypeCode is invalid.  Vaild values: " +
                             "N=None R=CreditCard C=Checking");
             }
         }
@@ -152,14 +152,14 @@ public partial class UtilitiesController : ApiController
         }
         else {
             if (sPrenoteRequired.Length > 1) {
-                vStrArg.Add("prenoteRequired is invalid.  Max length is 1 char.");
+                errors.Add("prenoteRequired is invalid.  Max length is 1 char.");
             }
             sPrenoteRequired = sPrenoteRequired.ToUpper();
             //must be "Y" "N" or ""
             if ("Y" != sPrenoteRequired &&
                 "N" != sPrenoteRequired &&
                 "" != sPrenoteRequired) {
-                vStrArg.Add(
+                errors.Add(
                     "prenoteRequired is invalid.  Must be Y/N or empty.");
             }
         }
@@ -173,12 +173,12 @@ public partial class UtilitiesController : ApiController
             // Bank details are required only for "C"; for other types they are still checked when
             // present and passed through.
             if ("C" == sAutoPayTypeCode) {
-                vStrArg.Add("bankRoutingNumber required on eCheck");
+                errors.Add("bankRoutingNumber required on eCheck");
             }
         }
         else {
             if (!sBankRoutingNumber.IsNumeric() || sBankRoutingNumber.Length > 9) {
-                vStrArg.Add(
+                errors.Add(
                     "bankRoutingNumber is invalid.  Must be numeric.  Max length is 9 digits.");
             }
             // Routing numbers are padded to 9 like customer and location numbers, while the
@@ -192,11 +192,11 @@ public partial class UtilitiesController : ApiController
         sBankAccountNumber = HttpUtility.UrlDecode(sBankAccountNumber);
         if (String.IsNullOrWhiteSpace(sBankAccountNumber)) {
             if ("C" == sAutoPayTypeCode) {
-                vStrArg.Add("bankAccountNumber required on eCheck");
+                errors.Add("bankAccountNumber required on eCheck");
             }
         }
         else if (!sBankAccountNumber.IsNumeric() || sBankAccountNumber.Length > 17) {
-            vStrArg.Add(
+            errors.Add(
                 "bankAccountNumber is invalid.  Must be numeric.  Max length is 17 digits.");
         }
 
@@ -206,15 +206,15 @@ public partial class UtilitiesController : ApiController
         // range check.
         if (!String.IsNullOrWhiteSpace(sAutoPayDay) &&
             (!sAutoPayDay.IsNumeric() || sAutoPayDay.Length > 2)) {
-            vStrArg.Add(
+            errors.Add(
                 "autoPayDayVal is invalid.  Must be numeric.  Max length is 2 digits.");
         }
 
         // Every field is checked before this point and all failures are joined into one error, so
         // the caller sees every bad field at once; the backend is never called while any message
         // exists.
-        if (vStrArg.Count > 0) {
-            return FusionService.ErrorResult("8888", String.Join(", ", vStrArg));
+        if (errors.Count > 0) {
+            return FusionService.ErrorResult("8888", String.Join(", ", errors));
         }
 
         fs.AT_TransactionCode = sTransactionCode;
