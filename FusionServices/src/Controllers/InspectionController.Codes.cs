@@ -60,7 +60,7 @@ namespace FusionServices.Controllers
 			dynamic jobInfo = new FusionService("HTAPIQRY", Request);
 			FusionService.Authorize(Request, MethodBase.GetCurrentMethod());
 
-			var lst = new List<String>();
+			var errors = new List<String>();
 
 			var insType = inspectionType;
 
@@ -70,7 +70,7 @@ namespace FusionServices.Controllers
 
 			if (String.IsNullOrWhiteSpace(insType))
 			{
-				lst.Add("inspectionType is required.");
+				errors.Add("inspectionType is required.");
 			}
 			else
 			{
@@ -80,15 +80,15 @@ namespace FusionServices.Controllers
 				// the final value sent to the query.
 				if (insType.Length > 4)
 				{
-					lst.Add("inspectionType is invalid.  Max length is 4 char.");
+					errors.Add("inspectionType is invalid.  Max length is 4 char.");
 				}
 			}
 
 			// All validation messages are joined into one error, and the query runs only when
 			// there are none.
-			if (lst.Count > 0)
+			if (errors.Count > 0)
 			{
-				return FusionService.ErrorResult("8888", String.Join(", ", lst));
+				return FusionService.ErrorResult("8888", String.Join(", ", errors));
 			}
 
 			jobInfo.INFILE = "BP940AP";

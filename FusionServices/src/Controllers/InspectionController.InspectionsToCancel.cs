@@ -26,7 +26,7 @@ namespace FusionServices.Controllers
         {
             // The backend program is built before authorization, so its constructor runs even for
             // requests that are then refused.
-            dynamic w = new FusionService("BPAPII43", Request);
+            dynamic service = new FusionService("BPAPII43", Request);
 
             FusionService.Authorize(Request, MethodBase.GetCurrentMethod());
 
@@ -166,17 +166,17 @@ namespace FusionServices.Controllers
 
             // Each property is assigned only after validation passed, so the backend never
             // receives an unpadded or over-length value.
-            w.APPYER = appyer;
-            w.APPNBR = appno;
-            w.STNO = st_no;
-            w.STSEQ = st_seq;
-            w.PMTYP = pm_typ;
-            w.PMSEQ = pm_seq;
-            w.FUNC = func;
+            service.APPYER = appyer;
+            service.APPNBR = appno;
+            service.STNO = st_no;
+            service.STSEQ = st_seq;
+            service.PMTYP = pm_typ;
+            service.PMSEQ = pm_seq;
+            service.FUNC = func;
             // Passed as a string like the other fields; it caps the rows the backend returns.
-            w.ROWS = "1000"; // max rows
+            service.ROWS = "1000"; // max rows
 
-            dynamic result = w.Execute();
+            dynamic result = service.Execute();
 
             // The result is logged before returning, including error results from the backend.
             Global.LogInfo(classLogger, ControllerContext, result);

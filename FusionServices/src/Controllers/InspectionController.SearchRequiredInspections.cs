@@ -46,9 +46,9 @@ namespace FusionServices.Controllers
         [Route("SearchRequiredInspections")]
         public Result PostSearchRequiredInspections([FromBody] FormDataCollection formData)
         {
-            const string validatorCode = "BPAPII67";
-            // The validator code selects the back-office program this service calls.
-            dynamic fusionService = new FusionService(validatorCode, Request);
+            const string programName = "BPAPII67";
+            // The program name selects the back-office program this service calls.
+            dynamic fusionService = new FusionService(programName, Request);
             // Authorization runs before any input is read, so an unauthorized call never reaches
             // validation or the program.
             FusionService.Authorize(this.Request, MethodBase.GetCurrentMethod());

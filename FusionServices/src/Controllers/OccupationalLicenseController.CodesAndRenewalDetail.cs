@@ -76,10 +76,10 @@ namespace FusionServices.Controllers
                 // as is and fails the length check below.
                 if (licenseYear.Length == 4)
                 {
-                    // Despite the name, this holds the full length, 4, so the substring below
-                    // keeps the last two characters: "2019" becomes "19".
-                    var last2 = licenseYear.Length;
-                    licenseYear = licenseYear.Substring(last2 - 2, 2);
+                    // length holds the full length, 4, so the substring below keeps the last two
+                    // characters: "2019" becomes "19".
+                    var length = licenseYear.Length;
+                    licenseYear = licenseYear.Substring(length - 2, 2);
                 }
                 if (!Global.IsNumeric(licenseYear) || licenseYear.Length > 2)
                 {

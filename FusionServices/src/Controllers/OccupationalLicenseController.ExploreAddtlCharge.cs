@@ -170,12 +170,12 @@ namespace FusionServices.Controllers
                 if (unitCharge.Contains("."))
                 {
                     int idx = unitCharge.IndexOf(".");
-                    string nn = unitCharge.Substring(0, idx);
-                    string dd = unitCharge.Substring(idx + 1);
+                    string whole = unitCharge.Substring(0, idx);
+                    string fraction = unitCharge.Substring(idx + 1);
                     // Splits at the first '.' and pads each side to 5, making a fixed 5.5 layout:
                     // "12.5" gives "00012" + "50000" = "0001250000". The fraction is right-padded,
                     // so "12.5" and "12.05" produce different digits.
-                    unitCharge = Helpers.FillZero(nn, 5) + dd.PadRight(5, '0');
+                    unitCharge = Helpers.FillZero(whole, 5) + fraction.PadRight(5, '0');
                 }
                 else
                 {
@@ -219,12 +219,12 @@ namespace FusionServices.Controllers
                 if (quantity.Contains("."))
                 {
                     int idx = quantity.IndexOf(".");
-                    string nn = quantity.Substring(0, idx);
-                    string dd = quantity.Substring(idx + 1);
+                    string whole = quantity.Substring(0, idx);
+                    string fraction = quantity.Substring(idx + 1);
                     // Same split as unitCharge, but as 7 whole digits plus 2 decimals: "3.25"
                     // gives "0000003" + "25" = "000000325". A fraction longer than 2 digits makes
                     // the total exceed 9 and fails the length check.
-                    quantity = Helpers.FillZero(nn, 7) + dd.PadRight(2, '0');
+                    quantity = Helpers.FillZero(whole, 7) + fraction.PadRight(2, '0');
                 }
                 else
                 {

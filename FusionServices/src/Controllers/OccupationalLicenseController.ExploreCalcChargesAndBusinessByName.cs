@@ -173,8 +173,8 @@ namespace FusionServices.Controllers
                 {
                     int pos = quantity.IndexOf(".");
                     string whole = quantity.Substring(0, pos);
-                    string parts = quantity.Substring(pos + 1);
-                    quantity = Helpers.FillZero(whole, 7) + parts.PadRight(2, '0');
+                    string fraction = quantity.Substring(pos + 1);
+                    quantity = Helpers.FillZero(whole, 7) + fraction.PadRight(2, '0');
                 }
                 else
                 {

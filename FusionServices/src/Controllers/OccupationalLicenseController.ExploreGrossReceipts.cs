@@ -61,10 +61,10 @@ namespace FusionServices.Controllers
                 // Reformat to key format
                 if (licenseYear.Length == 4)  // right 2 digits if 4 digits provided
                 {
-                    // last2 holds the full length, so the substring takes the final two
+                    // length holds the full length, so the substring takes the final two
                     // characters, e.g. "1234" becomes "34".
-                    int last2 = licenseYear.Length;
-                    licenseYear = licenseYear.Substring(last2 - 2, 2);
+                    int length = licenseYear.Length;
+                    licenseYear = licenseYear.Substring(length - 2, 2);
                 }
 
                 // Validate

@@ -86,8 +86,7 @@ namespace FusionServices.Controllers
 
             // The dynamic result is converted to Result here. The call fails at run time if
             // Execute returns something that cannot convert.
-            Result returnJson = qr;
-            return returnJson;
+            return qr;
         }
 
         [System.Web.Http.HttpGet, System.Web.Http.Route("ExplorePeriodExempt/{licenseClass}/{exemption}")]
@@ -165,8 +164,7 @@ namespace FusionServices.Controllers
             dynamic qr = fusionService.Execute();
             Global.LogInfo(typeof(Global), classLogger, ControllerContext, qr);
 
-            Result returnJson = qr;
-            return returnJson;
+            return qr;
         }
     }
 }

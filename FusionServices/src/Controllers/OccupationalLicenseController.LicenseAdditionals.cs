@@ -91,8 +91,7 @@ namespace FusionServices.Controllers
             // Only calls that reach Execute are logged, and the log holds the program's result.
             Global.LogInfo(classLogger, ControllerContext, application);
 
-            Result xml = application;
-            return xml;
+            return application;
         }
 
         /// <summary>
@@ -162,8 +161,7 @@ namespace FusionServices.Controllers
 
             Global.LogInfo(classLogger, ControllerContext, application);
 
-            Result xml = application;
-            return xml;
+            return application;
         }
 
         /// <summary>
@@ -230,8 +228,7 @@ namespace FusionServices.Controllers
 
             Global.LogInfo(classLogger, ControllerContext, application);
 
-            Result xml = application;
-            return xml;
+            return application;
         }
     }
 }

@@ -129,15 +129,14 @@ namespace FusionServices.Controllers {
 
             //  Result date is the current date
             DateTime now = DateTime.Now;
-            // The variable is named yymmdd but the format is MMddyy, the same layout
-            // PostLicenseReviewComments accepts for reviewDate. Changing the format string changes
-            // the date Fusion stores.
-            string yymmdd = now.ToString("MMddyy");
+            // The date is formatted as MMddyy, the same layout PostLicenseReviewComments accepts
+            // for reviewDate. Changing the format string changes the date Fusion stores.
+            string mmddyy = now.ToString("MMddyy");
 
             // Unlike the other endpoints, these route values get no length or numeric check; the
             // inspection number is trimmed and zero filled to 9 chars, so "156" matches the other paths.
             fs.AT_AT_INSNBR = Helpers.FillZero(HttpUtility.UrlDecode(inspectionNumber).Trim(), 9);    //  string must be 9 char
-            fs.AT_AT_RSLDAT = yymmdd;
+            fs.AT_AT_RSLDAT = mmddyy;
             fs.AT_AT_APPCOD = HttpUtility.UrlDecode(appCode);
             fs.AT_AT_COMMNT = HttpUtility.UrlDecode(comments);
             dynamic queryResults = fs.Execute();

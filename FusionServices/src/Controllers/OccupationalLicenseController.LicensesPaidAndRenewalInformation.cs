@@ -48,9 +48,9 @@ namespace FusionServices.Controllers
 
             var errMsgs = new List<string>();
 
-            var hndNbr = controlNumber;
-            hndNbr = HttpUtility.UrlDecode(hndNbr);
-            if (String.IsNullOrWhiteSpace(hndNbr))
+            var controlNbr = controlNumber;
+            controlNbr = HttpUtility.UrlDecode(controlNbr);
+            if (String.IsNullOrWhiteSpace(controlNbr))
             {
                 errMsgs.Add("controlNumber is required.");
             }
@@ -58,14 +58,14 @@ namespace FusionServices.Controllers
             {
                 // Length is checked on the decoded text, so an encoded value such as "%31" counts
                 // as one character here.
-                if (!Global.IsNumeric(hndNbr) || hndNbr.Length > 7)
+                if (!Global.IsNumeric(controlNbr) || controlNbr.Length > 7)
                 {
                     errMsgs.Add("controlNumber is invalid.  Must be numeric.  Max length is 7 digits.");
                 }
                 // This pads to the seven-character width the procedure parameter uses, so "123"
                 // becomes "0000123". The length check runs first because padding would hide an
                 // input that is too long.
-                hndNbr = Helpers.FillZero(hndNbr, 7);
+                controlNbr = Helpers.FillZero(controlNbr, 7);
             }
 
             // All validation messages are gathered before this point so the caller gets every
@@ -76,7 +76,7 @@ namespace FusionServices.Controllers
             }
 
             // Run Stored Procedure and pass Parameters
-            service.AT_AT_CONTROL_HASH = hndNbr;
+            service.AT_AT_CONTROL_HASH = controlNbr;
 
             var procResult = service.Execute();
 

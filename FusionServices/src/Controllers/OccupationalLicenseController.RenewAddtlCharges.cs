@@ -257,11 +257,11 @@ namespace FusionServices.Controllers
                 if (quantity.Contains("."))
                 {
                     var decloc = quantity.IndexOf(".");
-                    var dval = quantity.Substring(0, decloc);
-                    var cval = quantity.Substring(decloc + 1);
+                    var wholeQty = quantity.Substring(0, decloc);
+                    var fractionQty = quantity.Substring(decloc + 1);
                     // Whole part pads to 7 and the fraction to 2, giving 9 characters with the
                     // point dropped, e.g. "3.5" gives "0000003" + "50" = "000000350".
-                    quantity = Helpers.FillZero(dval, 7) + cval.PadRight(2, '0');
+                    quantity = Helpers.FillZero(wholeQty, 7) + fractionQty.PadRight(2, '0');
                 }
                 else
                 {

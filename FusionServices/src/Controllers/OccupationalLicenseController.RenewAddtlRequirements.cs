@@ -168,7 +168,7 @@ namespace FusionServices.Controllers
             unitCharge = HttpUtility.UrlDecode(unitCharge);
             if (string.IsNullOrWhiteSpace(unitCharge))
             {
-                unitCharge = 0.ToString();
+                unitCharge = "0";
                 unitCharge = Helpers.FillZero(unitCharge, 10);
             }
             else
@@ -180,9 +180,9 @@ namespace FusionServices.Controllers
                 if (unitCharge.Contains("."))
                 {
                     int idx = unitCharge.IndexOf(".");
-                    string s1 = unitCharge.Substring(0, idx);
-                    string s2 = unitCharge.Substring(idx + 1);
-                    unitCharge = Helpers.FillZero(s1, 5) + s2.PadRight(5, '0');
+                    string whole = unitCharge.Substring(0, idx);
+                    string fraction = unitCharge.Substring(idx + 1);
+                    unitCharge = Helpers.FillZero(whole, 5) + fraction.PadRight(5, '0');
                 }
                 else
                 {
@@ -233,9 +233,9 @@ namespace FusionServices.Controllers
                 if (qty.Contains("."))
                 {
                     int idx = qty.IndexOf(".");
-                    string s1 = qty.Substring(0, idx);
-                    string s2 = qty.Substring(idx + 1);
-                    qty = Helpers.FillZero(s1, 7) + s2.PadRight(2, '0');
+                    string whole = qty.Substring(0, idx);
+                    string fraction = qty.Substring(idx + 1);
+                    qty = Helpers.FillZero(whole, 7) + fraction.PadRight(2, '0');
                 }
                 else
                 {

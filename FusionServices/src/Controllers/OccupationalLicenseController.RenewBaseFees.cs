@@ -173,25 +173,25 @@ namespace FusionServices.Controllers
 
 
             //Prep AppThree record
-            dynamic response = new FusionService("K6APII09B", this.Request);
-            response.AT_AT_LICYER = licenseYear;
-            response.AT_AT_LICNO = licenseNumber;
+            dynamic clearService = new FusionService("K6APII09B", this.Request);
+            clearService.AT_AT_LICYER = licenseYear;
+            clearService.AT_AT_LICNO = licenseNumber;
             // This first call takes only the year, number and function code; its result is not
             // checked before the next calls.
-            response.AT_AT_FUNCTN = "X"; //Always use X in this instance
-            response.Execute();
+            clearService.AT_AT_FUNCTN = "X"; //Always use X in this instance
+            clearService.Execute();
 
             ////Update some core fields
-            dynamic ap = new FusionService("K6APII09B", this.Request);
-            ap.AT_AT_LICYER = licenseYear;
-            ap.AT_AT_LICNO = licenseNumber;
-            ap.AT_AT_FUNCTN = "G";         //G = Generate Transaction, but do not update the Cash Receipt Journal          
+            dynamic generateService = new FusionService("K6APII09B", this.Request);
+            generateService.AT_AT_LICYER = licenseYear;
+            generateService.AT_AT_LICNO = licenseNumber;
+            generateService.AT_AT_FUNCTN = "G";         //G = Generate Transaction, but do not update the Cash Receipt Journal          
 
             
 
             // Only the G call receives the renewal date; the T call does not set AT_AT_RENDAT.
-            ap.AT_AT_RENDAT = renewDate;
-            ap.Execute();
+            generateService.AT_AT_RENDAT = renewDate;
+            generateService.Execute();
 
             /////UPDATE1AT
             ////set values

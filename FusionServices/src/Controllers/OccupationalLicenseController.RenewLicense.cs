@@ -163,16 +163,16 @@ namespace FusionServices.Controllers
                 unitCharge = unitCharge.RemoveDollar();
                 if (unitCharge.Contains("."))
                 {
-                    // Only the first "." splits the value. A second "." stays in d2 and still
+                    // Only the first "." splits the value. A second "." stays in fraction and still
                     // counts toward the length check.
                     int pos = unitCharge.IndexOf(".");
-                    string d1 = unitCharge.Substring(0, pos);
-                    string d2 = unitCharge.Substring(pos + 1);
+                    string whole = unitCharge.Substring(0, pos);
+                    string fraction = unitCharge.Substring(pos + 1);
 
                     // The whole part and the fraction are each padded to 5 characters. The
                     // whole part is left-padded and the fraction is right-padded. The result
                     // has no decimal point.
-                    unitCharge = d1.FillZero(5) + d2.PadRight(5, '0');
+                    unitCharge = whole.FillZero(5) + fraction.PadRight(5, '0');
                 }
                 else
                 {
@@ -216,12 +216,12 @@ namespace FusionServices.Controllers
                 if (quantity.Contains("."))
                 {
                     int pos = quantity.IndexOf(".");
-                    string d1 = quantity.Substring(0, pos);
-                    string d2 = quantity.Substring(pos + 1);
+                    string whole = quantity.Substring(0, pos);
+                    string fraction = quantity.Substring(pos + 1);
 
                     // This uses the same split as unitCharge, with a 7-character whole part and a
                     // 2-character fraction, giving 9 characters.
-                    quantity = d1.FillZero(7) + d2.PadRight(2, '0');
+                    quantity = whole.FillZero(7) + fraction.PadRight(2, '0');
                 }
                 else
                 {

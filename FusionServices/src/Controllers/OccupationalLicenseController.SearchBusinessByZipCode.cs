@@ -49,66 +49,66 @@ namespace FusionServices.Controllers
                 rows = rows.FillZero(4);
             }
 
-            string fsta = formData.Get("FirstBizControl") ?? ""; fsta = HttpUtility.UrlDecode(fsta).Trim();
-            if (String.IsNullOrWhiteSpace(fsta))
+            string firstBizControl = formData.Get("FirstBizControl") ?? ""; firstBizControl = HttpUtility.UrlDecode(firstBizControl).Trim();
+            if (String.IsNullOrWhiteSpace(firstBizControl))
             {
                 // Blank markers stay empty rather than zero-filled, so the FST/LST fields sent to
                 // the backend are empty when not supplied.
-                fsta = "";
+                firstBizControl = "";
             }
             else
             {
-                if (!Global.IsNumeric(fsta) || fsta.Length > 7)
+                if (!Global.IsNumeric(firstBizControl) || firstBizControl.Length > 7)
                 {
                     errors.Add("FirstBizControl is invalid.  Must be 7 digit numeric");
                 }
-                fsta = fsta.FillZero(7);
+                firstBizControl = firstBizControl.FillZero(7);
             }
 
 
-            string fstla = formData.Get("FirstLocID") ?? ""; fstla = HttpUtility.UrlDecode(fstla).Trim();
-            if (String.IsNullOrWhiteSpace(fstla))
+            string firstLocId = formData.Get("FirstLocID") ?? ""; firstLocId = HttpUtility.UrlDecode(firstLocId).Trim();
+            if (String.IsNullOrWhiteSpace(firstLocId))
             {
-                fstla = "";
+                firstLocId = "";
             }
             else
             {
-                if (!Global.IsNumeric(fstla) || fstla.Length > 9)
+                if (!Global.IsNumeric(firstLocId) || firstLocId.Length > 9)
                 {
                     errors.Add("FirstLocID is invalid.  Must be 9 digit numeric");
                 }
-                fstla = fstla.FillZero(9);
+                firstLocId = firstLocId.FillZero(9);
             }
 
 
 
-            string lsta = formData.Get("LastBizControl") ?? ""; lsta = HttpUtility.UrlDecode(lsta).Trim();
-            if (String.IsNullOrWhiteSpace(lsta))
+            string lastBizControl = formData.Get("LastBizControl") ?? ""; lastBizControl = HttpUtility.UrlDecode(lastBizControl).Trim();
+            if (String.IsNullOrWhiteSpace(lastBizControl))
             {
-                lsta = "";
+                lastBizControl = "";
             }
             else
             {
-                if (!Global.IsNumeric(lsta) || lsta.Length > 7)
+                if (!Global.IsNumeric(lastBizControl) || lastBizControl.Length > 7)
                 {
                     errors.Add("LastBizControl is invalid.  Must be 7 digit numeric");
                 }
-                lsta = lsta.FillZero(7);
+                lastBizControl = lastBizControl.FillZero(7);
             }
 
 
-            string lstla = formData.Get("LastLocID") ?? ""; lstla = HttpUtility.UrlDecode(lstla).Trim();
-            if (String.IsNullOrWhiteSpace(lstla))
+            string lastLocId = formData.Get("LastLocID") ?? ""; lastLocId = HttpUtility.UrlDecode(lastLocId).Trim();
+            if (String.IsNullOrWhiteSpace(lastLocId))
             {
-                lstla = "";
+                lastLocId = "";
             }
             else
             {
-                if (!Global.IsNumeric(lstla) || lstla.Length > 9)
+                if (!Global.IsNumeric(lastLocId) || lastLocId.Length > 9)
                 {
                     errors.Add("LastLocID is invalid.  Must be 9 digit numeric");
                 }
-                lstla = lstla.FillZero(9);
+                lastLocId = lastLocId.FillZero(9);
             }
 
             string pager = formData.Get("Pager") ?? ""; pager = HttpUtility.UrlDecode(pager).Trim();
@@ -117,7 +117,7 @@ namespace FusionServices.Controllers
                 pager = "1";
                 // With no Pager given, supplying either first marker switches to "N" paging;
                 // otherwise the default is "1".
-                if (fstla.Length > 0 || fsta.Length > 0)
+                if (firstLocId.Length > 0 || firstBizControl.Length > 0)
                 {
                     pager = "N";
                 }
@@ -136,16 +136,16 @@ namespace FusionServices.Controllers
             {
                 // For "N" the page position comes from the Last markers, so an empty
                 // LastBizControl or LastLocID falls through to all zeros below.
-                pagbus = lsta;
-                pagloc = lstla;
+                pagbus = lastBizControl;
+                pagloc = lastLocId;
             }
 
             //pager = P means paging. Need to set the page bus and page loc
             if ("P" == pager)
             {
                 // For "P" the page position comes from the First markers instead.
-                pagbus = fsta;
-                pagloc = fstla;
+                pagbus = firstBizControl;
+                pagloc = firstLocId;
             }
 
             //set the default values. Pagebus is 7 zeros, and pagloc is 9 zeros
@@ -168,10 +168,10 @@ namespace FusionServices.Controllers
             fusion.AT_AT_PAGBUS = pagbus;
             fusion.AT_AT_PAGLOC = pagloc;
             // The raw First and Last markers are still sent alongside the derived page position.
-            fusion.AT_AT_FSTBUS = fsta;
-            fusion.AT_AT_FSTLOC = fstla;
-            fusion.AT_AT_LSTBUS = lsta;
-            fusion.AT_AT_LSTLOC = lstla;
+            fusion.AT_AT_FSTBUS = firstBizControl;
+            fusion.AT_AT_FSTLOC = firstLocId;
+            fusion.AT_AT_LSTBUS = lastBizControl;
+            fusion.AT_AT_LSTLOC = lastLocId;
             dynamic result = fusion.Execute();
             Global.LogInfo(classLogger, ControllerContext, result);
 

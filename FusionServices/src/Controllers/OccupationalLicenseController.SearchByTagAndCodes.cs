@@ -36,7 +36,7 @@ namespace FusionServices.Controllers
         {
             // The service object is built before authorization runs, so a rejected caller still
             // constructs it; both take the same request.
-            dynamic validator = new FusionService("OLAPII05", this.Request);
+            dynamic service = new FusionService("OLAPII05", this.Request);
             FusionService.Authorize(this.Request, MethodBase.GetCurrentMethod());
             List<string> errMsg = new List<string>();
 
@@ -178,17 +178,17 @@ namespace FusionServices.Controllers
             }
 
             // Each field is sent as an empty string when the caller left it blank, never as null.
-            validator.AT_AT_TAGCOD  = TagCode;
-            validator.AT_AT_TAGNUM  = TagNum;
-            validator.AT_AT_CLASS   = classCode;
-            validator.AT_AT_ROWS    = rows;
-            validator.AT_AT_PAGER   = pager;
-            validator.AT_AT_PAGLYR  = lastLicyear;
-            validator.AT_AT_PAGLNO  = lastLicnum;
-            validator.AT_AT_PAGDOC  = lastDocnum;
-            validator.AT_AT_PAGNUM  = lastTagnum;
+            service.AT_AT_TAGCOD  = TagCode;
+            service.AT_AT_TAGNUM  = TagNum;
+            service.AT_AT_CLASS   = classCode;
+            service.AT_AT_ROWS    = rows;
+            service.AT_AT_PAGER   = pager;
+            service.AT_AT_PAGLYR  = lastLicyear;
+            service.AT_AT_PAGLNO  = lastLicnum;
+            service.AT_AT_PAGDOC  = lastDocnum;
+            service.AT_AT_PAGNUM  = lastTagnum;
 
-            dynamic result = validator.Execute();
+            dynamic result = service.Execute();
 
             // The result is logged before it is returned, for success and service errors alike;
             // the early "8888" returns above are not logged.
@@ -209,14 +209,14 @@ namespace FusionServices.Controllers
         [Route("LicenseCodes/{licenseType}")]
         public Result GetLicenseCodes(string licenseType)
         {
-            dynamic validator = new FusionService("OLAPII06", this.Request);
+            dynamic service = new FusionService("OLAPII06", this.Request);
             FusionService.Authorize(this.Request, MethodBase.GetCurrentMethod());
 
             // The type is passed on as decoded, with no trimming or checking here, so unknown
             // types are left to the service to handle.
-            validator.AT_AT_INTYPE = HttpUtility.UrlDecode(licenseType);
+            service.AT_AT_INTYPE = HttpUtility.UrlDecode(licenseType);
 
-            dynamic result = validator.Execute();
+            dynamic result = service.Execute();
 
             Global.LogInfo(classLogger, this.ControllerContext, result);
             return result;
@@ -230,13 +230,13 @@ namespace FusionServices.Controllers
         [Route("AddtlReqCodes")]
         public Result GetAddtlReqCodes()
         {
-            dynamic validator = new FusionService("OLAPII06", this.Request);
+            dynamic service = new FusionService("OLAPII06", this.Request);
             FusionService.Authorize(this.Request, MethodBase.GetCurrentMethod());
 
             // Set type to REQ (Additional Requirements)
-            validator.AT_AT_INTYPE = "REQ";
+            service.AT_AT_INTYPE = "REQ";
 
-            dynamic result = validator.Execute();
+            dynamic result = service.Execute();
 
             Global.LogInfo(classLogger, this.ControllerContext, result);
             return result;

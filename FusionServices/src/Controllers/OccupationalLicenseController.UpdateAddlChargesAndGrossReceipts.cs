@@ -15,13 +15,13 @@ namespace FusionServices.Controllers
             FusionService.Authorize(Request, System.Reflection.MethodBase.GetCurrentMethod());
 
             // QUALITY CONTROL    
-            System.Collections.Generic.List<string> qc = new System.Collections.Generic.List<string>();
+            System.Collections.Generic.List<string> errors = new System.Collections.Generic.List<string>();
 
             string licyer = licenseYear.Trim();
             licyer = System.Web.HttpUtility.UrlDecode(licyer);
             if (System.String.IsNullOrWhiteSpace(licyer))
             {
-                qc.Add("licenseYear is required.");
+                errors.Add("licenseYear is required.");
             }
             else
             {
@@ -38,7 +38,7 @@ namespace FusionServices.Controllers
                 // characters fail.
                 if (!Global.IsNumeric(licyer) || licyer.Length > 2)
                 {
-                    qc.Add("licenseYear is invalid.  Must be numeric.  Max length is 2 digits.");
+                    errors.Add("licenseYear is invalid.  Must be numeric.  Max length is 2 digits.");
                 }
                 // Pad left with zeros so string will be same length as Db field, even if not originally provided.
                 licyer = Helpers.FillZero(licyer, 2);
@@ -50,7 +50,7 @@ namespace FusionServices.Controllers
             licnbr = System.Web.HttpUtility.UrlDecode(licnbr);
             if (System.String.IsNullOrWhiteSpace(licnbr))
             {
-                qc.Add("licenseNumber is required.");
+                errors.Add("licenseNumber is required.");
             }
             else
             {
@@ -58,18 +58,18 @@ namespace FusionServices.Controllers
                 // errors, so a bad padded value is never sent.
                 if (!Global.IsNumeric(licnbr) || licnbr.Length > 8)
                 {
-                    qc.Add("licenseNumber is invalid.  Must be numeric.  Max length is 8 digits.");
+                    errors.Add("licenseNumber is invalid.  Must be numeric.  Max length is 8 digits.");
                 }
                 // Pad left with zeros so string will be same length as Db field, even if not originally provided.
                 licnbr = Helpers.FillZero(licnbr, 8);
             }
 
             // Check for validation errors.
-            if (qc.Count > 0)
+            if (errors.Count > 0)
             {
                 // Every validation message is joined into one response, so the caller sees all
                 // input problems at once.
-                return FusionService.ErrorResult("8888", System.String.Join(", ", qc.ToArray()));
+                return FusionService.ErrorResult("8888", System.String.Join(", ", errors.ToArray()));
             }
 
             // SERVICE CALL
@@ -116,7 +116,7 @@ namespace FusionServices.Controllers
             FusionService.Authorize(Request, System.Reflection.MethodBase.GetCurrentMethod());
 
             // QUALITY CONTROL    
-            System.Collections.Generic.List<string> qc = new System.Collections.Generic.List<string>();
+            System.Collections.Generic.List<string> errors = new System.Collections.Generic.List<string>();
 
             // BindNew: Legal Bus Name
             string busName = formData.Get("businessName") ?? "";
@@ -125,7 +125,7 @@ namespace FusionServices.Controllers
             busName = System.Web.HttpUtility.UrlDecode(busName).Trim();
             if (System.String.IsNullOrWhiteSpace(busName))
             {
-                qc.Add("businessName is required.");
+                errors.Add("businessName is required.");
             }
             else
             {
@@ -139,7 +139,7 @@ namespace FusionServices.Controllers
             licyer = System.Web.HttpUtility.UrlDecode(licyer).Trim();
             if (System.String.IsNullOrWhiteSpace(licyer))
             {
-                qc.Add("licenseYear is required.");
+                errors.Add("licenseYear is required.");
             }
             else
             {
@@ -152,7 +152,7 @@ namespace FusionServices.Controllers
 
                 if (!Global.IsNumeric(licyer) || licyer.Length > 2)
                 {
-                    qc.Add("licenseYear is invalid.  Must be numeric.  Max length is 2 digits.");
+                    errors.Add("licenseYear is invalid.  Must be numeric.  Max length is 2 digits.");
                 }
                 // Pad left with zeros so string will be same length as Db field, even if not originally provided.
                 licyer = Helpers.FillZero(licyer, 2);
@@ -163,13 +163,13 @@ namespace FusionServices.Controllers
             licnbr = System.Web.HttpUtility.UrlDecode(licnbr);
             if (System.String.IsNullOrWhiteSpace(licnbr))
             {
-                qc.Add("licenseNumber is required.");
+                errors.Add("licenseNumber is required.");
             }
             else
             {
                 if (!Global.IsNumeric(licnbr) || licnbr.Length > 8)
                 {
-                    qc.Add("licenseNumber is invalid.  Must be numeric.  Max length is 8 digits.");
+                    errors.Add("licenseNumber is invalid.  Must be numeric.  Max length is 8 digits.");
                 }
                 // Pad left with zeros so string will be same length as Db field, even if not originally provided.
                 licnbr = Helpers.FillZero(licnbr, 8);
@@ -182,11 +182,11 @@ namespace FusionServices.Controllers
             licClass = System.Web.HttpUtility.UrlDecode(licClass).Trim();
             if (System.String.IsNullOrWhiteSpace(licClass))
             {
-                qc.Add("licenseClass is required.");
+                errors.Add("licenseClass is required.");
             }
             else if (licClass.Length > 7)
             {
-                qc.Add("licenseClass is invalid.  Max length is 7 char.");
+                errors.Add("licenseClass is invalid.  Max length is 7 char.");
             }
 
             // Bind: Gross Receipts
@@ -194,7 +194,7 @@ namespace FusionServices.Controllers
             grcpts = System.Web.HttpUtility.UrlDecode(grcpts);
             if (System.String.IsNullOrWhiteSpace(grcpts))
             {
-                qc.Add("grossReceipts is required.");
+                errors.Add("grossReceipts is required.");
             }
             else
             {
@@ -202,7 +202,7 @@ namespace FusionServices.Controllers
                 // Both messages can be reported together.
                 if (!Global.IsAmount(grcpts))
                 {
-                    qc.Add("grossReceipts is invalid.  Must be dollar amount. Ex. $12.34.   Max length is 11 digits.");
+                    errors.Add("grossReceipts is invalid.  Must be dollar amount. Ex. $12.34.   Max length is 11 digits.");
                 }
                 // The amount is sent as a digit string with no decimal point, padded to 11 digits.
                 // For example "$12.34" becomes "00000001234", if the currency sign is removed.
@@ -211,16 +211,16 @@ namespace FusionServices.Controllers
                 {
                     // The length limit applies after the decimal point is removed, so it counts
                     // all digits, including the cents.
-                    qc.Add("grossReceipts is invalid.  Max length is 11 digits.");
+                    errors.Add("grossReceipts is invalid.  Max length is 11 digits.");
                 }
                 // Pad left with zeros so string will be same length as Db field, even if not originally provided.
                 grcpts = Helpers.FillZero(grcpts, 11);
             }
 
             // Check for validation errors.
-            if (qc.Count > 0)
+            if (errors.Count > 0)
             {
-                return FusionService.ErrorResult("8888", System.String.Join(", ", qc.ToArray()));
+                return FusionService.ErrorResult("8888", System.String.Join(", ", errors.ToArray()));
             }
 
             // SERVICE CALL

@@ -16,7 +16,7 @@ namespace FusionServices.Controllers
         [HttpGet, Route("ValidatePIN/{licenseYear}/{licenseNumber}/{licensePIN}")]
         public Result GetValidatePIN(string licenseYear, string licenseNumber, string licensePIN)
         {
-            dynamic pa = new FusionService("OLAPII11", Request);
+            dynamic service = new FusionService("OLAPII11", Request);
             //BEFORE DO ANY THING ELSE, CHECK WHO WE ARE:
             FusionService.Authorize(Request, System.Reflection.MethodBase.GetCurrentMethod());
 
@@ -84,10 +84,10 @@ namespace FusionServices.Controllers
                 return FusionService.ErrorResult("8888", String.Join(", ", validationMessages.ToArray()));
             }
             // These are set on a dynamic object, so a misspelled name fails only at run time.
-            pa.LICYER = licYear;
-            pa.LICNO = licNo;
-            pa.PIN = pin;
-            dynamic result = pa.Execute();
+            service.LICYER = licYear;
+            service.LICNO = licNo;
+            service.PIN = pin;
+            dynamic result = service.Execute();
             Global.LogInfo(classLogger, ControllerContext, result);
             return result;
         }
@@ -98,7 +98,7 @@ namespace FusionServices.Controllers
         [HttpGet, Route("BusinessOwner/{controlNumber}")]
         public Result GetBusinessOwner(string controlNumber)
         {
-            dynamic pa = new FusionService("OLAPII13", Request);
+            dynamic service = new FusionService("OLAPII13", Request);
             //BEFORE DO ANY THING ELSE, CHECK WHO WE ARE:
             FusionService.Authorize(Request, System.Reflection.MethodBase.GetCurrentMethod());
 
@@ -126,8 +126,8 @@ namespace FusionServices.Controllers
                 return FusionService.ErrorResult("8888", String.Join(", ", validationMessages.ToArray()));
             }
 
-            pa.AT_AT_CTLNBR = valControlNumber;
-            dynamic result = pa.Execute();
+            service.AT_AT_CTLNBR = valControlNumber;
+            dynamic result = service.Execute();
             Global.LogInfo(classLogger, ControllerContext, result);
             return result;
         }

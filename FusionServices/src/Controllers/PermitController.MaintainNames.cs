@@ -150,7 +150,7 @@ namespace FusionServices.Controllers
                 {
                     // Non-numeric phone parts return at once with this single message. Any errors
                     // already collected in the list are dropped and never reported.
-                    return FusionService.ErrorResult("8888", "" + nameof(areaCode) + " must be numeric");
+                    return FusionService.ErrorResult("8888", nameof(areaCode) + " must be numeric");
                 }
                 areaCode = Helpers.Truncate(areaCode, 3);
             }
@@ -160,7 +160,7 @@ namespace FusionServices.Controllers
             {
                 if (!Global.IsNumeric(phone))
                 {
-                    return FusionService.ErrorResult("8888", "" + nameof(phone) + " must be numeric");
+                    return FusionService.ErrorResult("8888", nameof(phone) + " must be numeric");
                 }
                 if (phone.Length == 10)
                 {
@@ -182,7 +182,7 @@ namespace FusionServices.Controllers
             {
                 if (!Global.IsNumeric(areaCode2))
                 {
-                    return FusionService.ErrorResult("8888", "" + nameof(areaCode2) + " must be numeric");
+                    return FusionService.ErrorResult("8888", nameof(areaCode2) + " must be numeric");
                 }
                 // The separate area code is cut to 3 characters. A 10-digit phone2 below still
                 // overrides it.
@@ -194,7 +194,7 @@ namespace FusionServices.Controllers
             {
                 if (!Global.IsNumeric(phone2))
                 {
-                    return FusionService.ErrorResult("8888", "" + nameof(phone2) + " must be numeric");
+                    return FusionService.ErrorResult("8888", nameof(phone2) + " must be numeric");
                 }
                 if (phone2.Length == 10)
                 {
@@ -210,7 +210,7 @@ namespace FusionServices.Controllers
             {
                 if (!Global.IsNumeric(areaCode3))
                 {
-                    return FusionService.ErrorResult("8888", "" + nameof(areaCode3) + " must be numeric");
+                    return FusionService.ErrorResult("8888", nameof(areaCode3) + " must be numeric");
                 }
                 areaCode3 = Helpers.Truncate(areaCode3, 3);
             }
@@ -220,7 +220,7 @@ namespace FusionServices.Controllers
             {
                 if (!Global.IsNumeric(phone3))
                 {
-                    return FusionService.ErrorResult("8888", "" + nameof(phone3) + " must be numeric");
+                    return FusionService.ErrorResult("8888", nameof(phone3) + " must be numeric");
                 }
                 if (phone3.Length == 10)
                 {
@@ -236,7 +236,7 @@ namespace FusionServices.Controllers
             {
                 if (!Global.IsNumeric(areaCode4))
                 {
-                    return FusionService.ErrorResult("8888", "" + nameof(areaCode4) + " must be numeric");
+                    return FusionService.ErrorResult("8888", nameof(areaCode4) + " must be numeric");
                 }
                 areaCode4 = Helpers.Truncate(areaCode4, 3);
             }
@@ -246,7 +246,7 @@ namespace FusionServices.Controllers
             {
                 if (!Global.IsNumeric(phone4))
                 {
-                    return FusionService.ErrorResult("8888", "" + nameof(phone4) + " must be numeric");
+                    return FusionService.ErrorResult("8888", nameof(phone4) + " must be numeric");
                 }
                 if (phone4.Length == 10)
                 {
@@ -307,8 +307,7 @@ namespace FusionServices.Controllers
             svc.AT_AT_ELECAPP = elecAppFlag;
 
             // The service's Result is returned unchanged to the caller.
-            Result ret = svc.Execute();
-            return ret;
+            return svc.Execute();
         }
     }
 

@@ -25,7 +25,7 @@ namespace FusionServices.Controllers
             string apgMaxRows = HttpUtility.UrlDecode(formData.rows) ?? "050";
             if (apgMaxRows.Length > 3)
                 apgMaxRows = apgMaxRows.Substring(apgMaxRows.Length - 3, 3);
-            string apgShortName = formData.returnType ?? "O";
+            string apgReturnType = formData.returnType ?? "O";
             string apgActionCode = "I";
             string apgOrderBy = "7";
 
@@ -39,7 +39,7 @@ namespace FusionServices.Controllers
 
             apgPartialName = HttpUtility.UrlDecode(apgPartialName);
 
-            fusionService.RETTYP = apgShortName;
+            fusionService.RETTYP = apgReturnType;
             fusionService.NAMETPS = "";
             fusionService.ACTCDE = apgActionCode;
             fusionService.ORDER = apgOrderBy;

@@ -10,7 +10,7 @@ namespace FusionServices.Controllers {
         [HttpPost]
         [Route("Application/Search/ByParcel")]
         public Result PostSearchByParcel([FromBody] PostPermitFormBody formData) {
-            dynamic self = new FusionService("K3APII30", this.Request);
+            dynamic service = new FusionService("K3APII30", this.Request);
             FusionService.Authorize(this.Request, System.Reflection.MethodBase.GetCurrentMethod());
             string parcelSearchCriteria = HttpUtility.UrlDecode(formData.parcelSearchCriteria);
             // A null or absent rows value falls back to "050"; a non-null value is used as given,
@@ -25,8 +25,8 @@ namespace FusionServices.Controllers {
             // With blank criteria, no key, order or return type is set, yet the inquiry still
             // runs.
             if (!string.IsNullOrWhiteSpace(parcelSearchCriteria)) {
-                self.RETTYP = returnType;
-                self.ORDER = "7";
+                service.RETTYP = returnType;
+                service.ORDER = "7";
                 // Empty parts are skipped, but each part keeps its position, so "12--5" sets LK01
                 // and LK03 and leaves LK02 unset.
                 string[] parcelIdParts = parcelSearchCriteria.Split('-');
@@ -35,24 +35,24 @@ namespace FusionServices.Controllers {
                     string part = parcelIdParts[i - 1];
                     if (string.IsNullOrWhiteSpace(part)) { continue; }
                     switch (i) {
-                        case 1: self.LK01 = part; break;
-                        case 2: self.LK02 = part; break;
-                        case 3: self.LK03 = part; break;
-                        case 4: self.LK04 = part; break;
-                        case 5: self.LK05 = part; break;
-                        case 6: self.LK06 = part; break;
-                        case 7: self.LK07 = part; break;
-                        case 8: self.LK08 = part; break;
-                        case 9: self.LK09 = part; break;
-                        case 10: self.LK10 = part; break;
+                        case 1: service.LK01 = part; break;
+                        case 2: service.LK02 = part; break;
+                        case 3: service.LK03 = part; break;
+                        case 4: service.LK04 = part; break;
+                        case 5: service.LK05 = part; break;
+                        case 6: service.LK06 = part; break;
+                        case 7: service.LK07 = part; break;
+                        case 8: service.LK08 = part; break;
+                        case 9: service.LK09 = part; break;
+                        case 10: service.LK10 = part; break;
                     }
                 }
             }
 
-            self.ACTCDE = "I";     // INQUIRY
-            self.ROWS = rows;
+            service.ACTCDE = "I";     // INQUIRY
+            service.ROWS = rows;
 
-            var output = self.Execute();
+            var output = service.Execute();
             Global.LogInfo(FusionServices.Controllers.PermitController.classLogger, this.ControllerContext, output);
             return output;
 

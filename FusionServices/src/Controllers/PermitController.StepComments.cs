@@ -30,35 +30,35 @@ namespace FusionServices.Controllers
             // joined with ", ".
             List<string> errors = new List<string>();
 
-            string _CheckAppYer_5 = applicationYear.Trim();
+            string _CheckAppYer = applicationYear.Trim();
             // Decoding follows Trim, so whitespace that only appears after decoding stays in the
             // value and later fails the numeric check.
-            _CheckAppYer_5 = System.Web.HttpUtility.UrlDecode(_CheckAppYer_5);
+            _CheckAppYer = System.Web.HttpUtility.UrlDecode(_CheckAppYer);
 
-            if (string.IsNullOrWhiteSpace(_CheckAppYer_5))
+            if (string.IsNullOrWhiteSpace(_CheckAppYer))
             {
                 errors.Add("applicationYear is required.");
             }
             else
             {
                 // keep only the last two digits of the year
-                if (_CheckAppYer_5.Length > 2)
+                if (_CheckAppYer.Length > 2)
                 {
                     // Example: "2024" becomes "24", so a four-digit year is accepted without a
                     // length error; "7" is later padded to "07".
-                    var _len = _CheckAppYer_5.Length;
-                    _CheckAppYer_5 = _CheckAppYer_5.Substring(_len - 2, 2);
+                    var _len = _CheckAppYer.Length;
+                    _CheckAppYer = _CheckAppYer.Substring(_len - 2, 2);
                 }
 
                 // The numeric check runs on the shortened value, so "ab24" passes because only
                 // "24" is kept.
-                if (!Global.IsNumeric(_CheckAppYer_5))
+                if (!Global.IsNumeric(_CheckAppYer))
                 {
                     errors.Add("applicationYear is invalid.  Must be numeric.  Max length is 2 digits.");
                 }
                 // Padding runs even when the value failed validation; that is harmless because the
                 // errors branch returns before the value is used.
-                _CheckAppYer_5 = Helpers.FillZero(_CheckAppYer_5, 2);
+                _CheckAppYer = Helpers.FillZero(_CheckAppYer, 2);
             }
 
             string _CheckAppNbr = applicationNumber.Trim();
@@ -161,7 +161,7 @@ namespace FusionServices.Controllers
             {
                 // Each value goes to the backend already padded to its fixed width: year 2, number
                 // 8, revision 3, path 1, step 2, sequence 2.
-                _FusionService.APPYER = _CheckAppYer_5;
+                _FusionService.APPYER = _CheckAppYer;
                 _FusionService.APPNBR = _CheckAppNbr;
                 _FusionService.RVSN = _CheckRvSn;
                 _FusionService.PATH = _CheckPath;
