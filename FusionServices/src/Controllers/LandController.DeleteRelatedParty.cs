@@ -39,7 +39,7 @@ namespace FusionServices.Controllers
         {
 
 
-            dynamic cls = new FusionService("LMAPI236F", Request);
+            dynamic service = new FusionService("LMAPI236F", Request);
             FusionService.Authorize(Request, MethodBase.GetCurrentMethod());
 
 
@@ -80,10 +80,10 @@ namespace FusionServices.Controllers
 
 
             // "D" selects the delete function of the back-end request.
-            cls.AT_AT_FUNC = "D";
-            cls.AT_AT_AHAUCD = locationID;
-            cls.AT_AT_AHDQCD = rpTypeCode;
-            var result = cls.Execute();
+            service.AT_AT_FUNC = "D";
+            service.AT_AT_AHAUCD = locationID;
+            service.AT_AT_AHDQCD = rpTypeCode;
+            var result = service.Execute();
             // The result is logged whether the request succeeded or not.
             Global.LogInfo(classLogger, this.ControllerContext, result);
 

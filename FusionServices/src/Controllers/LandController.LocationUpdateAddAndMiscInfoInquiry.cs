@@ -190,12 +190,12 @@ namespace FusionServices.Controllers
             locationUpdResponseBody.LmApi110Rsp = lmApi110Rsp ;
             locationUpdResponseBody.MessageInfo = messageInfo;
 
-            XmlDocument xmlDocumentRequest = new XmlDocument();
-            xmlDocumentRequest.LoadXml(Helpers.SerializeToString(locationUpdResponseBody));
+            XmlDocument xmlDocumentResponse = new XmlDocument();
+            xmlDocumentResponse.LoadXml(Helpers.SerializeToString(locationUpdResponseBody));
 
             // ConvertXmltoResultNoSoap reads the serialized response body directly, because it is
             // not wrapped in a SOAP envelope.
-            Result result = ConvertXmltoResultNoSoap(xmlDocumentRequest, RequestType.LandUpdate);
+            Result result = ConvertXmltoResultNoSoap(xmlDocumentResponse, RequestType.LandUpdate);
            
             result.ServerElapsedTime = stopWatch.Elapsed;
             return result;
@@ -366,11 +366,11 @@ namespace FusionServices.Controllers
             locationAddResponseBody.LmApi050Rsp = lmApi050Rsp;
             locationAddResponseBody.MessageInfo = messageInfo;
 
-            XmlDocument xmlDocumentRequest = new XmlDocument();
-            xmlDocumentRequest.LoadXml(Helpers.SerializeToString(locationAddResponseBody));
+            XmlDocument xmlDocumentResponse = new XmlDocument();
+            xmlDocumentResponse.LoadXml(Helpers.SerializeToString(locationAddResponseBody));
 
             // LandAdd selects how the add response is mapped into rows and output parameters.
-            Result result = ConvertXmltoResultNoSoap(xmlDocumentRequest, RequestType.LandAdd);
+            Result result = ConvertXmltoResultNoSoap(xmlDocumentResponse, RequestType.LandAdd);
 
             result.ServerElapsedTime = stopWatch.Elapsed;
             return result;
@@ -466,10 +466,10 @@ namespace FusionServices.Controllers
             miscInfoInqResponseBody.LmApi086Rsp = lmApi086Rsp;
             miscInfoInqResponseBody.MessageInfo = messageInfo;
 
-            XmlDocument xmlDocumentRequest = new XmlDocument();
-            xmlDocumentRequest.LoadXml(Helpers.SerializeToString(miscInfoInqResponseBody));
+            XmlDocument xmlDocumentResponse = new XmlDocument();
+            xmlDocumentResponse.LoadXml(Helpers.SerializeToString(miscInfoInqResponseBody));
 
-            Result result = ConvertXmltoResultNoSoap(xmlDocumentRequest, requestType);
+            Result result = ConvertXmltoResultNoSoap(xmlDocumentResponse, requestType);
 
             result.ServerElapsedTime = stopWatch.Elapsed;
             return result;

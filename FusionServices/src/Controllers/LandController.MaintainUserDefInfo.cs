@@ -15,8 +15,8 @@ namespace FusionServices.Controllers
         public Result PostMaintainUserDefInfo(FormDataCollection formData)
         {
 
-            dynamic dynamic = new FusionService("LMAPI115F", Request); 
-			bool authorized = FusionService.Authorize(Request, System.Reflection.MethodBase.GetCurrentMethod());
+            dynamic service = new FusionService("LMAPI115F", Request); 
+			FusionService.Authorize(Request, System.Reflection.MethodBase.GetCurrentMethod());
 
 			List<string> errorList = new List<string>();
 
@@ -192,21 +192,21 @@ namespace FusionServices.Controllers
             }
 
 
-            dynamic.AT_AT_FUNC = function;
-            dynamic.AT_AT_LMLCID = locationID;
-            dynamic.AT_AT_LMMINC = userDefCode;
-            dynamic.AT_AT_LMMITX = userDefText;
-            dynamic.AT_AT_LMMIMM = userDefMonth;
-            dynamic.AT_AT_LMMIDD = userDefDay;
-            dynamic.AT_AT_LMMIYY = userDefYear;
-            dynamic.AT_AT_LMMIAP = applCode;
-            dynamic.AT_AT_LMUDSC = subCode;
-            dynamic.AT_AT_LMUDNM = userDefNumber;
+            service.AT_AT_FUNC = function;
+            service.AT_AT_LMLCID = locationID;
+            service.AT_AT_LMMINC = userDefCode;
+            service.AT_AT_LMMITX = userDefText;
+            service.AT_AT_LMMIMM = userDefMonth;
+            service.AT_AT_LMMIDD = userDefDay;
+            service.AT_AT_LMMIYY = userDefYear;
+            service.AT_AT_LMMIAP = applCode;
+            service.AT_AT_LMUDSC = subCode;
+            service.AT_AT_LMUDNM = userDefNumber;
 
 
             //EXECUTE
 
-            var result = dynamic.Execute();
+            var result = service.Execute();
 
 
             //RESPONSE
@@ -221,8 +221,8 @@ namespace FusionServices.Controllers
         public Result PostUserDefInfoInq(FormDataCollection formData)
         {
 
-            dynamic dynamic = new FusionService("LMAPI145F", Request);
-            bool authorized = FusionService.Authorize(Request, System.Reflection.MethodBase.GetCurrentMethod());
+            dynamic service = new FusionService("LMAPI145F", Request);
+            FusionService.Authorize(Request, System.Reflection.MethodBase.GetCurrentMethod());
 
             List<string> errorList = new List<string>();
 
@@ -334,16 +334,16 @@ namespace FusionServices.Controllers
             }
 
 
-            dynamic.AT_AT_FUNC = function;
-            dynamic.AT_AT_ORDER = order;
-            dynamic.AT_AT_LMLCID = locationID;
-            dynamic.AT_AT_LMMINC = userDefCode;
-            dynamic.AT_AT_LMDOCN = masterParcelCode;
+            service.AT_AT_FUNC = function;
+            service.AT_AT_ORDER = order;
+            service.AT_AT_LMLCID = locationID;
+            service.AT_AT_LMMINC = userDefCode;
+            service.AT_AT_LMDOCN = masterParcelCode;
 
 
             //EXECUTE
 
-            var result = dynamic.Execute();
+            var result = service.Execute();
 
 
             //RESPONSE

@@ -150,12 +150,10 @@ namespace FusionServices.Controllers
         [HttpGet]
         public Result GetZipCode(string zipCode)
         {
-            // 1. get response from CICS
+            // get response from CICS
             dynamic tran = new FusionService("LMAPI055F", Request);
 
             FusionService.Authorize(Request, MethodInfo.GetCurrentMethod());
-
-            var formData = new PostLandFormBody();
 
             List<string> validationResult = new List<string>();
 

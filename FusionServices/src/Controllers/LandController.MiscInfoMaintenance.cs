@@ -199,9 +199,9 @@ namespace FusionServices.Controllers
           }
           else
           {
-            string iErrorCode = resFromWebService.OutputParms["ErrorCode"].ToString();
+            string errorCode = resFromWebService.OutputParms["ErrorCode"].ToString();
             // The first later reply that is not "0000" stops the loop, and its rows are dropped.
-            if ("0000" != iErrorCode) { break; }
+            if ("0000" != errorCode) { break; }
             if (resFromWebService.Rows.Count > 0)
             {
               foreach (FusionResultRow row in resFromWebService.Rows)
@@ -378,8 +378,8 @@ namespace FusionServices.Controllers
           }
           else
           {
-            string iErrorCode = resFromWebService.OutputParms["ErrorCode"].ToString();
-            if ("0000" != iErrorCode) { break; }
+            string errorCode = resFromWebService.OutputParms["ErrorCode"].ToString();
+            if ("0000" != errorCode) { break; }
             if (resFromWebService.Rows.Count > 0)
             {
               foreach (FusionResultRow row in resFromWebService.Rows)
@@ -533,8 +533,8 @@ namespace FusionServices.Controllers
           }
           else
           {
-            string iErrorCode = resFromWebService.OutputParms["ErrorCode"].ToString();
-            if ("0000" != iErrorCode) { break; }
+            string errorCode = resFromWebService.OutputParms["ErrorCode"].ToString();
+            if ("0000" != errorCode) { break; }
             if (resFromWebService.Rows.Count > 0)
             {
               foreach (FusionResultRow row in resFromWebService.Rows)
@@ -687,8 +687,8 @@ namespace FusionServices.Controllers
           }
           else
           {
-            string iErrorCode = resFromWebService.OutputParms["ErrorCode"].ToString();
-            if ("0000" != iErrorCode) { break; }
+            string errorCode = resFromWebService.OutputParms["ErrorCode"].ToString();
+            if ("0000" != errorCode) { break; }
             if (resFromWebService.Rows.Count > 0)
             {
               foreach (FusionResultRow row in resFromWebService.Rows)
@@ -774,8 +774,6 @@ namespace FusionServices.Controllers
 
 
       //------------- Build request for LandSvc
-
-      MiscInfoUpdRequest request = new MiscInfoUpdRequest();
 
       SecAttributes _secAttributes = new SecAttributes
       {
@@ -869,12 +867,12 @@ namespace FusionServices.Controllers
 
       // The reply is rebuilt as XML without the SOAP envelope, so ConvertXmltoResultNoSoap is used
       // instead of ConvertXmltoResult.
-      MiscInfoUpdResponseBody FRBody = new MiscInfoUpdResponseBody();
-      FRBody.LmApi085Rsp = _fromService;
-      FRBody.MessageInfo = _Message;
+      MiscInfoUpdResponseBody responseBody = new MiscInfoUpdResponseBody();
+      responseBody.LmApi085Rsp = _fromService;
+      responseBody.MessageInfo = _Message;
 
       XmlDocument xmlResponseDoc = new XmlDocument();
-      xmlResponseDoc.LoadXml(Helpers.SerializeToString(FRBody));
+      xmlResponseDoc.LoadXml(Helpers.SerializeToString(responseBody));
 
 
       // Serialization and conversion run outside the try, so exceptions from them reach the caller
@@ -956,8 +954,8 @@ namespace FusionServices.Controllers
 
       Result resFromWebService = this.SendMiscInfoUpdate(body);
 
-      string iErrorCode = resFromWebService.OutputParms["ErrorCode"].ToString();
-      if ("0000" != iErrorCode) { return resFromWebService; }
+      string errorCode = resFromWebService.OutputParms["ErrorCode"].ToString();
+      if ("0000" != errorCode) { return resFromWebService; }
 
       // else implies successful search
       body.Function = "UPDATE";
@@ -1023,8 +1021,8 @@ namespace FusionServices.Controllers
 
       Result resFromWebService = this.SendMiscInfoUpdate(body);
 
-      string iErrorCode = resFromWebService.OutputParms["ErrorCode"].ToString();
-      if ("0000" != iErrorCode) { return resFromWebService; }
+      string errorCode = resFromWebService.OutputParms["ErrorCode"].ToString();
+      if ("0000" != errorCode) { return resFromWebService; }
 
       // else implies successful search
       body.Function = "UPDATE";
@@ -1067,8 +1065,8 @@ namespace FusionServices.Controllers
         {
           // default a value if certain values are missing
           Result resFromWebService = this.GetMiscCodeByCode(body.MiscCode, body.MiscCodeAppl);
-          string iErrorCode = resFromWebService.OutputParms["ErrorCode"].ToString();
-          if ("0000" == iErrorCode)
+          string errorCode = resFromWebService.OutputParms["ErrorCode"].ToString();
+          if ("0000" == errorCode)
           {
             // default a value if certain values are missing
             if (string.IsNullOrWhiteSpace(body.MiscInfoText))
@@ -1167,8 +1165,8 @@ namespace FusionServices.Controllers
 
       Result resFromWebService = this.SendMiscInfoUpdate(body);
 
-      string iErrorCode = resFromWebService.OutputParms["ErrorCode"].ToString();
-      if ("0000" != iErrorCode) { return resFromWebService; }
+      string errorCode = resFromWebService.OutputParms["ErrorCode"].ToString();
+      if ("0000" != errorCode) { return resFromWebService; }
 
       // else implies successful search
       body.Function = "DELETE";

@@ -29,7 +29,7 @@ namespace FusionServices.Controllers
 		{
 			FusionService.Authorize(Request, MethodInfo.GetCurrentMethod());
 
-			// 1.	Add Misc Info to an estate by parcel ID so that it becomes joined by
+			// Add Misc Info to an estate by parcel ID so that it becomes joined by
 			// ParcelID
 			PostLandFormBody landData = new PostLandFormBody();
 
@@ -83,7 +83,7 @@ namespace FusionServices.Controllers
 			{
 				errors.Add("MiscInfoText required.");
 			}
-			// 2.	If dates are blank, stamp with current system date.
+			// If dates are blank, stamp with current system date.
 			DateTime now = DateTime.Now;
 			if (string.IsNullOrWhiteSpace(landData.MiscInfoDateMM))
 			{
@@ -129,7 +129,7 @@ namespace FusionServices.Controllers
 		{
 			FusionService.Authorize(Request, MethodInfo.GetCurrentMethod());
 
-			// 3.	Delete Misc Info to an estate by parcel ID using the 
+			// Delete Misc Info to an estate by parcel ID using the 
 			// combination of ParcelID and Misc Code
 			PostLandFormBody landData = new PostLandFormBody();
 
@@ -182,8 +182,6 @@ namespace FusionServices.Controllers
 		private Result SendMiscInfoUpdate(PostLandFormBody landData)
 		{
 			RequestType requestType = RequestType.MiscInfoUpd;
-
-			MiscInfoUpdRequest request = new MiscInfoUpdRequest();
 
 			Credentials credentials = new Credentials();
 			SecAttributes secAttrs = new SecAttributes

@@ -199,9 +199,6 @@ namespace FusionServices.Controllers
 
             #region Process Input
 
-            // This object is not used further in this method.
-            var input = new PostLandFormBody();
-
             #region Process Input
 
             var dataErrors = new List<string>();
@@ -283,7 +280,7 @@ namespace FusionServices.Controllers
             // This stays null only if the first call fails to return a result; otherwise the first
             // call's result object is reused as the response.
             Result serviceResult                = null;
-            List<string> landDesciptions        = new List<string>();
+            List<string> landDescriptions       = new List<string>();
 
             // Use inquiry mode to retrieve properties 
             NavilineService.AT_AT_TRTYPE = "C";
@@ -296,13 +293,13 @@ namespace FusionServices.Controllers
             // The first call runs in "C" mode and its ErrorCode decides the rest; "0" means a
             // first description was found. Any other code returns the first call's result as it
             // stands, with its own rows and no elapsed time set.
-            string nextOrFirst      = serviceResult.OutputParms["ErrorCode"].ToString().Trim();
+            string errorCode        = serviceResult.OutputParms["ErrorCode"].ToString().Trim();
 
-            if (nextOrFirst == "0")
+            if (errorCode == "0")
             {
                 // Insert the first record into the results data table.
                 string desc         = serviceResult.OutputParms["LegalDescription"].ToString().Trim();
-                landDesciptions.Add(desc);
+                landDescriptions.Add(desc);
 
                 // Use READ NEXT mode to retrieve additional properties
                 NavilineService.AT_AT_TRTYPE = "R";
@@ -310,20 +307,20 @@ namespace FusionServices.Controllers
                 // Each "R" call reads one more description; the loop ends on the first non-"0"
                 // code, so an end-of-data code and a real failure both stop it the same way, and
                 // the descriptions already read are kept.
-                while (nextOrFirst == "0")
+                while (errorCode == "0")
                 {
                     // Call method and retrieve result object
                     Result nextResult   = NavilineService.Execute();
 
                     // if everything is OK, we insert the results into the collection.
-                    nextOrFirst         = nextResult.OutputParms["ErrorCode"].ToString().Trim();
+                    errorCode           = nextResult.OutputParms["ErrorCode"].ToString().Trim();
 
                     // if there is an error, we just ignore it and leave the result as it stands.
-                    if (nextOrFirst == "0")
+                    if (errorCode == "0")
                     {
                         // Insert the next record into the results data table.
                         desc            = nextResult.OutputParms["LegalDescription"].ToString().Trim();
-                        landDesciptions.Add(desc);
+                        landDescriptions.Add(desc);
                     }
                 }
 
@@ -336,7 +333,7 @@ namespace FusionServices.Controllers
                 #region Build LandDescriptions Array
 
                 // Build our results array.
-                var results                     = new List<FusionResultRow>(landDesciptions.Count);
+                var results                     = new List<FusionResultRow>(landDescriptions.Count);
 
                 // Create a column and add it to a DataTable in order to display results.
                 var mainTable                   = new DataTable();
@@ -345,7 +342,7 @@ namespace FusionServices.Controllers
 
                 // Iterate through our collection and coerce each item into a "row" with the one field,
                 // "Description", and then specify that the row be added to the results array.
-                foreach (var item in landDesciptions)
+                foreach (var item in landDescriptions)
                 {
                     // Need a param object to use NewRow method.
                     DataRow workRow = mainTable.NewRow();

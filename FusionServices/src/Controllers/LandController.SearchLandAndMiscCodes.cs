@@ -65,7 +65,7 @@ namespace FusionServices.Controllers
 
                 }
 
-                bool isSearchNext = ("PRIOR" != searchDirection) ? true : false;
+                bool isSearchNext = "PRIOR" != searchDirection;
 
                 if (errors.Count > 0)
                 {
@@ -221,7 +221,7 @@ namespace FusionServices.Controllers
 
                 }
 
-                bool isSearchNext = ("PRIOR" != searchDirection) ? true : false;
+                bool isSearchNext = "PRIOR" != searchDirection;
 
                 if (errors.Count > 0)
                 {
@@ -320,8 +320,8 @@ namespace FusionServices.Controllers
                          new HttpTransportBindingElement()});
                 customBinding.ReceiveTimeout = new TimeSpan(0, 0, 30);
                 EndpointAddress endpointAddress = new EndpointAddress(ServiceURL + "/LXAPI080WC");
-                MiscCodeInq_PortTypeClient phone_PortTypeClient = new MiscCodeInq_PortTypeClient(customBinding, endpointAddress);
-                mciOutput = phone_PortTypeClient.MiscCodeInq(secAttributes, envAttributes, mciInput, out messageInfo);
+                MiscCodeInq_PortTypeClient client = new MiscCodeInq_PortTypeClient(customBinding, endpointAddress);
+                mciOutput = client.MiscCodeInq(secAttributes, envAttributes, mciInput, out messageInfo);
             }
             catch (Exception ex)
             {

@@ -20,7 +20,7 @@ namespace FusionServices.Controllers
         {
             // The wrapper is dynamic, so each AT_AT_* name set below becomes a parameter of the
             // same call object, and values set for the first Execute stay set for the second.
-            dynamic impromptu = new FusionService("LMAPI180F", Request);
+            dynamic service = new FusionService("LMAPI180F", Request);
             FusionService.Authorize(Request, MethodBase.GetCurrentMethod());
 
             var errors = new List<string>();
@@ -191,27 +191,27 @@ namespace FusionServices.Controllers
             }
 
             Result result = null;
-            impromptu.AT_AT_FUNC = "C";
-            impromptu.AT_AT_LMLCID = locationID;   //Location Number
+            service.AT_AT_FUNC = "C";
+            service.AT_AT_LMLCID = locationID;   //Location Number
 
-            impromptu.AT_AT_LMVLCD = valuationCode;    //valuation code being added, changed, or deleted
-            impromptu.AT_AT_LMVLYY = valuationYear;    //valuation year for the LMVL that is being created.
-            impromptu.AT_AT_YYCENT = century;
+            service.AT_AT_LMVLCD = valuationCode;    //valuation code being added, changed, or deleted
+            service.AT_AT_LMVLYY = valuationYear;    //valuation year for the LMVL that is being created.
+            service.AT_AT_YYCENT = century;
 
             // A blank or non-numeric order (such as "A") falls back to "5" for the create call;
             // only a numeric order is passed through.
             if (!Global.IsNumeric(order))
             {
-                impromptu.AT_AT_ORDER = "5";
+                service.AT_AT_ORDER = "5";
             }
             else
             {
-                impromptu.AT_AT_ORDER = order;
+                service.AT_AT_ORDER = order;
             }
 
             // The create call carries only the key fields; the amounts and flags go on the update
             // call below.
-            Result firstResult = impromptu.Execute();
+            Result firstResult = service.Execute();
             string ErrorCode = firstResult.OutputParms["ErrorCode"].ToString();
 
 
@@ -225,31 +225,31 @@ namespace FusionServices.Controllers
                 // and the "5" used on create, becomes "1".
                 if (!("A" == order || "1" == order))
                 {
-                    impromptu.AT_AT_ORDER = "1";
+                    service.AT_AT_ORDER = "1";
                 }
                 else
                 {
-                    impromptu.AT_AT_ORDER = order;
+                    service.AT_AT_ORDER = order;
                 }
                 // The key fields are set again with the same values so the update targets the row
                 // just created.
-                impromptu.AT_AT_FUNC = "U";
-                impromptu.AT_AT_LMLCID = locationID;   //Location Number
-                impromptu.AT_AT_LMVLCD = valuationCode;
-                impromptu.AT_AT_LMVLYY = valuationYear;
-                impromptu.AT_AT_YYCENT = century;
+                service.AT_AT_FUNC = "U";
+                service.AT_AT_LMLCID = locationID;   //Location Number
+                service.AT_AT_LMVLCD = valuationCode;
+                service.AT_AT_LMVLYY = valuationYear;
+                service.AT_AT_YYCENT = century;
                 // Optional fields left blank are sent as empty strings, not left out.
-                impromptu.AT_AT_LMCVAL = currentValuation;
-                impromptu.AT_AT_LMAVAL = adjustedValuation;
-                impromptu.AT_AT_LMVLEX = exemptFlag;
-                impromptu.AT_AT_LMVLMU = marketUseValue;
-                impromptu.AT_AT_LMVLSQ = displayPriority;
-                impromptu.AT_AT_LMVLIE = includeExclude;
-                impromptu.AT_AT_RELCOD = relPartyCode;
-                impromptu.AT_AT_RELNBR = relPartyNumber;
-                impromptu.AT_AT_SRCREF = sourceRef;
-                impromptu.AT_AT_CHGDAT = changeDate;
-                result = impromptu.Execute();
+                service.AT_AT_LMCVAL = currentValuation;
+                service.AT_AT_LMAVAL = adjustedValuation;
+                service.AT_AT_LMVLEX = exemptFlag;
+                service.AT_AT_LMVLMU = marketUseValue;
+                service.AT_AT_LMVLSQ = displayPriority;
+                service.AT_AT_LMVLIE = includeExclude;
+                service.AT_AT_RELCOD = relPartyCode;
+                service.AT_AT_RELNBR = relPartyNumber;
+                service.AT_AT_SRCREF = sourceRef;
+                service.AT_AT_CHGDAT = changeDate;
+                result = service.Execute();
             }
             else
             {

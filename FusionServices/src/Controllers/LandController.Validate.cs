@@ -94,8 +94,6 @@ namespace FusionServices.Controllers
             {
                 if (sStreetDir.Length > 2)
                     errors.Add("StreetDir is invalid.  Max of 2 chars.");
-
-                sStreetDir = sStreetDir.ToUpper();
             }
 
             landData.StreetDir = sStreetDir;
@@ -118,29 +116,29 @@ namespace FusionServices.Controllers
 
 
 
-            string sApartment = formData.Get("StreetQualifier") ?? "";
-            sApartment = HttpUtility.UrlDecode(sApartment).ToUpper();
-
-            if (!string.IsNullOrWhiteSpace(sApartment))
-            {
-                sApartment = Helpers.Truncate(sApartment.ToUpper(), 5);
-            }
-
-            landData.StreetQualifier = sApartment;
-
-
-
-
-            string sStreetQualifier = formData.Get("Apartment") ?? "";
+            string sStreetQualifier = formData.Get("StreetQualifier") ?? "";
             sStreetQualifier = HttpUtility.UrlDecode(sStreetQualifier).ToUpper();
 
             if (!string.IsNullOrWhiteSpace(sStreetQualifier))
             {
-                if (sStreetQualifier.Length > 5)
+                sStreetQualifier = Helpers.Truncate(sStreetQualifier, 5);
+            }
+
+            landData.StreetQualifier = sStreetQualifier;
+
+
+
+
+            string sApartment = formData.Get("Apartment") ?? "";
+            sApartment = HttpUtility.UrlDecode(sApartment).ToUpper();
+
+            if (!string.IsNullOrWhiteSpace(sApartment))
+            {
+                if (sApartment.Length > 5)
                     errors.Add("Apartment is invalid.  Max of 5 chars.");
             }
 
-            landData.Apartment = sStreetQualifier;
+            landData.Apartment = sApartment;
 
 
 
@@ -549,8 +547,6 @@ namespace FusionServices.Controllers
             {
                 if (sParcelTypeCode.Length > 1)
                     errors.Add("ParcelTypeCode is invalid.  Max of 1 char.");
-
-                sParcelTypeCode = sParcelTypeCode.ToUpper();
             }
 
             landData.ParcelTypeCode = sParcelTypeCode;
@@ -862,11 +858,11 @@ namespace FusionServices.Controllers
                 short ownerYearPart;
                 if (sOwnerEffectiveDate.Length == 6 && short.TryParse(sOwnerEffectiveDate.Substring(0, 2), out ownerYearPart))
                 {
-                    string currentSerialOrYear = sOwnerEffectiveDate.Substring(0, 2);
-                    int century = 2000 + Convert.ToInt16(currentSerialOrYear);
-                    int currentYear = DateTime.Now.Year + 1; //Allow 1 year ahead
+                    string twoDigitYear = sOwnerEffectiveDate.Substring(0, 2);
+                    int dateYear = 2000 + Convert.ToInt16(twoDigitYear);
+                    int latestAllowedYear = DateTime.Now.Year + 1; //Allow 1 year ahead
 
-                    if (century > currentYear)
+                    if (dateYear > latestAllowedYear)
                         sOwnerEffectiveDate = "0" + sOwnerEffectiveDate;
                     else
                         sOwnerEffectiveDate = "1" + sOwnerEffectiveDate;
@@ -878,9 +874,9 @@ namespace FusionServices.Controllers
                 // prefix.
                 if (sOwnerEffectiveDate.Length == 8)
                 {
-                    int fixYear = Convert.ToInt32(sOwnerEffectiveDate.Substring(0, 4));
+                    int dateYear = Convert.ToInt32(sOwnerEffectiveDate.Substring(0, 4));
                     int currentYear = DateTime.Now.Year;
-                    int dateCentury = fixYear / 100;
+                    int dateCentury = dateYear / 100;
                     int currentCentury = currentYear / 100;
 
                     if (dateCentury == currentCentury)
@@ -1110,11 +1106,11 @@ namespace FusionServices.Controllers
                 short addressYearPart;
                 if (sAddressEffectiveDate.Length == 6 && short.TryParse(sAddressEffectiveDate.Substring(0, 2), out addressYearPart))
                 {
-                    string currentSerialOrYear = sAddressEffectiveDate.Substring(0, 2);
-                    int century = 2000 + Convert.ToInt16(currentSerialOrYear);
-                    int currentYear = DateTime.Now.Year + 1; //Allow 1 year ahead
+                    string twoDigitYear = sAddressEffectiveDate.Substring(0, 2);
+                    int dateYear = 2000 + Convert.ToInt16(twoDigitYear);
+                    int latestAllowedYear = DateTime.Now.Year + 1; //Allow 1 year ahead
 
-                    if (century > currentYear)
+                    if (dateYear > latestAllowedYear)
                         sAddressEffectiveDate = "0" + sAddressEffectiveDate;
                     else
                         sAddressEffectiveDate = "1" + sAddressEffectiveDate;
@@ -1125,9 +1121,9 @@ namespace FusionServices.Controllers
                 // current century.
                 if (sAddressEffectiveDate.Length == 8)
                 {
-                    int fixYear = Convert.ToInt32(sAddressEffectiveDate.Substring(0, 4));
+                    int dateYear = Convert.ToInt32(sAddressEffectiveDate.Substring(0, 4));
                     int currentYear = DateTime.Now.Year;
-                    int dateCentury = fixYear / 100;
+                    int dateCentury = dateYear / 100;
                     int currentCentury = currentYear / 100;
 
                     if (dateCentury == currentCentury)

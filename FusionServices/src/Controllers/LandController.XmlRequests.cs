@@ -690,19 +690,17 @@ namespace FusionServices.Controllers {
             WebClient serviceCall = new WebClient();
 
                 debugMsg = "SendInquiryRequest - UploadData (before): ";
-                classLogger.Log(NLog.LogLevel.Trace, debugMsg);
+                classLogger.Log(debugLevel, debugMsg);
                 // The request is encoded as ASCII, so any character above 127 in form data or
-                // credentials is sent as '?'. The MemoryStream only copies the same bytes back
-                // out.
-                MemoryStream stream = new MemoryStream(Encoding.ASCII.GetBytes(xmlText));
-                byte[] xmlData = stream.ToArray();
+                // credentials is sent as '?'.
+                byte[] xmlData = Encoding.ASCII.GetBytes(xmlText);
 
                 // UploadData posts the request and blocks until the reply arrives. A non-success
                 // HTTP status raises WebException, which is not caught here and reaches the
                 // caller. The WebClient is not disposed.
                 byte[] responseArray = serviceCall.UploadData(oUri, xmlData);
                 debugMsg = "SendInquiryRequest - UploadData (after): ";
-                classLogger.Log(NLog.LogLevel.Trace, debugMsg);
+                classLogger.Log(debugLevel, debugMsg);
 
 
                 XmlDocument response = Response2XML(responseArray, requestType);

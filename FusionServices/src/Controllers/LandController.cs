@@ -33,8 +33,8 @@ namespace FusionServices.Controllers
 		{
 			ProgramLibrary = Global.ProgramLibrary;
 			Port = "81";
-            string iPLA = Global.GetAppSetting("SPS:Server", "appserver.example");
-            ServiceURL = "http://" + iPLA + ":" + Port + "/" + ProgramLibrary;
+            string serverHost = Global.GetAppSetting("SPS:Server", "appserver.example");
+            ServiceURL = "http://" + serverHost + ":" + Port + "/" + ProgramLibrary;
 
             // Send a lookup to pre-warm the library
             if (!initialized)
@@ -354,7 +354,7 @@ namespace FusionServices.Controllers
 
 				Result output = null;
 
-				//2.   Start Next 
+				// Start Next 
 
 				formBody.Function = searchNext ? "STARTNEXT" : "STARTPRIOR";
 				// create parameter node
@@ -370,7 +370,7 @@ namespace FusionServices.Controllers
 				// call advances the same server-side cursor.
 				parmData = CreateInquiryXml(formBody, requestType).OuterXml;
 
-				///3.   Loop loop loop
+				/// Loop loop loop
 				for (int i = 0; i < numberOfRows; i++)
 				{
 					doc = SendInquiryRequest(parmData, requestType);
@@ -562,7 +562,7 @@ namespace FusionServices.Controllers
 
 				Result output = null;
 
-				//2.   Start Next 
+				// Start Next 
 				formBody.Function = searchNext ? "STARTNEXT" : "STARTPRIOR";
 				// create parameter node
 				string parmData = CreateInquiryXml(formBody, requestType).OuterXml;
@@ -573,7 +573,7 @@ namespace FusionServices.Controllers
 				formBody.Function = searchNext ? "READNEXT" : "READPRIOR";
 				parmData = CreateInquiryXml(formBody, requestType).OuterXml;
 
-				///3.   Loop loop loop
+				/// Loop loop loop
 				for (int i = 0; i < numberOfRows; i++)
 				{
 					doc = SendInquiryRequest(parmData, requestType);
@@ -760,7 +760,7 @@ namespace FusionServices.Controllers
 
 				Result output = null;
 
-				//2.   Start Next 
+				// Start Next 
 
 				formBody.Function = searchNext ? "STARTNEXT" : "STARTPRIOR";
 				// create parameter node
@@ -772,7 +772,7 @@ namespace FusionServices.Controllers
 				formBody.Function = searchNext ? "READNEXT" : "READPRIOR";
 				parmData = CreateInquiryXml(formBody, requestType).OuterXml;
 
-				///3.   Loop loop loop
+				/// Loop loop loop
 				for (int i = 0; i < numberOfRows; i++)
 				{
 					doc = SendInquiryRequest(parmData, requestType);
@@ -969,7 +969,7 @@ namespace FusionServices.Controllers
 				Result output = null;
 
 
-				//1.  ReadRecord .... sets up parms and checks error code
+				// ReadRecord .... sets up parms and checks error code
 
 				formBody.Function = "READRECORD";
 				// create parameter node
@@ -988,7 +988,7 @@ namespace FusionServices.Controllers
 				}
 
 
-				//2.   Start Next 
+				// Start Next 
 
 				formBody.Function = searchNext ? "STARTNEXT" : "STARTPRIOR";
 				// create parameter node
@@ -1001,7 +1001,7 @@ namespace FusionServices.Controllers
 				formBody.Function = searchNext ? "READNEXT" : "READPRIOR";
 				parmData = CreateInquiryXml(formBody, requestType).OuterXml;
 
-				//3.   Loop loop loop
+				// Loop loop loop
 				for (int i = 1; i < numberOfRows; i++)  // Land's first row was done by the read at the beginning, start at 1.
 				{
 					doc = SendInquiryRequest(parmData, requestType);
@@ -1187,7 +1187,7 @@ namespace FusionServices.Controllers
 
 				Result output = null;
 
-				//2.   Start Next 
+				// Start Next 
 
 				formBody.Function = searchNext ? "STARTNEXT" : "STARTPRIOR";
 				// create parameter node
@@ -1200,7 +1200,7 @@ namespace FusionServices.Controllers
 				formBody.Function = searchNext ? "READNEXT" : "READPRIOR";
 				parmData = CreateInquiryXml(formBody, requestType).OuterXml;
 
-				///3.   Loop loop loop
+				/// Loop loop loop
 				for (int i = 0; i < numberOfRows; i++)
 				{
 					doc = SendInquiryRequest(parmData, requestType);

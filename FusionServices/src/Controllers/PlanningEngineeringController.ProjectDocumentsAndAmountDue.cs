@@ -47,16 +47,16 @@ namespace FusionServices.Controllers
             if (string.IsNullOrWhiteSpace(orderNumber)) { orderNumber = "1"; }
             else if (!Global.IsNumeric(orderNumber)) { errors.Add("order must be numeric"); }
 
-            string even = rows; even = HttpUtility.UrlDecode(even).Trim();
+            string rowCount = rows; rowCount = HttpUtility.UrlDecode(rowCount).Trim();
             // The default rows value is four characters wide, the same width that FillZero
             // produces below.
-            if (string.IsNullOrWhiteSpace(even)) { even = "0010"; }
+            if (string.IsNullOrWhiteSpace(rowCount)) { rowCount = "0010"; }
             else
             {
-                if (!Global.IsNumeric(even) || even.Length > 4) { errors.Add("rows is invalid.  Must be 4 digit numeric"); }
+                if (!Global.IsNumeric(rowCount) || rowCount.Length > 4) { errors.Add("rows is invalid.  Must be 4 digit numeric"); }
                 // Padding runs even after a failed check. That is harmless, because any error
                 // returns before the value reaches the service.
-                even = Helpers.FillZero(even, 4);
+                rowCount = Helpers.FillZero(rowCount, 4);
             }
 
             string pageNbr = pageNumber; pageNbr = HttpUtility.UrlDecode(pageNbr).Trim();
@@ -77,7 +77,7 @@ namespace FusionServices.Controllers
             service.PRJYER = prjYer;
             service.PRJNBR = prjNbr;
             service.ORDER = orderNumber;
-            service.ROWS = even;
+            service.ROWS = rowCount;
             service.PAGEN = pageNbr;
 
             var result = service.Execute();
@@ -115,12 +115,12 @@ namespace FusionServices.Controllers
             if (string.IsNullOrWhiteSpace(orderNumber)) { orderNumber = "1"; }
             else if (!Global.IsNumeric(orderNumber)) { errors.Add("order must be numeric"); }
 
-            string even = rows; even = HttpUtility.UrlDecode(even).Trim();
-            if (string.IsNullOrWhiteSpace(even)) { even = "0010"; }
+            string rowCount = rows; rowCount = HttpUtility.UrlDecode(rowCount).Trim();
+            if (string.IsNullOrWhiteSpace(rowCount)) { rowCount = "0010"; }
             else
             {
-                if (!Global.IsNumeric(even) || even.Length > 4) { errors.Add("rows is invalid.  Must be 4 digit numeric"); }
-                even = Helpers.FillZero(even, 4);
+                if (!Global.IsNumeric(rowCount) || rowCount.Length > 4) { errors.Add("rows is invalid.  Must be 4 digit numeric"); }
+                rowCount = Helpers.FillZero(rowCount, 4);
             }
 
             string pageNbr = pageNumber; pageNbr = HttpUtility.UrlDecode(pageNbr).Trim();
@@ -136,7 +136,7 @@ namespace FusionServices.Controllers
             service.PRJYER = prjYer;
             service.PRJNBR = prjNbr;
             service.ORDER = orderNumber;
-            service.ROWS = even;
+            service.ROWS = rowCount;
             service.PAGEN = pageNbr;
 
             var result = service.Execute();

@@ -42,10 +42,10 @@ namespace FusionServices.Controllers
             yearVal = System.Web.HttpUtility.UrlDecode(yearVal).Trim();
             // An empty year defaults to the last two digits of the current four-digit year, e.g.
             // 2025 gives "25".
-            string now = DateTime.Now.Year.ToString();
+            string currentYear = DateTime.Now.Year.ToString();
             if (string.IsNullOrWhiteSpace(yearVal))
             {
-                yearVal = now.Substring(2, 2);
+                yearVal = currentYear.Substring(2, 2);
             }
             else
             {
@@ -207,10 +207,10 @@ namespace FusionServices.Controllers
             yearVal = System.Web.HttpUtility.UrlDecode(yearVal).Trim();
             // An empty year defaults to the current year's last two digits. Longer input keeps its
             // last two characters, e.g. "2024" becomes "24".
-            string now = DateTime.Now.Year.ToString();
+            string currentYear = DateTime.Now.Year.ToString();
             if (string.IsNullOrWhiteSpace(yearVal))
             {
-                yearVal = now.Substring(2, 2);
+                yearVal = currentYear.Substring(2, 2);
             }
             else
             {

@@ -66,12 +66,12 @@ namespace FusionServices.Controllers
             prYear = HttpUtility.UrlDecode(prYear);
             prYear = prYear.Trim();
             // Computed even when a year is supplied, because the default branch below needs it.
-            string tempPrYr = DateTime.Now.Year.ToString();
+            string currentYear = DateTime.Now.Year.ToString();
             if (string.IsNullOrWhiteSpace(prYear))
             {
                 // The default takes the last two digits of the current four-digit year, giving the
                 // same format as a supplied year.
-                prYear = tempPrYr.Substring(2, 2);  // Default if a value is not provided
+                prYear = currentYear.Substring(2, 2);  // Default if a value is not provided
             }
             else
             {

@@ -42,7 +42,7 @@ namespace FusionServices.Controllers
             dynamic clientLibrary = new FusionService("K1APII01", Request);
             FusionService.Authorize(Request, MethodBase.GetCurrentMethod());
 
-            string ACTION                         = "A";      //  Y      SZZ_1    NVARCHAR     1 0                A=Add
+            string searchType                     = "A";      //  Y      SZZ_1    NVARCHAR     1 0                Search type
 
             List<string> validationErrors = new List<string>();
             // An empty SearchKind defaults to "S"; any other value must be M or S once
@@ -219,7 +219,7 @@ namespace FusionServices.Controllers
                 return FusionService.ErrorResult("8888", string.Join(", ", validationErrors.ToArray()));
             }
 
-            clientLibrary.SCHTYP = ACTION;
+            clientLibrary.SCHTYP = searchType;
             clientLibrary.SCHKND = SearchKind;
             clientLibrary.STRNAM = StreetName;
             clientLibrary.STRNUM = StreetNumber;
@@ -234,12 +234,12 @@ namespace FusionServices.Controllers
             // it; paging is controlled only by ROWSNU and PAGNUM.
             clientLibrary.MAXROW = "9999";
 
-            var dr = clientLibrary.Execute();
+            var result = clientLibrary.Execute();
 
             // The result is logged before being returned, so each search, successful or not,
             // leaves a log entry.
-            Global.LogInfo(classLogger, ControllerContext, dr);
-            return dr;
+            Global.LogInfo(classLogger, ControllerContext, result);
+            return result;
         }
         #endregion
 

@@ -21,7 +21,7 @@ namespace FusionServices.Controllers
 		[Route("SearchAmountDue")]
 		public Result PostSearchAmountDue([FromBody]FormDataCollection formData)  // Paying Engineering Charges
 		{
-			dynamic lvFusionDwTerSql = new FusionService("PZAPII20", Request);
+			dynamic service = new FusionService("PZAPII20", Request);
 			FusionService.Authorize(Request, MethodBase.GetCurrentMethod());
 			List<string> errors = new List<string>();
 
@@ -129,12 +129,12 @@ namespace FusionServices.Controllers
 			}
 
 			// Blank inputs are passed through as empty strings rather than omitted.
-			lvFusionDwTerSql.SLTAMTDUE = icSelectAmountDue;
-			lvFusionDwTerSql.LASTPYER = icProjectYear;
-			lvFusionDwTerSql.LASTPNBR = icProjectNumber;
-			lvFusionDwTerSql.ROWS = rows;
+			service.SLTAMTDUE = icSelectAmountDue;
+			service.LASTPYER = icProjectYear;
+			service.LASTPNBR = icProjectNumber;
+			service.ROWS = rows;
 
-			lvRetVal = lvFusionDwTerSql.Execute();
+			lvRetVal = service.Execute();
 
 			Global.LogInfo(classLogger, ControllerContext, lvRetVal);
 

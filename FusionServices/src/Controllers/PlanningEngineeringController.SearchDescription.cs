@@ -28,7 +28,7 @@ namespace FusionServices.Controllers
             FusionService.Authorize(Request, MethodBase.GetCurrentMethod());
 
             //Server formatted CURRENT/NEW location
-            string siteSwitch = "D"; //D=Naviline CURRENT LOCATION FORMAT ***REQUIRED ***
+            string searchType = "D"; //D=Naviline CURRENT LOCATION FORMAT ***REQUIRED ***
 
             //Setup 'key' report input parameters
             List<string> errCol = new List<string>();
@@ -182,7 +182,7 @@ namespace FusionServices.Controllers
                 return FusionService.ErrorResult("8888", string.Join(", ", errCol.ToArray()));
             }
 
-            objDb2Svr.SCHTYP = siteSwitch;
+            objDb2Svr.SCHTYP = searchType;
             objDb2Svr.SCHKND = searchKind;
             objDb2Svr.DESCRI = searchDescrip;
             objDb2Svr.YEARAL = yearVal;

@@ -39,7 +39,7 @@ namespace FusionServices.Controllers
             // validation or the backend call.
             FusionService.Authorize(this.Request, MethodBase.GetCurrentMethod());
             // SCHTYP is always sent as "N"; no form field can change it.
-            String backFlag = "N";
+            String searchType = "N";
             List<String> userMessages = new List<String>();
 
             //[OPTIONAL] 
@@ -213,7 +213,7 @@ namespace FusionServices.Controllers
 
             
             //Call the Stored Procedure
-            fs.SCHTYP = backFlag;
+            fs.SCHTYP = searchType;
             fs.SCHKND = searchKind;
             fs.NAMEFL = projectName;
             fs.YEARAL = yearStr;

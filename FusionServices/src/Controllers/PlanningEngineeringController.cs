@@ -121,8 +121,8 @@ namespace FusionServices.Controllers {
                 // becomes "2025" and "24" becomes "2024"; the numeric check runs after the
                 // padding, on the four-digit result.
                 if (yearVal.Length < 4) {
-                    int sp = 4 - yearVal.Length;
-                    yearVal = cyear.Substring(0, sp) + yearVal;
+                    int missingDigits = 4 - yearVal.Length;
+                    yearVal = cyear.Substring(0, missingDigits) + yearVal;
                 }
                 if (!Global.IsNumeric(yearVal)) {
                     errList.Add("yearVal is invalid.  Must be numeric.  Should be four digit year.");

@@ -15,9 +15,9 @@ namespace FusionServices.Controllers
         [Route("AddNonSystemVendor")]
         public Result PostAddNonSystemVendor(FormDataCollection formData)
         {
-            // Jo collects the record's fields as dynamic properties and is sent by Execute at the
+            // service collects the record's fields as dynamic properties and is sent by Execute at the
             // end. It is created before Authorize runs.
-            dynamic Jo = new FusionService("PIC2G001", Request);
+            dynamic service = new FusionService("PIC2G001", Request);
             FusionService.Authorize(Request, System.Reflection.MethodBase.GetCurrentMethod());
             List<String> errors = new List<string>();
 
@@ -40,7 +40,7 @@ namespace FusionServices.Controllers
                     errors.Add("companyNumber is invalid.  Must be numeric.  Max of 3 digits.");
                 }
                 // Padding runs even when the value failed the check above. That padded value is
-                // never sent, because any error ends the request before Jo is filled.
+                // never sent, because any error ends the request before service is filled.
                 AT_AT_CONO = Helpers.FillZero(AT_AT_CONO, 3);
             }
 
@@ -635,75 +635,75 @@ namespace FusionServices.Controllers
 
             // Every field is checked before this point, so the caller gets all problems in one
             // reply, joined with ", " under code "8888". If any error was added, nothing is set on
-            // Jo and Execute is never called.
+            // service and Execute is never called.
             if (errors.Count > 0)
             {
                 return FusionService.ErrorResult("8888", String.Join(", ", errors.ToArray()));
             }
 
-            Jo.RTVCOD = RTVCOD;
-            Jo.AT_AT_CONO = AT_AT_CONO;
-            Jo.AT_AT_NSV_HASH = AT_AT_NSV_HASH;
-            Jo.AT_AT_VNM = AT_AT_VNM;
-            Jo.AT_AT_VA1 = AT_AT_VA1;
-            Jo.AT_AT_VA2 = AT_AT_VA2;
-            Jo.AT_AT_VA3 = AT_AT_VA3;
-            Jo.AT_AT_VCTY = AT_AT_VCTY;
-            Jo.AT_AT_VST = AT_AT_VST;
-            Jo.AT_AT_VZIP = AT_AT_VZIP;
-            Jo.AT_AT_PHAC = AT_AT_PHAC;
-            Jo.AT_AT_PHNO = AT_AT_PHNO;
-            Jo.AT_AT_VFAX = AT_AT_VFAX;
-            Jo.AT_AT_VCN = AT_AT_VCN;
-            Jo.AT_AT_VCYY = AT_AT_VCYY;
-            Jo.AT_AT_VCMM = AT_AT_VCMM;
-            Jo.AT_AT_VCDD = AT_AT_VCDD;
+            service.RTVCOD = RTVCOD;
+            service.AT_AT_CONO = AT_AT_CONO;
+            service.AT_AT_NSV_HASH = AT_AT_NSV_HASH;
+            service.AT_AT_VNM = AT_AT_VNM;
+            service.AT_AT_VA1 = AT_AT_VA1;
+            service.AT_AT_VA2 = AT_AT_VA2;
+            service.AT_AT_VA3 = AT_AT_VA3;
+            service.AT_AT_VCTY = AT_AT_VCTY;
+            service.AT_AT_VST = AT_AT_VST;
+            service.AT_AT_VZIP = AT_AT_VZIP;
+            service.AT_AT_PHAC = AT_AT_PHAC;
+            service.AT_AT_PHNO = AT_AT_PHNO;
+            service.AT_AT_VFAX = AT_AT_VFAX;
+            service.AT_AT_VCN = AT_AT_VCN;
+            service.AT_AT_VCYY = AT_AT_VCYY;
+            service.AT_AT_VCMM = AT_AT_VCMM;
+            service.AT_AT_VCDD = AT_AT_VCDD;
             // The BD fields get the same vendor address, city, state, zip, area code, phone and
             // fax that were checked above. No separate form fields feed them, so a change to any
             // vendor field's handling also changes the BD copy.
-            Jo.AT_AT_BDA1 = AT_AT_VA1;
-            Jo.AT_AT_BDA2 = AT_AT_VA2;
-            Jo.AT_AT_BDA3 = AT_AT_VA3;
-            Jo.AT_AT_BDCT = AT_AT_VCTY;
-            Jo.AT_AT_BDST = AT_AT_VST;
-            Jo.AT_AT_BDZP = AT_AT_VZIP;
-            Jo.AT_AT_BDAC = AT_AT_PHAC;
-            Jo.AT_AT_BDPH = AT_AT_PHNO;
-            Jo.AT_AT_BDFX = AT_AT_VFAX;
-            Jo.AT_AT_RMA1 = AT_AT_RMA1;
-            Jo.AT_AT_RMA2 = AT_AT_RMA2;
-            Jo.AT_AT_RMA3 = AT_AT_RMA3;
-            Jo.AT_AT_RMCT = AT_AT_RMCT;
-            Jo.AT_AT_RMST = AT_AT_RMST;
-            Jo.AT_AT_RMZP = AT_AT_RMZP;
-            Jo.AT_AT_TDP = AT_AT_TDP;
-            Jo.AT_AT_TDDD = AT_AT_TDDD;
-            Jo.AT_AT_TDND = AT_AT_TDND;
-            Jo.AT_AT_SHIP = AT_AT_SHIP;
-            Jo.AT_AT_FOB = AT_AT_FOB;
-            Jo.AT_AT_MSCD = AT_AT_MSCD;
-            Jo.AT_AT_CLMT = AT_AT_CLMT;
-            Jo.AT_AT_MINP = AT_AT_MINP;
-            Jo.AT_AT_TDMD = AT_AT_TDMD;
-            Jo.AT_AT_VTID = AT_AT_VTID;
-            Jo.AT_AT_TIDT = AT_AT_TIDT;
-            Jo.AT_AT_TSFX = AT_AT_TSFX;
-            Jo.AT_AT_VNOE = AT_AT_VNOE;
-            Jo.AT_AT_CERC = AT_AT_CERC;
-            Jo.AT_AT_OEML = AT_AT_OEML;
-            Jo.AT_AT_BEML = AT_AT_BEML;
-            Jo.AT_AT_FFM1 = AT_AT_FFM1;
-            Jo.AT_AT_FFM2 = AT_AT_FFM2;
-            Jo.AT_AT_PRVB = AT_AT_PRVB;
-            Jo.AT_AT_BORI = AT_AT_BORI;
-            Jo.AT_AT_1099 = AT_AT_1099;
+            service.AT_AT_BDA1 = AT_AT_VA1;
+            service.AT_AT_BDA2 = AT_AT_VA2;
+            service.AT_AT_BDA3 = AT_AT_VA3;
+            service.AT_AT_BDCT = AT_AT_VCTY;
+            service.AT_AT_BDST = AT_AT_VST;
+            service.AT_AT_BDZP = AT_AT_VZIP;
+            service.AT_AT_BDAC = AT_AT_PHAC;
+            service.AT_AT_BDPH = AT_AT_PHNO;
+            service.AT_AT_BDFX = AT_AT_VFAX;
+            service.AT_AT_RMA1 = AT_AT_RMA1;
+            service.AT_AT_RMA2 = AT_AT_RMA2;
+            service.AT_AT_RMA3 = AT_AT_RMA3;
+            service.AT_AT_RMCT = AT_AT_RMCT;
+            service.AT_AT_RMST = AT_AT_RMST;
+            service.AT_AT_RMZP = AT_AT_RMZP;
+            service.AT_AT_TDP = AT_AT_TDP;
+            service.AT_AT_TDDD = AT_AT_TDDD;
+            service.AT_AT_TDND = AT_AT_TDND;
+            service.AT_AT_SHIP = AT_AT_SHIP;
+            service.AT_AT_FOB = AT_AT_FOB;
+            service.AT_AT_MSCD = AT_AT_MSCD;
+            service.AT_AT_CLMT = AT_AT_CLMT;
+            service.AT_AT_MINP = AT_AT_MINP;
+            service.AT_AT_TDMD = AT_AT_TDMD;
+            service.AT_AT_VTID = AT_AT_VTID;
+            service.AT_AT_TIDT = AT_AT_TIDT;
+            service.AT_AT_TSFX = AT_AT_TSFX;
+            service.AT_AT_VNOE = AT_AT_VNOE;
+            service.AT_AT_CERC = AT_AT_CERC;
+            service.AT_AT_OEML = AT_AT_OEML;
+            service.AT_AT_BEML = AT_AT_BEML;
+            service.AT_AT_FFM1 = AT_AT_FFM1;
+            service.AT_AT_FFM2 = AT_AT_FFM2;
+            service.AT_AT_PRVB = AT_AT_PRVB;
+            service.AT_AT_BORI = AT_AT_BORI;
+            service.AT_AT_1099 = AT_AT_1099;
 
-            // Result comes from Jo and is logged before being returned, so the log holds the same
+            // result comes from service and is logged before being returned, so the log holds the same
             // result the caller gets.
-            var Result = Jo.Execute();
+            var result = service.Execute();
 
-            Global.LogInfo(classLogger, ControllerContext, Result);
-            return Result;
+            Global.LogInfo(classLogger, ControllerContext, result);
+            return result;
         }
     }
 }

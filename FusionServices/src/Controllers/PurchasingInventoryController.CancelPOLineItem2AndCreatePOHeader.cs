@@ -29,7 +29,7 @@ namespace FusionServices.Controllers
 
 			// A missing action defaults to "C", so it can only be reported as required when it is
 			// posted but blank.
-			String action = formData.Get("action") != null ? formData.Get("action").ToString() : "C";
+			String action = formData.Get("action") ?? "C";
 			action = HttpUtility.UrlDecode(action);
 			if (string.IsNullOrWhiteSpace(action))
 			{
@@ -40,7 +40,7 @@ namespace FusionServices.Controllers
 				validationErrors.Add("action is invalid.  Must be 1 char.");
 			}
 
-			String poNumber = formData.Get("poNumber") != null ? formData.Get("poNumber").ToString() : null;
+			String poNumber = formData.Get("poNumber");
 			poNumber = HttpUtility.UrlDecode(poNumber);
 			if (string.IsNullOrWhiteSpace(poNumber))
 			{
@@ -55,7 +55,7 @@ namespace FusionServices.Controllers
 				poNumber = Helpers.FillZero(poNumber, 6);
 			}
 
-			String poLineNumber = formData.Get("poLineNumber") != null ? formData.Get("poLineNumber").ToString() : null;
+			String poLineNumber = formData.Get("poLineNumber");
 			poLineNumber = HttpUtility.UrlDecode(poLineNumber);
 			if (string.IsNullOrWhiteSpace(poLineNumber))
 			{
@@ -79,10 +79,10 @@ namespace FusionServices.Controllers
 			// The line number goes to an input/output field, so the program may write it back in
 			// the result.
 			proxy.io_line_HASH = poLineNumber;
-			var request = proxy.Execute();
-			Global.LogInfo(PurchasingInventoryController.classLogger, this.ControllerContext, request);
+			var result = proxy.Execute();
+			Global.LogInfo(PurchasingInventoryController.classLogger, this.ControllerContext, result);
 
-			return (Result)request;
+			return (Result)result;
 		}
 
 		/// <summary>
@@ -143,7 +143,7 @@ namespace FusionServices.Controllers
 			}
 
 			// A blank contract number becomes an empty string, so the field is optional.
-			String contractNumber = formData.Get("contractNumber") != null ? formData.Get("contractNumber").ToString() : "";
+			String contractNumber = formData.Get("contractNumber") ?? "";
 			contractNumber = HttpUtility.UrlDecode(contractNumber);
 			if (string.IsNullOrWhiteSpace(contractNumber))
 			{
@@ -167,7 +167,7 @@ namespace FusionServices.Controllers
 
 			// A missing deliver-by date defaults to six zeros, but a posted blank value stays
 			// blank.
-			String deliverByDate = formData.Get("deliverByDate")!=null? formData.Get("deliverByDate").ToString():"000000";
+			String deliverByDate = formData.Get("deliverByDate") ?? "000000";
 			deliverByDate = HttpUtility.UrlDecode(deliverByDate);
 
 			String invoiceToCode = formData.Get("invoiceToCode");
@@ -200,9 +200,9 @@ namespace FusionServices.Controllers
 			proxy.i_delvby = deliverByDate;
 			proxy.i_invto = invoiceToCode;
 			proxy.i_freight = freightAmount;
-			var request = proxy.Execute();
-			Global.LogInfo(PurchasingInventoryController.classLogger, this.ControllerContext, request);
-			return (Result)request;
+			var result = proxy.Execute();
+			Global.LogInfo(PurchasingInventoryController.classLogger, this.ControllerContext, result);
+			return (Result)result;
 		}
 	}
 }

@@ -18,9 +18,9 @@ namespace FusionServices.Controllers
         [HttpPost, Route("CreatePOLineItem")]
         public Result PostCreatePOLineItem(FormDataCollection formData)
         {
-            // printFile is dynamic, so the i_ member names below are bound only at run time; a
+            // service is dynamic, so the i_ member names below are bound only at run time; a
             // misspelled name compiles and fails only when this action is called.
-            dynamic printFile = new FusionService("PIFUS_PO03", Request);
+            dynamic service = new FusionService("PIFUS_PO03", Request);
 
             // This runs before any form field is read, so the validation below is reached only
             // after this call returns.
@@ -48,7 +48,7 @@ namespace FusionServices.Controllers
                 if (poNumber.Length > 6)
                     errors.Add("poNumber is invalid.  Must be 6 chars or less.");
                 // Padding runs even when the length check above failed, but any recorded error
-                // returns before poNumber reaches printFile, so an over-long value is never sent.
+                // returns before poNumber reaches service, so an over-long value is never sent.
                 poNumber = Helpers.FillZero(poNumber, 6);
             }
 
@@ -173,29 +173,29 @@ namespace FusionServices.Controllers
 
             // These assignments run only when every field passed its checks, so each value fits
             // the length limit checked above.
-            printFile.i_action = action;
-            printFile.i_ponbr = poNumber;
-            printFile.i_bldg = buildingCode;
-            printFile.i_com = commodityCode;
-            printFile.i_subcom = subCommodityCode;
-            printFile.i_item_HASH = itemNumber;
-            printFile.i_itemdesc = itemDesc;
-            printFile.i_qty = itemQuantity;
-            printFile.i_uom = itemUnitOfMeasure;
-            printFile.i_uc = itemCost;
-            printFile.i_acct_HASH = accountNumber;
-            printFile.i_proj_HASH = projectNumber;
-            printFile.i_costcd = chargeCostCode;
-            printFile.i_eqp_HASH = fleetEquipNum;
-            printFile.i_job_HASH = fleetJobNum;
-            printFile.i_repair_HASH = fleetJobRepairNum;
-            printFile.i_wrkord_HASH = fleetWorkOrderNum;
-            printFile.i_jobord_HASH = fleetWorkOrderJobNum;
-            printFile.i_rtrncred = returnCredit;
+            service.i_action = action;
+            service.i_ponbr = poNumber;
+            service.i_bldg = buildingCode;
+            service.i_com = commodityCode;
+            service.i_subcom = subCommodityCode;
+            service.i_item_HASH = itemNumber;
+            service.i_itemdesc = itemDesc;
+            service.i_qty = itemQuantity;
+            service.i_uom = itemUnitOfMeasure;
+            service.i_uc = itemCost;
+            service.i_acct_HASH = accountNumber;
+            service.i_proj_HASH = projectNumber;
+            service.i_costcd = chargeCostCode;
+            service.i_eqp_HASH = fleetEquipNum;
+            service.i_job_HASH = fleetJobNum;
+            service.i_repair_HASH = fleetJobRepairNum;
+            service.i_wrkord_HASH = fleetWorkOrderNum;
+            service.i_jobord_HASH = fleetWorkOrderJobNum;
+            service.i_rtrncred = returnCredit;
 
             // Execute is resolved at run time. Its result is logged and then converted to Result
             // on return, so a return type that cannot convert fails only at run time.
-            dynamic result = printFile.Execute();
+            dynamic result = service.Execute();
 
             // Logging happens before the return, so every call that reaches the back-office
             // program is logged, whatever its outcome.

@@ -250,10 +250,10 @@ namespace FusionServices.Controllers
 
             // Execute's result is logged and returned unchanged as the Result. No check on it is
             // made here.
-            dynamic sp = fs.Execute();
+            dynamic result = fs.Execute();
 
-            Global.LogInfo(classLogger, ControllerContext, sp);
-            return sp;
+            Global.LogInfo(classLogger, ControllerContext, result);
+            return result;
 
         }
     }

@@ -185,8 +185,7 @@ namespace FusionServices.Controllers
             Global.LogInfo(classLogger, ControllerContext, rslt);
             // The result is logged before this cast. If Execute returns a value that is not a
             // Result, the cast throws InvalidCastException after logging.
-            Result r = (Result)rslt;
-            return r;
+            return (Result)rslt;
         }
 
     }

@@ -21,7 +21,7 @@ namespace FusionServices.Controllers
         [Route("SearchInvoiceDetail")]
         public Result PostSearchInvoiceDetail(FormDataCollection formData)
         {
-            dynamic n_cst = new FusionService("PIFS013", this.Request);
+            dynamic service = new FusionService("PIFS013", this.Request);
 
             FusionService.Authorize(this.Request, MethodInfo.GetCurrentMethod());
             // Errors are collected rather than returned at once, so one response lists every bad
@@ -83,20 +83,20 @@ namespace FusionServices.Controllers
 
             fyPeriod = Helpers.FillZero(fyPeriod, 3);
 
-            // All fields are validated before any is assigned to n_cst, so Execute never runs with
+            // All fields are validated before any is assigned to service, so Execute never runs with
             // a partly checked set. Messages are joined with ", ", e.g. "vendorNumber is
             // required., seqNumber is required.".
             if (lstErrorParameters.Count > 0)
                 return FusionService.ErrorResult("8888", string.Join(", ", lstErrorParameters.ToArray()));
 
             // Each assignment sends the decoded, length-checked string.
-            n_cst.i_vend_HASH = vendorNumber;
-            n_cst.i_inv_HASH = invoiceNumber;
-            n_cst.i_batch_HASH = batchNumber;
-            n_cst.i_trans_HASH = seqNumber;
-            n_cst.i_fy = fiscalYear;
-            n_cst.i_fyperiod = fyPeriod;
-            dynamic rs = n_cst.Execute();
+            service.i_vend_HASH = vendorNumber;
+            service.i_inv_HASH = invoiceNumber;
+            service.i_batch_HASH = batchNumber;
+            service.i_trans_HASH = seqNumber;
+            service.i_fy = fiscalYear;
+            service.i_fyperiod = fyPeriod;
+            dynamic rs = service.Execute();
             // The back-end result is logged before it is returned unchanged to the caller.
             Global.LogInfo(classLogger, this.ControllerContext, rs);
             return rs;
@@ -110,7 +110,7 @@ namespace FusionServices.Controllers
         [Route("RetrieveBuildingInfo")]
         public Result PostRetrieveBuildingInfo(FormDataCollection formData)
         {
-            dynamic n_cst = new FusionService("PIFS014", this.Request);
+            dynamic service = new FusionService("PIFS014", this.Request);
 
             FusionService.Authorize(this.Request, MethodInfo.GetCurrentMethod());
 
@@ -128,8 +128,8 @@ namespace FusionServices.Controllers
             if (lstErrorParameters.Count > 0)
                 return FusionService.ErrorResult("8888", string.Join(", ", lstErrorParameters.ToArray()));
 
-            n_cst.I_BLDG = bldgCode;
-            dynamic rs = n_cst.Execute();
+            service.I_BLDG = bldgCode;
+            dynamic rs = service.Execute();
             Global.LogInfo(classLogger, this.ControllerContext, rs);
             return rs;
         }
@@ -142,7 +142,7 @@ namespace FusionServices.Controllers
         [Route("RetrieveItemInformation")]
         public Result PostRetrieveItemInformation(FormDataCollection formData)
         {
-            dynamic n_cst = new FusionService("PIFS015", this.Request);
+            dynamic service = new FusionService("PIFS015", this.Request);
 
             FusionService.Authorize(this.Request, MethodInfo.GetCurrentMethod());
             List<string> lstErrorParameters = new List<string>();
@@ -174,11 +174,11 @@ namespace FusionServices.Controllers
             if (lstErrorParameters.Count > 0)
                 return FusionService.ErrorResult("8888", string.Join(", ", lstErrorParameters.ToArray()));
 
-            n_cst.I_in = itemNumber;
-            n_cst.I_BLDG = bldgCode;
-            n_cst.I_C = commodityCode;
-            n_cst.I_SC = subCommodityCode;
-            dynamic rs = n_cst.Execute();
+            service.I_in = itemNumber;
+            service.I_BLDG = bldgCode;
+            service.I_C = commodityCode;
+            service.I_SC = subCommodityCode;
+            dynamic rs = service.Execute();
             Global.LogInfo(classLogger, this.ControllerContext, rs);
             return rs;
         }

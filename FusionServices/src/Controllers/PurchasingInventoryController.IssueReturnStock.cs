@@ -22,7 +22,7 @@ namespace FusionServices.Controllers
         [Route("IssueReturnStock")]
         public Result PostIssueReturnStock(FormDataCollection formData)
         {
-            dynamic r = new FusionService("PIAPIF013", Request);
+            dynamic service = new FusionService("PIAPIF013", Request);
             FusionService.Authorize(Request, System.Reflection.MethodBase.GetCurrentMethod());
 
             // Collects every field error so the caller gets them all in one "8888" result, joined
@@ -132,16 +132,16 @@ namespace FusionServices.Controllers
             }
 
 
-            r.STKNBR = stockNumber;   // 11; P
-            r.COSTCD = costCode;      // 2; P
-            r.IRQTY = issueReturnQuantity;    // 11.2; P
-            r.IRFLG = issueReturnFlag;   // 1; P, Default is I
-            r.EXACCT = expenditureAcct;   // 50; P
-            r.RTN = rtn;   // 1; P
+            service.STKNBR = stockNumber;   // 11; P
+            service.COSTCD = costCode;      // 2; P
+            service.IRQTY = issueReturnQuantity;    // 11.2; P
+            service.IRFLG = issueReturnFlag;   // 1; P, Default is I
+            service.EXACCT = expenditureAcct;   // 50; P
+            service.RTN = rtn;   // 1; P
             // The result is logged and returned whether the back-office call succeeded or failed.
-            var rt = r.Execute();
-            Global.LogInfo(typeof(Global), classLogger, ControllerContext, rt);
-            return rt;
+            var result = service.Execute();
+            Global.LogInfo(typeof(Global), classLogger, ControllerContext, result);
+            return result;
         }
 
     }

@@ -21,9 +21,9 @@ namespace FusionServices.Controllers
 		[Route("UpdateReqHdr2")]
 		public Result PostUpdateReqHeader2(FormDataCollection formData)
 		{
-			// Host field names on _this are bound at run time, so a mistyped name is not caught by
+			// Host field names on service are bound at run time, so a mistyped name is not caught by
 			// the compiler.
-			dynamic _this = new FusionService("PIFS004", Request);
+			dynamic service = new FusionService("PIFS004", Request);
 			FusionService.Authorize(Request, MethodInfo.GetCurrentMethod());
 
 			#region Loading And Validating Parameters
@@ -129,25 +129,25 @@ namespace FusionServices.Controllers
 			#endregion
 
 
-			_this.i_action = action;
-			_this.io_req_HASH = reqNumber;
-			_this.i_reqtype = reqType;
-			_this.i_reason = reasonDesc;
-			_this.i_by = reqBy;
-			_this.i_date = reqDate;
-			_this.i_vendor = vendorNumber;
-			_this.i_contract = contractNumber;
-			_this.i_shipto = shipToCode;
-			_this.i_delvby = deliverByDate;
-			_this.i_fisyr = fiscalYearCode;
+			service.i_action = action;
+			service.io_req_HASH = reqNumber;
+			service.i_reqtype = reqType;
+			service.i_reason = reasonDesc;
+			service.i_by = reqBy;
+			service.i_date = reqDate;
+			service.i_vendor = vendorNumber;
+			service.i_contract = contractNumber;
+			service.i_shipto = shipToCode;
+			service.i_delvby = deliverByDate;
+			service.i_fisyr = fiscalYearCode;
 
-			// Host errors come back in dr rather than as exceptions from this method.
-			var dr = _this.Execute();
+			// Host errors come back in result rather than as exceptions from this method.
+			var result = service.Execute();
 
 			// The host result is logged whether it reports success or failure.
-			Global.LogInfo(classLogger, ControllerContext, dr);
+			Global.LogInfo(classLogger, ControllerContext, result);
 
-			return dr;
+			return result;
 		}
 
 		#endregion
@@ -163,7 +163,7 @@ namespace FusionServices.Controllers
 		{
 			// This uses the same host program as the update endpoint. Only the action code, which
 			// defaults to C here and U there, tells the two apart.
-			dynamic _this = new FusionService("PIFS004", Request);
+			dynamic service = new FusionService("PIFS004", Request);
 			FusionService.Authorize(Request, MethodInfo.GetCurrentMethod());
 
 			#region Loading And Validating Parameters
@@ -190,14 +190,14 @@ namespace FusionServices.Controllers
 			#endregion
 
 
-			_this.i_action = action;
-			_this.io_req_HASH = reqNumber;
+			service.i_action = action;
+			service.io_req_HASH = reqNumber;
 
-			var dr = _this.Execute();
+			var result = service.Execute();
 
-			Global.LogInfo(classLogger, ControllerContext, dr);
+			Global.LogInfo(classLogger, ControllerContext, result);
 
-			return dr;
+			return result;
 		}
 
 		#endregion

@@ -28,7 +28,7 @@ namespace FusionServices.Controllers
         {
             // The dynamic service object is created before validation, but its fields are only set
             // and executed after every check passes.
-            dynamic cgi = new FusionService("PIFUS_PO03", Request);
+            dynamic service = new FusionService("PIFUS_PO03", Request);
             // Authorization runs before any form field is read, so an unauthorized caller gets no
             // validation feedback.
             FusionService.Authorize(Request, MethodInfo.GetCurrentMethod());
@@ -190,31 +190,31 @@ namespace FusionServices.Controllers
 
             // Each property name must match an input parameter of the PIFUS_PO03 program; the
             // dynamic binding gives no compile-time check.
-            cgi.i_action = action;
-            cgi.i_ponbr = poNumber;
-            cgi.i_line_HASH = poLineNumber;
-            cgi.i_bldg = buildingCode;
-            cgi.i_com = commodityCode;
-            cgi.i_subcom = subCommodityCode;
-            cgi.i_item_HASH = itemNumber;
-            cgi.i_itemdesc = itemDesc;
-            cgi.i_qty = itemQuantity;
-            cgi.i_uom = itemUnitOfMeasure;
-            cgi.i_uc = itemCost;
-            cgi.i_acct_HASH = accountNumber;
-            cgi.i_proj_HASH = projectNumber;
-            cgi.i_costcd = chargeCostCode;
-            cgi.i_eqp_HASH = fleetEquipNum;
-            cgi.i_job_HASH = fleetJobNum;
-            cgi.i_repair_HASH = fleetJobRepairNum;
-            cgi.i_wrkord_HASH = fleetWorkOrderNum;
-            cgi.i_jobord_HASH = fleetWorkOrderJobNum;
-            cgi.i_rtrncred = returnCredit;
+            service.i_action = action;
+            service.i_ponbr = poNumber;
+            service.i_line_HASH = poLineNumber;
+            service.i_bldg = buildingCode;
+            service.i_com = commodityCode;
+            service.i_subcom = subCommodityCode;
+            service.i_item_HASH = itemNumber;
+            service.i_itemdesc = itemDesc;
+            service.i_qty = itemQuantity;
+            service.i_uom = itemUnitOfMeasure;
+            service.i_uc = itemCost;
+            service.i_acct_HASH = accountNumber;
+            service.i_proj_HASH = projectNumber;
+            service.i_costcd = chargeCostCode;
+            service.i_eqp_HASH = fleetEquipNum;
+            service.i_job_HASH = fleetJobNum;
+            service.i_repair_HASH = fleetJobRepairNum;
+            service.i_wrkord_HASH = fleetWorkOrderNum;
+            service.i_jobord_HASH = fleetWorkOrderJobNum;
+            service.i_rtrncred = returnCredit;
             // The program's result is logged and returned as-is, whether it reports success or
             // failure.
-            dynamic cgiReturn = cgi.Execute();
-            Global.LogInfo(classLogger, this.ControllerContext, cgiReturn);
-            return cgiReturn;
+            dynamic result = service.Execute();
+            Global.LogInfo(classLogger, this.ControllerContext, result);
+            return result;
         }
     }
 }

@@ -24,7 +24,7 @@ namespace FusionServices.Controllers
 			// Authorization runs before any form field is read or decoded.
 			FusionService.Authorize(Request, MethodInfo.GetCurrentMethod());
 
-			List<String> args = new List<String>();
+			List<String> errors = new List<String>();
 
 			// required
 			var action = formData.Get("action") ?? "U";
@@ -32,9 +32,9 @@ namespace FusionServices.Controllers
 			// passes. Only a value that is present but blank or whitespace-only fails as required.
 			action = HttpUtility.UrlDecode(action);
 			if (String.IsNullOrWhiteSpace(action))
-				args.Add("action is required.");
+				errors.Add("action is required.");
 			else if (action.Length > 1)
-				args.Add("action is invalid.  Must be 1 char.");
+				errors.Add("action is invalid.  Must be 1 char.");
 
 			// required
 			var poNumber = formData.Get("poNumber");
@@ -43,13 +43,13 @@ namespace FusionServices.Controllers
 			// nothing throws.
 			poNumber = HttpUtility.UrlDecode(poNumber);
 			if (String.IsNullOrWhiteSpace(poNumber))
-				args.Add("poNumber is required.");
+				errors.Add("poNumber is required.");
 			else
 			{
 				if (poNumber.Length > 6)
-					args.Add("poNumber is invalid.  Must be 6 chars or less.");
+					errors.Add("poNumber is invalid.  Must be 6 chars or less.");
 				// Padding runs even when the length check failed. That does no harm, because any
-				// entry in args makes the method return before the value is used.
+				// entry in errors makes the method return before the value is used.
 				poNumber = Helpers.FillZero(poNumber, 6);
 			}
 
@@ -58,11 +58,11 @@ namespace FusionServices.Controllers
 			var poLineNumber = formData.Get("poLineNumber");
 			poLineNumber = HttpUtility.UrlDecode(poLineNumber);
 			if (String.IsNullOrWhiteSpace(poLineNumber))
-				args.Add("poLineNumber is required.");
+				errors.Add("poLineNumber is required.");
 			else
 			{
 				if (poLineNumber.Length > 3)
-					args.Add("poLineNumber is invalid.  Must be 3 chars or less.");
+					errors.Add("poLineNumber is invalid.  Must be 3 chars or less.");
 				poLineNumber = Helpers.FillZero(poLineNumber, 3);
 			}
 
@@ -70,25 +70,25 @@ namespace FusionServices.Controllers
 			var buildingCode = formData.Get("buildingCode");
 			buildingCode = HttpUtility.UrlDecode(buildingCode);
 			if (String.IsNullOrWhiteSpace(buildingCode))
-				args.Add("buildingCode is required.");
+				errors.Add("buildingCode is required.");
 			else if (buildingCode.Length > 2)
-				args.Add("buildingCode is invalid.  Max length is 2 chars.");
+				errors.Add("buildingCode is invalid.  Max length is 2 chars.");
 
 			// required
 			var commodityCode = formData.Get("commodityCode");
 			commodityCode = HttpUtility.UrlDecode(commodityCode);
 			if (String.IsNullOrWhiteSpace(commodityCode))
-				args.Add("commodityCode is required.");
+				errors.Add("commodityCode is required.");
 			else if (commodityCode.Length > 3)
-				args.Add("commodityCode is invalid.  Max length is 3 chars.");
+				errors.Add("commodityCode is invalid.  Max length is 3 chars.");
 
 			// required
 			var subCommodityCode = formData.Get("subCommodityCode");
 			subCommodityCode = HttpUtility.UrlDecode(subCommodityCode);
 			if (String.IsNullOrWhiteSpace(subCommodityCode))
-				args.Add("subCommodityCode is required.");
+				errors.Add("subCommodityCode is required.");
 			else if (subCommodityCode.Length > 3)
-				args.Add("subCommodityCode is invalid.  Max length is 3 chars.");
+				errors.Add("subCommodityCode is invalid.  Max length is 3 chars.");
 
 			// optional
 			var itemNumber = formData.Get("itemNumber") ?? "";
@@ -96,31 +96,31 @@ namespace FusionServices.Controllers
 			// null. Empty optional values are sent to the program as empty strings.
 			itemNumber = HttpUtility.UrlDecode(itemNumber);
 			if (itemNumber.Length > 5)
-				args.Add("itemNumber is invalid.  Max length is 5 chars.");
+				errors.Add("itemNumber is invalid.  Max length is 5 chars.");
 
 			// optional
 			var itemDesc = formData.Get("itemDesc") ?? "";
 			itemDesc = HttpUtility.UrlDecode(itemDesc);
 			if (itemDesc.Length > 50)
-				args.Add("itemDesc is invalid.  Max length is 50 chars.");
+				errors.Add("itemDesc is invalid.  Max length is 50 chars.");
 
 			// optional
 			var chargeCostCode = formData.Get("chargeCostCode") ?? "";
 			chargeCostCode = HttpUtility.UrlDecode(chargeCostCode);
 			if (chargeCostCode.Length > 2)
-				args.Add("chargeCostCode is invalid.  Must be 2 chars.");
+				errors.Add("chargeCostCode is invalid.  Must be 2 chars.");
 
 			// required
 			var itemQuantity = formData.Get("itemQuantity");
 			itemQuantity = HttpUtility.UrlDecode(itemQuantity);
 			if (String.IsNullOrWhiteSpace(itemQuantity))
-				args.Add("itemQuantity is required.");
+				errors.Add("itemQuantity is required.");
 			else
 			{
 				// The numeric check and the length check share one message. A non-numeric value of
 				// 9 chars or less still reports "Must be 9 chars or less."
 				if (!Global.IsNumeric(itemQuantity) || itemQuantity.Length > 9)
-					args.Add("itemQuantity is invalid.  Must be 9 chars or less.");
+					errors.Add("itemQuantity is invalid.  Must be 9 chars or less.");
 				// Left-pads to exactly 9 chars, so 25 is sent as 000000025. The program reads the
 				// quantity as a fixed-width field.
 				itemQuantity = Helpers.FillZero(itemQuantity, 9);
@@ -130,21 +130,21 @@ namespace FusionServices.Controllers
 			var itemUnitOfMeasure = formData.Get("itemUnitOfMeasure");
 			itemUnitOfMeasure = HttpUtility.UrlDecode(itemUnitOfMeasure);
 			if (String.IsNullOrWhiteSpace(itemUnitOfMeasure))
-				args.Add("itemUnitOfMeasure is required.");
+				errors.Add("itemUnitOfMeasure is required.");
 			else if (itemUnitOfMeasure.Length > 3)
-				args.Add("itemUnitOfMeasure is invalid.  Must be 3 chars or less.");
+				errors.Add("itemUnitOfMeasure is invalid.  Must be 3 chars or less.");
 
 			// required
 			var itemCost = formData.Get("itemCost");
 			itemCost = HttpUtility.UrlDecode(itemCost);
 			if (String.IsNullOrWhiteSpace(itemCost))
-				args.Add("itemCost is required.");
+				errors.Add("itemCost is required.");
 			else
 			{
 				// The 11-char limit counts the whole decoded string, including any sign or decimal
 				// point that IsNumeric accepts.
 				if (!Global.IsNumeric(itemCost) || itemCost.Length > 11)
-					args.Add("itemCost is invalid.  Must be 11 chars or less.");
+					errors.Add("itemCost is invalid.  Must be 11 chars or less.");
 				itemCost = Helpers.FillZero(itemCost, 11);
 			}
 
@@ -152,60 +152,60 @@ namespace FusionServices.Controllers
 			var accountNumber = formData.Get("accountNumber") ?? "";
 			accountNumber = HttpUtility.UrlDecode(accountNumber);
 			if (accountNumber.Length > 50)
-				args.Add("accountNumber is invalid.  Max length is 50 chars.");
+				errors.Add("accountNumber is invalid.  Max length is 50 chars.");
 
 			// optional
 			var projectNumber = formData.Get("projectNumber") ?? "";
 			projectNumber = HttpUtility.UrlDecode(projectNumber);
 			if (projectNumber.Length > 6)
-				args.Add("projectNumber is invalid.  Max length is 6 chars.");
+				errors.Add("projectNumber is invalid.  Max length is 6 chars.");
 
 			// optional
 			var fleetEquipNum = formData.Get("fleetEquipNum") ?? "";
 			fleetEquipNum = HttpUtility.UrlDecode(fleetEquipNum);
 			if (fleetEquipNum.Length > 5)
-				args.Add("fleetEquipNum is invalid.  Max length is 5 chars.");
+				errors.Add("fleetEquipNum is invalid.  Max length is 5 chars.");
 
 			// optional
 			var fleetJobNum = formData.Get("fleetJobNum") ?? "";
 			fleetJobNum = HttpUtility.UrlDecode(fleetJobNum);
 			if (fleetJobNum.Length > 7)
-				args.Add("fleetJobNum is invalid.  Max length is 7 chars.");
+				errors.Add("fleetJobNum is invalid.  Max length is 7 chars.");
 
 			// optional
 			var fleetJobRepairNum = formData.Get("fleetJobRepairNum") ?? "";
 			fleetJobRepairNum = HttpUtility.UrlDecode(fleetJobRepairNum);
 			if (fleetJobRepairNum.Length > 5)
-				args.Add("fleetJobRepairNum is invalid.  Max length is 5 chars.");
+				errors.Add("fleetJobRepairNum is invalid.  Max length is 5 chars.");
 
 			// optional
 			var fleetWorkOrderNum = formData.Get("fleetWorkOrderNum") ?? "";
 			fleetWorkOrderNum = HttpUtility.UrlDecode(fleetWorkOrderNum);
 			if (fleetWorkOrderNum.Length > 9)
-				args.Add("fleetWorkOrderNum is invalid.  Max length is 9 chars.");
+				errors.Add("fleetWorkOrderNum is invalid.  Max length is 9 chars.");
 
 			// optional
 			var fleetWorkOrderJobNum = formData.Get("fleetWorkOrderJobNum") ?? "";
 			fleetWorkOrderJobNum = HttpUtility.UrlDecode(fleetWorkOrderJobNum);
 			if (fleetWorkOrderJobNum.Length > 3)
-				args.Add("fleetWorkOrderJobNum is invalid.  Max length is 3 chars.");
+				errors.Add("fleetWorkOrderJobNum is invalid.  Max length is 3 chars.");
 
 			// optional
 			var returnCredit = formData.Get("returnCredit") ?? "";
 			returnCredit = HttpUtility.UrlDecode(returnCredit);
 			if (returnCredit.Length > 1)
-				args.Add("returnCredit is invalid.  Max length is 1 char.");
+				errors.Add("returnCredit is invalid.  Max length is 1 char.");
 
 			// optional
 			var reqNumber = formData.Get("reqNumber") ?? "";
 			reqNumber = HttpUtility.UrlDecode(reqNumber);
 			if (reqNumber.Length > 10)
-				args.Add("reqNumber is invalid.  Max length is 10 char.");
+				errors.Add("reqNumber is invalid.  Max length is 10 char.");
 
 
 			// any missing required fields or errors should cause the service to exit here
-			if (args.Count > 0)
-				return FusionService.ErrorResult("8888", String.Join(", ", args.ToArray()));
+			if (errors.Count > 0)
+				return FusionService.ErrorResult("8888", String.Join(", ", errors.ToArray()));
 
 
 			fs.i_action = action;
@@ -231,10 +231,10 @@ namespace FusionServices.Controllers
 			fs.i_wrkord_HASH = fleetWorkOrderNum;
 			fs.i_jobord_HASH = fleetWorkOrderJobNum;
 			fs.i_rtrncred = returnCredit;
-			var json = fs.Execute();
+			var result = fs.Execute();
 			// The program's result is logged before being returned unchanged.
-			Global.LogInfo(classLogger, ControllerContext, json);
-			return json;
+			Global.LogInfo(classLogger, ControllerContext, result);
+			return result;
 		}
 	}
 }

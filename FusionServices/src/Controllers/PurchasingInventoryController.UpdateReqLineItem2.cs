@@ -32,7 +32,7 @@ namespace FusionServices.Controllers
         {
             // The FusionService is dynamic, so property names assigned below are only resolved at
             // run time. A misspelled name compiles and then fails when the request is handled.
-            dynamic i_module = new FusionService("PIFS005", Request);
+            dynamic service = new FusionService("PIFS005", Request);
             // Authorize runs after the module is created but before any form data is read.
             FusionService.Authorize(Request, MethodBase.GetCurrentMethod());
 
@@ -267,30 +267,30 @@ namespace FusionServices.Controllers
 
             // These property names match the program parameter names. The "io_" prefix on the line
             // number sets it apart from the "i_" inputs.
-            i_module.i_action = action;
-            i_module.i_req_HASH = i_req_HASH;
-            i_module.io_line_HASH = io_line_HASH;
-            i_module.i_com = i_com;
-            i_module.i_subcom = i_subcom;
-            i_module.i_item_HASH = i_item_HASH;
-            i_module.i_itemdesc = i_itemdesc;
-            i_module.i_vpart_HASH = i_vpart_HASH;
-            i_module.i_shipto = i_shipto;
-            i_module.i_qty = i_qty;
-            i_module.i_uom = i_uom;
-            i_module.i_uc = i_uc;
-            i_module.i_acct_HASH = i_acct_HASH;
-            i_module.i_proj_HASH = i_proj_HASH;
-            i_module.i_costcd = i_costcd;
-            i_module.i_eqp_HASH = i_eqp_HASH;
-            i_module.i_job_HASH = i_job_HASH;
-            i_module.i_repair_HASH = i_repair_HASH;
-            i_module.i_wrkord_HASH = i_wrkord_HASH;
-            i_module.i_jobord_HASH = i_jobord_HASH;
-            i_module.i_rtrncred = i_rtrncred;
+            service.i_action = action;
+            service.i_req_HASH = i_req_HASH;
+            service.io_line_HASH = io_line_HASH;
+            service.i_com = i_com;
+            service.i_subcom = i_subcom;
+            service.i_item_HASH = i_item_HASH;
+            service.i_itemdesc = i_itemdesc;
+            service.i_vpart_HASH = i_vpart_HASH;
+            service.i_shipto = i_shipto;
+            service.i_qty = i_qty;
+            service.i_uom = i_uom;
+            service.i_uc = i_uc;
+            service.i_acct_HASH = i_acct_HASH;
+            service.i_proj_HASH = i_proj_HASH;
+            service.i_costcd = i_costcd;
+            service.i_eqp_HASH = i_eqp_HASH;
+            service.i_job_HASH = i_job_HASH;
+            service.i_repair_HASH = i_repair_HASH;
+            service.i_wrkord_HASH = i_wrkord_HASH;
+            service.i_jobord_HASH = i_jobord_HASH;
+            service.i_rtrncred = i_rtrncred;
             // The logged response is the same object that is returned, so a failed call is also
             // logged.
-            dynamic response = i_module.Execute();
+            dynamic response = service.Execute();
 
             // Logging
             Global.LogInfo(classLogger, ControllerContext, response);

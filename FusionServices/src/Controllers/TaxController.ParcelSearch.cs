@@ -58,72 +58,72 @@ namespace FusionServices.Controllers
             // The single fields parcel1 to parcel10 run after the dashed "parcel" value, so a
             // non-blank single field overwrites the matching section. These single fields are not
             // checked for digits or length.
-            string paracel1 = (formBody.Get("parcel1") ?? "");
-            paracel1 = HttpUtility.UrlDecode(paracel1).Trim();
-            if (!String.IsNullOrWhiteSpace(paracel1))
+            string parcel1 = (formBody.Get("parcel1") ?? "");
+            parcel1 = HttpUtility.UrlDecode(parcel1).Trim();
+            if (!String.IsNullOrWhiteSpace(parcel1))
             {
-                iSeries.PARCEL1 = paracel1;
+                iSeries.PARCEL1 = parcel1;
             };
 
-            string paracel2 = (formBody.Get("parcel2") ?? "");
-            paracel2 = HttpUtility.UrlDecode(paracel2).Trim();
+            string parcel2 = (formBody.Get("parcel2") ?? "");
+            parcel2 = HttpUtility.UrlDecode(parcel2).Trim();
 
-            if (!String.IsNullOrWhiteSpace(paracel2))
+            if (!String.IsNullOrWhiteSpace(parcel2))
             {
-                iSeries.PARCEL2 = paracel2;
+                iSeries.PARCEL2 = parcel2;
             };
-            string paracel3 = (formBody.Get("parcel3") ?? "");
-            paracel3 = HttpUtility.UrlDecode(paracel3).Trim();
+            string parcel3 = (formBody.Get("parcel3") ?? "");
+            parcel3 = HttpUtility.UrlDecode(parcel3).Trim();
 
-            if (!String.IsNullOrWhiteSpace(paracel3))
+            if (!String.IsNullOrWhiteSpace(parcel3))
             {
-                iSeries.PARCEL3 = paracel3;
+                iSeries.PARCEL3 = parcel3;
             }
-            string paracel4 = (formBody.Get("parcel4") ?? "");
-            paracel4 = HttpUtility.UrlDecode(paracel4).Trim();
+            string parcel4 = (formBody.Get("parcel4") ?? "");
+            parcel4 = HttpUtility.UrlDecode(parcel4).Trim();
 
-            if (!String.IsNullOrWhiteSpace(paracel4))
+            if (!String.IsNullOrWhiteSpace(parcel4))
             {
-                iSeries.PARCEL4 = paracel4;
+                iSeries.PARCEL4 = parcel4;
             }
-            string paracel5 = (formBody.Get("parcel5") ?? "");
-            paracel5 = HttpUtility.UrlDecode(paracel5).Trim();
-            if (!String.IsNullOrWhiteSpace(paracel5))
+            string parcel5 = (formBody.Get("parcel5") ?? "");
+            parcel5 = HttpUtility.UrlDecode(parcel5).Trim();
+            if (!String.IsNullOrWhiteSpace(parcel5))
             {
-                iSeries.PARCEL5 = paracel5;
+                iSeries.PARCEL5 = parcel5;
             }
-            string paracel6 = (formBody.Get("parcel6") ?? "");
-             paracel6 = HttpUtility.UrlDecode(paracel6).Trim();
+            string parcel6 = (formBody.Get("parcel6") ?? "");
+             parcel6 = HttpUtility.UrlDecode(parcel6).Trim();
 
-            if (!String.IsNullOrWhiteSpace(paracel6))
+            if (!String.IsNullOrWhiteSpace(parcel6))
             {
-                iSeries.PARCEL6 = paracel6;
+                iSeries.PARCEL6 = parcel6;
             }
-            string paracel7 = (formBody.Get("parcel7") ?? "");
-             paracel7 = HttpUtility.UrlDecode(paracel7).Trim();
+            string parcel7 = (formBody.Get("parcel7") ?? "");
+             parcel7 = HttpUtility.UrlDecode(parcel7).Trim();
 
-            if (!String.IsNullOrWhiteSpace(paracel7))
+            if (!String.IsNullOrWhiteSpace(parcel7))
             {
-                iSeries.PARCEL7 = paracel7;
+                iSeries.PARCEL7 = parcel7;
             }
 
-            string paracel8 = (formBody.Get("parcel8") ?? "");
-             paracel8 = HttpUtility.UrlDecode(paracel8).Trim();
-            if (!String.IsNullOrWhiteSpace(paracel8))
+            string parcel8 = (formBody.Get("parcel8") ?? "");
+             parcel8 = HttpUtility.UrlDecode(parcel8).Trim();
+            if (!String.IsNullOrWhiteSpace(parcel8))
             {
-                iSeries.PARCEL8 = paracel8;
+                iSeries.PARCEL8 = parcel8;
             }
-            string paracel9 = (formBody.Get("parcel9") ?? "");
-             paracel9 = HttpUtility.UrlDecode(paracel9).Trim();
-            if (!String.IsNullOrWhiteSpace(paracel9))
+            string parcel9 = (formBody.Get("parcel9") ?? "");
+             parcel9 = HttpUtility.UrlDecode(parcel9).Trim();
+            if (!String.IsNullOrWhiteSpace(parcel9))
             {
-                iSeries.PARCEL9 = paracel9;
+                iSeries.PARCEL9 = parcel9;
             }
-            string paracel10 = (formBody.Get("parcel10") ?? "");
-             paracel10 = HttpUtility.UrlDecode(paracel10).Trim();
-            if (!String.IsNullOrWhiteSpace(paracel10))
+            string parcel10 = (formBody.Get("parcel10") ?? "");
+             parcel10 = HttpUtility.UrlDecode(parcel10).Trim();
+            if (!String.IsNullOrWhiteSpace(parcel10))
             {
-                iSeries.PARCEL10 = paracel10;
+                iSeries.PARCEL10 = parcel10;
             }
 
             var rollCodes = formBody.Get("rollCodes") ?? "";
