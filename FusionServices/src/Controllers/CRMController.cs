@@ -279,8 +279,7 @@ public class CRMController : ApiController
                 {
                         // This starts from the call's output values, so the comment values are
                         // added on top of them.
-                        Dictionary<string, string> resValues = new Dictionary<string, string>();
-                        resValues = resultToReturn.OutputParms.GetValues();
+                        Dictionary<string, string> resValues = resultToReturn.OutputParms.GetValues();
 
                     //Post Comments
                         var comFormData = new FormDataCollection(new Dictionary<string, string>() {
@@ -298,14 +297,14 @@ public class CRMController : ApiController
                         // survive. Dictionary.Add throws if that suffixed key is also present.
                         foreach (var val in comResults.OutputParms.GetValues()) {
                             string key = val.Key;
-                            string valueval = val.Value;
+                            string value = val.Value;
                             if (resValues.ContainsKey(val.Key))
                             {
-                                resValues.Add(key + "_comment", valueval);
+                                resValues.Add(key + "_comment", value);
                             }
                             else
                             {
-                                resValues.Add(key, valueval);
+                                resValues.Add(key, value);
                             }
                         }
 

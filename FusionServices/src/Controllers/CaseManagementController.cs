@@ -134,12 +134,12 @@ namespace FusionServices.Controllers
 
 			// Execute runs only after every validation branch has passed; error returns skip both
 			// the call and the log line.
-			dynamic jdeResult = fs.Execute();
+			dynamic result = fs.Execute();
 			// Only successful back-office calls are logged here; validation errors return without
 			// a log entry.
-			Global.LogInfo(classLogger, ControllerContext, jdeResult);
+			Global.LogInfo(classLogger, ControllerContext, result);
 
-			return jdeResult;
+			return result;
 		}
 
 		#endregion
@@ -171,10 +171,10 @@ namespace FusionServices.Controllers
 				return FusionService.BuildResultList(new[] { "ErrorCode", "ErrorMessage" }, new[] { "8888", err });
 			}
 
-			dynamic jdeResult = fs.Execute();
-			Global.LogInfo(classLogger, ControllerContext, jdeResult);
+			dynamic result = fs.Execute();
+			Global.LogInfo(classLogger, ControllerContext, result);
 
-			return jdeResult;
+			return result;
 		}
 
 		/// <summary>
@@ -200,10 +200,10 @@ namespace FusionServices.Controllers
 				return FusionService.BuildResultList(new[] { "ErrorCode", "ErrorMessage" }, new[] { "8888", err });
 			}
 
-			dynamic jdeResult = fs.Execute();
-			Global.LogInfo(classLogger, ControllerContext, jdeResult);
+			dynamic result = fs.Execute();
+			Global.LogInfo(classLogger, ControllerContext, result);
 
-			return jdeResult;
+			return result;
 		}
 
 		/// <summary>
@@ -229,10 +229,10 @@ namespace FusionServices.Controllers
 				return FusionService.BuildResultList(new[] { "ErrorCode", "ErrorMessage" }, new[] { "8888", err });
 			}
 
-			dynamic jdeResult = fs.Execute();
-			Global.LogInfo(classLogger, ControllerContext, jdeResult);
+			dynamic result = fs.Execute();
+			Global.LogInfo(classLogger, ControllerContext, result);
 
-			return jdeResult;
+			return result;
 		}
 
 		/// <summary>
@@ -258,10 +258,10 @@ namespace FusionServices.Controllers
 				return FusionService.BuildResultList(new[] { "ErrorCode", "ErrorMessage" }, new[] { "8888", err });
 			}
 
-			dynamic jdeResult = fs.Execute();
-			Global.LogInfo(classLogger, ControllerContext, jdeResult);
+			dynamic result = fs.Execute();
+			Global.LogInfo(classLogger, ControllerContext, result);
 
-			return jdeResult;
+			return result;
 		}
 
 		/// <summary>
@@ -287,10 +287,10 @@ namespace FusionServices.Controllers
 				return FusionService.BuildResultList(new[] { "ErrorCode", "ErrorMessage" }, new[] { "8888", err });
 			}
 
-			dynamic jdeResult = fs.Execute();
-			Global.LogInfo(classLogger, ControllerContext, jdeResult);
+			dynamic result = fs.Execute();
+			Global.LogInfo(classLogger, ControllerContext, result);
 
-			return jdeResult;
+			return result;
 		}
 
 		/// <summary>
@@ -319,10 +319,10 @@ namespace FusionServices.Controllers
 				return FusionService.BuildResultList(new[] { "ErrorCode", "ErrorMessage" }, new[] { "8888", err });
 			}
 
-			dynamic jdeResult = fs.Execute();
-			Global.LogInfo(classLogger, ControllerContext, jdeResult);
+			dynamic result = fs.Execute();
+			Global.LogInfo(classLogger, ControllerContext, result);
 
-			return jdeResult;
+			return result;
 		}
 
 		/// <summary>
@@ -349,10 +349,10 @@ namespace FusionServices.Controllers
 				return FusionService.BuildResultList(new[] { "ErrorCode", "ErrorMessage" }, new[] { "8888", err });
 			}
 
-			dynamic jdeResult = fs.Execute();
-			Global.LogInfo(classLogger, ControllerContext, jdeResult);
+			dynamic result = fs.Execute();
+			Global.LogInfo(classLogger, ControllerContext, result);
 
-			return jdeResult;
+			return result;
 		}
 
 		/// <summary>
@@ -381,10 +381,10 @@ namespace FusionServices.Controllers
 				return FusionService.BuildResultList(new[] { "ErrorCode", "ErrorMessage" }, new[] { "8888", err });
 			}
 
-			dynamic jdeResult = fs.Execute();
-			Global.LogInfo(classLogger, ControllerContext, jdeResult);
+			dynamic result = fs.Execute();
+			Global.LogInfo(classLogger, ControllerContext, result);
 
-			return jdeResult;
+			return result;
 		}
 
 		/// <summary>
@@ -412,10 +412,10 @@ namespace FusionServices.Controllers
 				return FusionService.BuildResultList(new[] { "ErrorCode", "ErrorMessage" }, new[] { "8888", err });
 			}
 
-			dynamic jdeResult = fs.Execute();
-			Global.LogInfo(classLogger, ControllerContext, jdeResult);
+			dynamic result = fs.Execute();
+			Global.LogInfo(classLogger, ControllerContext, result);
 
-			return jdeResult;
+			return result;
 		}
 
 		/// <summary>
@@ -444,10 +444,10 @@ namespace FusionServices.Controllers
 				return FusionService.BuildResultList(new[] { "ErrorCode", "ErrorMessage" }, new[] { "8888", err });
 			}
 
-			dynamic jdeResult = fs.Execute();
-			Global.LogInfo(classLogger, ControllerContext, jdeResult);
+			dynamic result = fs.Execute();
+			Global.LogInfo(classLogger, ControllerContext, result);
 
-			return jdeResult;
+			return result;
 		}
 		#endregion
     }

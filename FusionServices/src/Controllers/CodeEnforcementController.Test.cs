@@ -36,7 +36,7 @@ namespace FusionServices.Controllers
                 dynamic query = new FusionService("CEAPII" + i.ToString("00"), this.Request);
                 // When this is false the case year and number are left unset, but the program is
                 // still executed below.
-                bool execute = true;
+                bool setCaseKeys = true;
                 switch (i)
                 {
                     case 3:
@@ -75,22 +75,22 @@ namespace FusionServices.Controllers
                     case 16:
                         query.LOCNID = "000009258";
                         query.MODE = "F";
-                        execute = false;
+                        setCaseKeys = false;
                         break;
                     case 19:
                         query.OWNER = "A";
                         query.MODE = "F";
-                        execute = false;
+                        setCaseKeys = false;
                         break;
                     case 20:
-                        execute = false;
+                        setCaseKeys = false;
                         break;
                     case 21:
-                        execute = false;
+                        setCaseKeys = false;
                         break;
                 }
 
-                if (execute)
+                if (setCaseKeys)
                 {
                     // Program 2 takes its case keys as CASEYR and CASENBR, while the others take
                     // CASYER and CASNBR.
@@ -106,7 +106,7 @@ namespace FusionServices.Controllers
                     }
                 }
 
-                // This runs whatever the execute flag says, so a program run without case keys
+                // This runs whatever the setCaseKeys flag says, so a program run without case keys
                 // gets only its sample parameters.
                 Result result = query.Execute();
                 query.DumpList(result.Rows);

@@ -19,9 +19,9 @@ namespace FusionServices.Controllers
         {
             // The service object is built before authorization runs, and it takes the request
             // along with the program name.
-            dynamic dcc = new FusionService("CEAPII01", base.Request);
+            dynamic svc = new FusionService("CEAPII01", base.Request);
             FusionService.Authorize(base.Request, MethodBase.GetCurrentMethod());
-            List<string> stringList = new List<string>();
+            List<string> errors = new List<string>();
             caseYear = caseYear.Trim();
             caseYear = HttpUtility.UrlDecode(caseYear);
 
@@ -29,7 +29,7 @@ namespace FusionServices.Controllers
             // and a bad number gets both messages, joined by ", ", in one result.
             if (string.IsNullOrWhiteSpace(caseYear))
             {
-                stringList.Add("caseYear is required.");
+                errors.Add("caseYear is required.");
             }
             else
             {
@@ -41,54 +41,54 @@ namespace FusionServices.Controllers
                     caseYear = caseYear.Substring(length - 2, 2);
                 }
                 if (!Global.IsNumeric(caseYear) || caseYear.Length > 2)
-                    stringList.Add("caseYear is invalid.  Must be numeric.  Max length is 2 digits.");
+                    errors.Add("caseYear is invalid.  Must be numeric.  Max length is 2 digits.");
                 // Padding runs even when the check above failed. That is harmless because any
                 // collected error returns before the value is used.
                 caseYear = Helpers.FillZero(caseYear, 2);
             }
 
-            string str = caseNumber;
-            str = HttpUtility.UrlDecode(str);
+            string caseNum = caseNumber;
+            caseNum = HttpUtility.UrlDecode(caseNum);
             
-            if (string.IsNullOrWhiteSpace(str))
+            if (string.IsNullOrWhiteSpace(caseNum))
             {
-                stringList.Add("caseNumber is required.");
+                errors.Add("caseNumber is required.");
             }
             else
             {
                 // The length limit of 8 is checked before padding, so padding only ever lengthens
                 // the value up to the fixed width of 8.
-                if (!Global.IsNumeric(str) || str.Length > 8)
-                    stringList.Add("caseNumber is invalid.  Must be numeric.  Max length is 8 digits.");
-                str = Helpers.FillZero(str, 8);
+                if (!Global.IsNumeric(caseNum) || caseNum.Length > 8)
+                    errors.Add("caseNumber is invalid.  Must be numeric.  Max length is 8 digits.");
+                caseNum = Helpers.FillZero(caseNum, 8);
             }
 
             // The backend program is called only when both inputs passed validation.
-            if (stringList.Count > 0)
-                return FusionService.ErrorResult("8888", string.Join(", ", stringList.ToArray()));
+            if (errors.Count > 0)
+                return FusionService.ErrorResult("8888", string.Join(", ", errors.ToArray()));
 
-            dcc.CASYER = caseYear;
-            dcc.CASNBR = str;
-            dynamic dynamicNeedLogging = dcc.Execute();
+            svc.CASYER = caseYear;
+            svc.CASNBR = caseNum;
+            dynamic result = svc.Execute();
             // The result is logged before it is returned, so every response that reaches the
             // backend leaves a log entry. Error results returned above are not logged here.
-            Global.LogInfo(typeof(Global), CodeEnforcementController.classLogger, this.ControllerContext, dynamicNeedLogging);
-            return dynamicNeedLogging;
+            Global.LogInfo(typeof(Global), CodeEnforcementController.classLogger, this.ControllerContext, result);
+            return result;
         }
 
         [HttpGet]
         [Route("CaseDetails/{caseYear}/{caseNumber}")]
         public Result GetCaseDetails(string caseYear, string caseNumber)
         {
-            dynamic dcc = new FusionService("CEAPII02", base.Request);
+            dynamic svc = new FusionService("CEAPII02", base.Request);
             FusionService.Authorize(base.Request, MethodBase.GetCurrentMethod());
-            List<string> stringList = new List<string>();
+            List<string> errors = new List<string>();
             caseYear = caseYear.Trim();
             caseYear = HttpUtility.UrlDecode(caseYear);
 
             if (string.IsNullOrWhiteSpace(caseYear))
             {
-                stringList.Add("caseYear is required.");
+                errors.Add("caseYear is required.");
             }
             else
             {
@@ -100,50 +100,50 @@ namespace FusionServices.Controllers
                     caseYear = caseYear.Substring(length - 2, 2);
                 }
                 if (!Global.IsNumeric(caseYear) || caseYear.Length > 2)
-                    stringList.Add("caseYear is invalid.  Must be numeric.  Max length is 2 digits.");
+                    errors.Add("caseYear is invalid.  Must be numeric.  Max length is 2 digits.");
                 caseYear = Helpers.FillZero(caseYear, 2);
             }
 
-            string str = caseNumber;
-            str = HttpUtility.UrlDecode(str);
+            string caseNum = caseNumber;
+            caseNum = HttpUtility.UrlDecode(caseNum);
             
-            if (string.IsNullOrWhiteSpace(str))
+            if (string.IsNullOrWhiteSpace(caseNum))
             {
-                stringList.Add("caseNumber is required.");
+                errors.Add("caseNumber is required.");
             }
             else
             {
-                if (!Global.IsNumeric(str) || str.Length > 8)
-                    stringList.Add("caseNumber is invalid.  Must be numeric.  Max length is 8 digits.");
-                str = Helpers.FillZero(str, 8);
+                if (!Global.IsNumeric(caseNum) || caseNum.Length > 8)
+                    errors.Add("caseNumber is invalid.  Must be numeric.  Max length is 8 digits.");
+                caseNum = Helpers.FillZero(caseNum, 8);
             }
 
-            if (stringList.Count > 0)
-                return FusionService.ErrorResult("8888", string.Join(", ", stringList.ToArray()));
+            if (errors.Count > 0)
+                return FusionService.ErrorResult("8888", string.Join(", ", errors.ToArray()));
 
             // This program takes its parameters under AT_AT_ names, unlike the other two
             // endpoints. Assign them exactly under these names, because they are bound at run time
             // and no compile-time check applies.
-            dcc.AT_AT_CASYER = caseYear;
-            dcc.AT_AT_CASNBR = str;
-            dynamic dynamicNeedLogging = dcc.Execute();
-            Global.LogInfo(typeof(Global), CodeEnforcementController.classLogger, this.ControllerContext, dynamicNeedLogging);
-            return dynamicNeedLogging;
+            svc.AT_AT_CASYER = caseYear;
+            svc.AT_AT_CASNBR = caseNum;
+            dynamic result = svc.Execute();
+            Global.LogInfo(typeof(Global), CodeEnforcementController.classLogger, this.ControllerContext, result);
+            return result;
         }
 
         [HttpGet]
         [Route("CaseActions/{caseYear}/{caseNumber}")]
         public Result GetCaseActions(string caseYear, string caseNumber)
         {
-            dynamic dcc = new FusionService("CEAPII03", base.Request);
+            dynamic svc = new FusionService("CEAPII03", base.Request);
             FusionService.Authorize(base.Request, MethodBase.GetCurrentMethod());
-            List<string> stringList = new List<string>();
+            List<string> errors = new List<string>();
             caseYear = caseYear.Trim();
             caseYear = HttpUtility.UrlDecode(caseYear);
 
             if (string.IsNullOrWhiteSpace(caseYear))
             {
-                stringList.Add("caseYear is required.");
+                errors.Add("caseYear is required.");
             }
             else
             {
@@ -155,34 +155,34 @@ namespace FusionServices.Controllers
                     caseYear = caseYear.Substring(length - 2, 2);
                 }
                 if (!Global.IsNumeric(caseYear) || caseYear.Length > 2)
-                    stringList.Add("caseYear is invalid.  Must be numeric.  Max length is 2 digits.");
+                    errors.Add("caseYear is invalid.  Must be numeric.  Max length is 2 digits.");
                 caseYear = Helpers.FillZero(caseYear, 2);
             }
 
-            string str = caseNumber;
-            str = HttpUtility.UrlDecode(str);
+            string caseNum = caseNumber;
+            caseNum = HttpUtility.UrlDecode(caseNum);
             
-            if (string.IsNullOrWhiteSpace(str))
+            if (string.IsNullOrWhiteSpace(caseNum))
             {
-                stringList.Add("caseNumber is required.");
+                errors.Add("caseNumber is required.");
             }
             else
             {
-                if (!Global.IsNumeric(str) || str.Length > 8)
-                    stringList.Add("caseNumber is invalid.  Must be numeric.  Max length is 8 digits.");
-                str = Helpers.FillZero(str, 8);
+                if (!Global.IsNumeric(caseNum) || caseNum.Length > 8)
+                    errors.Add("caseNumber is invalid.  Must be numeric.  Max length is 8 digits.");
+                caseNum = Helpers.FillZero(caseNum, 8);
             }
 
-            if (stringList.Count > 0)
-                return FusionService.ErrorResult("8888", string.Join(", ", stringList.ToArray()));
+            if (errors.Count > 0)
+                return FusionService.ErrorResult("8888", string.Join(", ", errors.ToArray()));
      
-            dcc.CASYER = caseYear;
-            dcc.CASNBR = str;
+            svc.CASYER = caseYear;
+            svc.CASNBR = caseNum;
             // The value passed as MODE must stay exactly as written.
-            dcc.MODE = "F";
-            dynamic dynamicNeedLogging = dcc.Execute();
-            Global.LogInfo(typeof(Global), CodeEnforcementController.classLogger, this.ControllerContext, dynamicNeedLogging);
-            return dynamicNeedLogging;
+            svc.MODE = "F";
+            dynamic result = svc.Execute();
+            Global.LogInfo(typeof(Global), CodeEnforcementController.classLogger, this.ControllerContext, result);
+            return result;
         }
 
     }

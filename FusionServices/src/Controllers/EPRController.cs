@@ -64,8 +64,8 @@ namespace FusionServices.Controllers
                 if (applYr.Length > 2)
                 {
                     //truncate from left, if 4 digit year
-                    var start = applYr.Length;
-                    applYr = applYr.Substring(start - 2, 2);
+                    var length = applYr.Length;
+                    applYr = applYr.Substring(length - 2, 2);
                 }
 
                 // Runs after truncation, so "20AB" fails on "AB", while anything before the last

@@ -906,13 +906,13 @@ namespace FusionServices.Controllers
                 errs.Add("inspectorID is invalid. Max length is 5 chars.");
             }
 
-            string result = formData.Get("inspectionResult") ?? "";
-            result = System.Web.HttpUtility.UrlDecode(result);
-            if (String.IsNullOrWhiteSpace(result))
+            string inspectionResult = formData.Get("inspectionResult") ?? "";
+            inspectionResult = System.Web.HttpUtility.UrlDecode(inspectionResult);
+            if (String.IsNullOrWhiteSpace(inspectionResult))
             {
                 errs.Add("inspectionResult is required.");
             }
-            else if (2 < result.Length)
+            else if (2 < inspectionResult.Length)
             {
                 errs.Add("inspectionResult is invalid. Max length is 2 chars.");
             }
@@ -947,7 +947,7 @@ namespace FusionServices.Controllers
 
             fs.INIVR = inspectionIVR;
             fs.INVRU_HASH = inspectorIVR;
-            fs.INRSLT = result;
+            fs.INRSLT = inspectionResult;
             fs.FNLFLG = finalFlag;
 
 

@@ -91,12 +91,12 @@ namespace FusionServices.Controllers
             request.MNUM = valUserNumber;
             request.CSID = valCustomerID;            
 
-            dynamic gkp = request.Execute();
+            dynamic result = request.Execute();
             // The result is logged with the controller context before it is returned, whatever the
             // outcome of the back-end call.
-            Global.LogInfo(classLogger, this.ControllerContext, gkp);
+            Global.LogInfo(classLogger, this.ControllerContext, result);
 
-            return gkp;
+            return result;
         }
 
         /// <summary>
@@ -293,10 +293,10 @@ namespace FusionServices.Controllers
             request.ZIPCODE = valZipCode;
             request.CUSTTYPE = valCustomerType;            
 
-            dynamic gkp = request.Execute();
-            Global.LogInfo(classLogger, this.ControllerContext, gkp);
+            dynamic result = request.Execute();
+            Global.LogInfo(classLogger, this.ControllerContext, result);
 
-            return gkp;
+            return result;
         }
 
         /// <summary>
@@ -362,10 +362,10 @@ namespace FusionServices.Controllers
             request.CSID = valCustomerID;
             request.DAYS = valDays;            
 
-            dynamic gkp = request.Execute();
-            Global.LogInfo(classLogger, this.ControllerContext, gkp);
+            dynamic result = request.Execute();
+            Global.LogInfo(classLogger, this.ControllerContext, result);
 
-            return gkp;
+            return result;
         }
 
         /// <summary>
@@ -429,10 +429,10 @@ namespace FusionServices.Controllers
             request.MNUM = valUserNumber;
             request.CSID = valCustomerID;            
 
-            dynamic gkp = request.Execute();
-            Global.LogInfo(classLogger, this.ControllerContext, gkp);
+            dynamic result = request.Execute();
+            Global.LogInfo(classLogger, this.ControllerContext, result);
 
-            return gkp;
+            return result;
         }
 
         /// <summary>
@@ -454,10 +454,10 @@ namespace FusionServices.Controllers
             request.ACTION = "I";
             request.CSID = HttpUtility.UrlDecode(customerID);            
 
-            dynamic gkp = request.Execute();
-            Global.LogInfo(classLogger, this.ControllerContext, gkp);
+            dynamic result = request.Execute();
+            Global.LogInfo(classLogger, this.ControllerContext, result);
 
-            return gkp;
+            return result;
         }
 
         /// <summary>
@@ -479,10 +479,10 @@ namespace FusionServices.Controllers
             request.AT_AT_ACTN = "I";
             request.AT_AT_CSID = HttpUtility.UrlDecode(customerID);            
 
-            dynamic gkp = request.Execute();
-            Global.LogInfo(classLogger, this.ControllerContext, gkp);
+            dynamic result = request.Execute();
+            Global.LogInfo(classLogger, this.ControllerContext, result);
 
-            return gkp;
+            return result;
         }
 
         /// <summary>
@@ -503,10 +503,10 @@ namespace FusionServices.Controllers
             // ACTION field.
             request.LOCID = HttpUtility.UrlDecode(locationID);            
 
-            dynamic gkp = request.Execute();
-            Global.LogInfo(classLogger, this.ControllerContext, gkp);
+            dynamic result = request.Execute();
+            Global.LogInfo(classLogger, this.ControllerContext, result);
 
-            return gkp;
+            return result;
         }
 
         /// <summary>
@@ -551,10 +551,10 @@ namespace FusionServices.Controllers
             // This program takes the customer ID in CSTID, not CSID as the KRAPI programs do.
             request.CSTID = valCustomerID;
 
-            dynamic gkp = request.Execute();
-            Global.LogInfo(classLogger, this.ControllerContext, gkp);
+            dynamic result = request.Execute();
+            Global.LogInfo(classLogger, this.ControllerContext, result);
 
-            return gkp;
+            return result;
         }
 
         /// <summary>
@@ -574,10 +574,10 @@ namespace FusionServices.Controllers
             //Authenticate partner using 3Scale and receive remaining calls
             FusionService.Authorize(Request, MethodBase.GetCurrentMethod());
 
-            dynamic gkp = MRAPII20.Execute();
-            Global.LogInfo(classLogger, this.ControllerContext, gkp);
+            dynamic result = MRAPII20.Execute();
+            Global.LogInfo(classLogger, this.ControllerContext, result);
 
-            return gkp;
+            return result;
 
         }
 
@@ -712,10 +712,10 @@ namespace FusionServices.Controllers
             MRAPII20.LASTCSID = valCustomerID;
             MRAPII20.ROWS = valRows;
 
-            dynamic gkp = MRAPII20.Execute();
-            Global.LogInfo(classLogger, this.ControllerContext, gkp);
+            dynamic result = MRAPII20.Execute();
+            Global.LogInfo(classLogger, this.ControllerContext, result);
 
-            return gkp;
+            return result;
         }
 
         /// <summary>
@@ -919,10 +919,10 @@ namespace FusionServices.Controllers
             MRAPI005F.PXCLOC = valLocationID;
             MRAPI005F.PXBBL_HASH = "";
 
-            dynamic gkp = MRAPI005F.Execute();
-            Global.LogInfo(classLogger, this.ControllerContext, gkp);
+            dynamic result = MRAPI005F.Execute();
+            Global.LogInfo(classLogger, this.ControllerContext, result);
 
-            return gkp;
+            return result;
         }
 
     }

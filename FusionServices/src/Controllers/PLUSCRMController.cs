@@ -473,8 +473,7 @@ namespace FusionServices.Controllers
             classLogger.Log(debugLevel, debugMsg);
             XmlDocument xmlRequest = new XmlDocument(); 
 
-            string strXML = "";
-            strXML = strXML + "<SOAP-ENV:Envelope";  
+            string strXML = "<SOAP-ENV:Envelope";  
             strXML = strXML + "  xmlns:SOAP-ENV='http://schemas.xmlsoap.org/soap/envelope/'";
             strXML = strXML + " xmlns:egov='http://spi/webservices/Community'>"; 
             strXML = strXML + "<SOAP-ENV:Body>";
@@ -546,7 +545,7 @@ namespace FusionServices.Controllers
 
             // The body is encoded as ASCII although the header declares utf-8, so any non-ASCII
             // character in a request field reaches the back end as '?'.
-            byte[] sendData = new MemoryStream(System.Text.Encoding.ASCII.GetBytes(xmlText)).ToArray();
+            byte[] sendData = System.Text.Encoding.ASCII.GetBytes(xmlText);
 
             // UploadData throws a WebException on HTTP error statuses, and this method does not
             // catch it, so it reaches the caller.

@@ -114,11 +114,11 @@ namespace FusionServices.Controllers
             Primer();
             try
             {
-                PostPaymentFormBody paymentRequestResponse = new PostPaymentFormBody();
-                List<string> validationList = Validate(formData, paymentRequestResponse);
-                if (string.IsNullOrWhiteSpace(paymentRequestResponse.ApplCode))
+                PostPaymentFormBody paymentRequest = new PostPaymentFormBody();
+                List<string> validationList = Validate(formData, paymentRequest);
+                if (string.IsNullOrWhiteSpace(paymentRequest.ApplCode))
                 {
-                    paymentRequestResponse.ApplCode = "CX";
+                    paymentRequest.ApplCode = "CX";
                 }
                 if (validationList.Count > 0)
                 {
@@ -127,7 +127,7 @@ namespace FusionServices.Controllers
                         new string[] { "8888", string.Join(", ", validationList.ToArray()) });
                 }
 
-                string xmlText = CreatePaymentXml(paymentRequestResponse).OuterXml;
+                string xmlText = CreatePaymentXml(paymentRequest).OuterXml;
                 return SendPaymentRequest(xmlText);
             }
             catch (Exception ex)
@@ -401,17 +401,17 @@ namespace FusionServices.Controllers
                  MessageVersion.Soap11),
                  new HttpTransportBindingElement());
 
-                int tOt_hrs = Convert.ToInt32(Global.GetAppSetting("SPS:OpenTimeout", "1"));
-                int tOt_min = Convert.ToInt32(Global.GetAppSetting("SPS:OpenTimeoutSec", "0"));
-                cpsBinding.OpenTimeout = new TimeSpan(0, tOt_hrs, tOt_min);
+                int openTimeoutMin = Convert.ToInt32(Global.GetAppSetting("SPS:OpenTimeout", "1"));
+                int openTimeoutSec = Convert.ToInt32(Global.GetAppSetting("SPS:OpenTimeoutSec", "0"));
+                cpsBinding.OpenTimeout = new TimeSpan(0, openTimeoutMin, openTimeoutSec);
 
-                int tSt_hrs = Convert.ToInt32(Global.GetAppSetting("SPS:ReceiveTimeout", "0"));
-                int tSt_min = Convert.ToInt32(Global.GetAppSetting("SPS:ReceiveTimeoutSec", "30"));
-                cpsBinding.ReceiveTimeout = new TimeSpan(0, tSt_hrs, tSt_min);  // 30 seconds
+                int receiveTimeoutMin = Convert.ToInt32(Global.GetAppSetting("SPS:ReceiveTimeout", "0"));
+                int receiveTimeoutSec = Convert.ToInt32(Global.GetAppSetting("SPS:ReceiveTimeoutSec", "30"));
+                cpsBinding.ReceiveTimeout = new TimeSpan(0, receiveTimeoutMin, receiveTimeoutSec);  // 30 seconds
 
-                int tRt_hrs = Convert.ToInt32(Global.GetAppSetting("SPS:SendTimeout", "1"));
-                int tRt_min = Convert.ToInt32(Global.GetAppSetting("SPS:SendTimeoutSec", "0"));
-                cpsBinding.SendTimeout = new TimeSpan(0, tRt_hrs, tRt_min); // 1.0 minute
+                int sendTimeoutMin = Convert.ToInt32(Global.GetAppSetting("SPS:SendTimeout", "1"));
+                int sendTimeoutSec = Convert.ToInt32(Global.GetAppSetting("SPS:SendTimeoutSec", "0"));
+                cpsBinding.SendTimeout = new TimeSpan(0, sendTimeoutMin, sendTimeoutSec); // 1.0 minute
 
                 string endpointDescription = Global.GetAppSetting("SPS:iSeriesPaymentService", Global.PaymentService) + "crwebpymtc";
 
@@ -499,17 +499,17 @@ namespace FusionServices.Controllers
             classLogger.Log(LogLevel.Error, debugMsg);
             // get payment info for call to SPS
             Credentials userCredentials = new Credentials();
-            crWebPymtRequest js = new crWebPymtRequest();
+            crWebPymtRequest primerRequest = new crWebPymtRequest();
 
             // get API credentials for call to SPS
-            CRpaymentSEC js_sec = new CRpaymentSEC
+            CRpaymentSEC primerSec = new CRpaymentSEC
             {
                 userID = userCredentials.User,
                 userPW = userCredentials.Password,
                 userName = "Fusion"
             };
 
-            CRpaymentENV js_env = new CRpaymentENV
+            CRpaymentENV primerEnv = new CRpaymentENV
             {
                 programLib = Global.ProgramLibrary,
                 dataLib = Global.DataLibrary,
@@ -521,24 +521,24 @@ namespace FusionServices.Controllers
 
             debugMsg = "Primer - CRpaymentDTL";
             classLogger.Log(debugLevel, debugMsg);
-            CRpaymentDTL js_dtl = new CRpaymentDTL
+            CRpaymentDTL primerDtl = new CRpaymentDTL
             {
                 addtlFeeCode = "",
                 afcMiscRevFlag = "",
                 otherKeyFld = "",
                 commentSpclInstr = "",
-                quantity = Convert.ToDecimal("1"),
+                quantity = 1m,
                 paymentAmount = Convert.ToDecimal("0.00"),
                 paymentDesc = "Fusion Primer Payment",
-                customerID = Convert.ToDecimal("0"),
-                locationID = Convert.ToDecimal("0"),
+                customerID = 0m,
+                locationID = 0m,
                 serviceCode = "",
                 lienableNonlienableCode = "",
-                lienNbr = Convert.ToDecimal("0"),
+                lienNbr = 0m,
                 citationNbr = "",
                 caseNbr = "",
                 stockNbr = "",
-                bankCode = Convert.ToDecimal("0"),
+                bankCode = 0m,
                 projectNbr = "",
                 creditAcct = "",
                 debitAcct = "",
@@ -548,7 +548,7 @@ namespace FusionServices.Controllers
             DateTime thisMoment = DateTime.Now;
             string dateStr = thisMoment.ToString("yyyyMMdd");
             string timeStr = thisMoment.ToString("HHmmss");
-            CRpaymentHDR js_hdr = new CRpaymentHDR
+            CRpaymentHDR primerHdr = new CRpaymentHDR
             {
                 appCode = "CX",
                 origCode = "11",
@@ -601,7 +601,7 @@ namespace FusionServices.Controllers
 
                 debugMsg = "Primer - Before crWebPymt";
                 classLogger.Log(debugLevel, debugMsg);
-                xmlOut = client.crWebPymt(js_sec, js_env, js_hdr, js_dtl, out message);
+                xmlOut = client.crWebPymt(primerSec, primerEnv, primerHdr, primerDtl, out message);
                 debugMsg = "Primer - After crWebPymt";
                 classLogger.Log(debugLevel, debugMsg);
                 debugMsg = "Primer - response = " + xmlOut;
@@ -820,14 +820,14 @@ namespace FusionServices.Controllers
 
             try
             {
-                PostPaymentFormBody paymentRequestResponse = new PostPaymentFormBody();
-                List<string> validationList = Validate(formData, paymentRequestResponse);
+                PostPaymentFormBody paymentRequest = new PostPaymentFormBody();
+                List<string> validationList = Validate(formData, paymentRequest);
 
-                if (string.IsNullOrWhiteSpace(paymentRequestResponse.ApplCode))
+                if (string.IsNullOrWhiteSpace(paymentRequest.ApplCode))
                 {
-                    paymentRequestResponse.ApplCode = "CE";
+                    paymentRequest.ApplCode = "CE";
                 }
-                if (paymentRequestResponse.ApplCode != "CE")
+                if (paymentRequest.ApplCode != "CE")
                 {
                     validationList.Add("ApplCode must be CE for Code Enforcement payment");
                 }
@@ -851,7 +851,7 @@ namespace FusionServices.Controllers
                         validationList.Add("CaseYear is invalid.  It must be numeric, 2-digit year.");
                     }
                 }
-                paymentRequestResponse.CustomerID = caseYear;
+                paymentRequest.CustomerID = caseYear;
 
                 string caseId = formData.Get("CaseID") ?? "";
                 caseId = HttpUtility.UrlDecode(caseId);
@@ -873,7 +873,7 @@ namespace FusionServices.Controllers
                     }
                     caseId = Helpers.FillZero(caseId, 8);
                 }
-                paymentRequestResponse.LocationID = caseId;
+                paymentRequest.LocationID = caseId;
 
                 FeeCode = formData.Get("FeeCode") ?? "";
                 FeeCode = HttpUtility.UrlDecode(FeeCode);
@@ -894,7 +894,7 @@ namespace FusionServices.Controllers
                         new string[] { "8888", string.Join(", ", validationList.ToArray()) });
                 }
 
-                string xmlText = CreatePaymentXml(paymentRequestResponse).OuterXml;
+                string xmlText = CreatePaymentXml(paymentRequest).OuterXml;
                 return SendPaymentRequest(xmlText);
             }
             catch (Exception ex)
@@ -942,15 +942,15 @@ namespace FusionServices.Controllers
             bool bCitation = false;
             try
             {
-                PostPaymentFormBody paymentRequestResponse = new PostPaymentFormBody();
+                PostPaymentFormBody paymentRequest = new PostPaymentFormBody();
                 debugMsg = "PostPaymentCS - Validate";
                 classLogger.Log(debugLevel, debugMsg);
-                List<string> validationList = Validate(formData, paymentRequestResponse);
-                if (string.IsNullOrWhiteSpace(paymentRequestResponse.ApplCode))
+                List<string> validationList = Validate(formData, paymentRequest);
+                if (string.IsNullOrWhiteSpace(paymentRequest.ApplCode))
                 {
-                    paymentRequestResponse.ApplCode = "CS";
+                    paymentRequest.ApplCode = "CS";
                 }
-                if (paymentRequestResponse.ApplCode != "CS")
+                if (paymentRequest.ApplCode != "CS")
                 {
                     validationList.Add("ApplCode must be CS for CS Payment");
                 }
@@ -988,7 +988,7 @@ namespace FusionServices.Controllers
                         }
                     }
                 }
-                paymentRequestResponse.OtherKeyFld = otherKeyFld;
+                paymentRequest.OtherKeyFld = otherKeyFld;
 
                 string caseNbr = formData.Get("CaseNbr") ?? "";
                 caseNbr = HttpUtility.UrlDecode(caseNbr);
@@ -1014,7 +1014,7 @@ namespace FusionServices.Controllers
                         caseNbr = "";
                     }
                 }
-                paymentRequestResponse.CaseNbr = caseNbr;
+                paymentRequest.CaseNbr = caseNbr;
 
                 string mrNum = formData.Get("MRNUM") ?? "";
                 mrNum = HttpUtility.UrlDecode(mrNum);
@@ -1043,7 +1043,7 @@ namespace FusionServices.Controllers
                     }
                     mrNum = Helpers.FillZero(mrNum, 9);
                 }
-                paymentRequestResponse.CustomerID = mrNum;
+                paymentRequest.CustomerID = mrNum;
 
                 string mrCsid = formData.Get("MRCSID") ?? "";
                 mrCsid = HttpUtility.UrlDecode(mrCsid);
@@ -1072,7 +1072,7 @@ namespace FusionServices.Controllers
                     }
                     mrCsid = Helpers.FillZero(mrCsid, 9);
                 }
-                paymentRequestResponse.LocationID = mrCsid;
+                paymentRequest.LocationID = mrCsid;
 
 
                 if (validationList.Count > 0)
@@ -1084,7 +1084,7 @@ namespace FusionServices.Controllers
 
                 debugMsg = "PostPaymentCS - CreatePaymentXml";
                 classLogger.Log(debugLevel, debugMsg);
-                string xmlText = CreatePaymentXml(paymentRequestResponse).OuterXml;
+                string xmlText = CreatePaymentXml(paymentRequest).OuterXml;
 
                 debugMsg = "PostPaymentCS - SendPaymentRequest";
                 classLogger.Log(debugLevel, debugMsg);
@@ -1135,16 +1135,16 @@ namespace FusionServices.Controllers
 
             try
             {
-                PostPaymentFormBody paymentRequestResponse = new PostPaymentFormBody();
+                PostPaymentFormBody paymentRequest = new PostPaymentFormBody();
                 debugMsg = "PostPaymentCSCase - Validate";
                 classLogger.Log(debugLevel, debugMsg);
-                List<string> validationList = Validate(formData, paymentRequestResponse);
+                List<string> validationList = Validate(formData, paymentRequest);
 
-                if (string.IsNullOrWhiteSpace(paymentRequestResponse.ApplCode))
+                if (string.IsNullOrWhiteSpace(paymentRequest.ApplCode))
                 {
-                    paymentRequestResponse.ApplCode = "CS";
+                    paymentRequest.ApplCode = "CS";
                 }
-                if (paymentRequestResponse.ApplCode != "CS")
+                if (paymentRequest.ApplCode != "CS")
                 {
                     validationList.Add("ApplCode must be CS for CS Payment");
                 }
@@ -1156,7 +1156,7 @@ namespace FusionServices.Controllers
                 {
                     validationList.Add("CaseNumber is required.");
                 }
-                paymentRequestResponse.OtherKeyFld = "C/" + caseNbr;
+                paymentRequest.OtherKeyFld = "C/" + caseNbr;
 
                 string caseId = formData.Get("CaseID") ?? "";
                 caseId = HttpUtility.UrlDecode(caseId);
@@ -1177,7 +1177,7 @@ namespace FusionServices.Controllers
                     }
                     caseId = Helpers.FillZero(caseId, 9);
                 }
-                paymentRequestResponse.CaseNbr = caseId;
+                paymentRequest.CaseNbr = caseId;
 
                 string mrNum = formData.Get("MRNUM") ?? "";
                 mrNum = HttpUtility.UrlDecode(mrNum);
@@ -1206,7 +1206,7 @@ namespace FusionServices.Controllers
                     }
                     mrNum = Helpers.FillZero(mrNum, 9);
                 }
-                paymentRequestResponse.CustomerID = mrNum;
+                paymentRequest.CustomerID = mrNum;
 
                 string mrCsid = formData.Get("MRCSID") ?? "";
                 mrCsid = HttpUtility.UrlDecode(mrCsid);
@@ -1235,7 +1235,7 @@ namespace FusionServices.Controllers
                     }
                     mrCsid = Helpers.FillZero(mrCsid, 9);
                 }
-                paymentRequestResponse.LocationID = mrCsid;
+                paymentRequest.LocationID = mrCsid;
 
                 if (validationList.Count > 0)
                 {
@@ -1246,7 +1246,7 @@ namespace FusionServices.Controllers
 
                 debugMsg = "PostPaymentCSCase - CreatePaymentXml";
                 classLogger.Log(debugLevel, debugMsg);
-                string xmlText = CreatePaymentXml(paymentRequestResponse).OuterXml;
+                string xmlText = CreatePaymentXml(paymentRequest).OuterXml;
 
                 debugMsg = "PostPaymentCSCase - SendPaymentRequest";
                 classLogger.Log(debugLevel, debugMsg);
@@ -1297,15 +1297,15 @@ namespace FusionServices.Controllers
             bool bCitation = false;
             try
             {
-                PostPaymentFormBody paymentRequestResponse = new PostPaymentFormBody();
+                PostPaymentFormBody paymentRequest = new PostPaymentFormBody();
                 debugMsg = "PostPaymentCSPlan - Validate";
                 classLogger.Log(debugLevel, debugMsg);
-                List<string> validationList = Validate(formData, paymentRequestResponse);
-                if (string.IsNullOrWhiteSpace(paymentRequestResponse.ApplCode))
+                List<string> validationList = Validate(formData, paymentRequest);
+                if (string.IsNullOrWhiteSpace(paymentRequest.ApplCode))
                 {
-                    paymentRequestResponse.ApplCode = "CS";
+                    paymentRequest.ApplCode = "CS";
                 }
-                if (paymentRequestResponse.ApplCode != "CS")
+                if (paymentRequest.ApplCode != "CS")
                 {
                     validationList.Add("ApplCode must be CS for CS Payment");
                 }
@@ -1324,7 +1324,7 @@ namespace FusionServices.Controllers
                 bCase = false;
                 string otherKeyFld = formData.Get("OtherKeyFld") ?? "";
 
-                paymentRequestResponse.OtherKeyFld = "P/" + planID;
+                paymentRequest.OtherKeyFld = "P/" + planID;
 
                 string caseNbr = formData.Get("CaseNbr") ?? "";
                 caseNbr = HttpUtility.UrlDecode(caseNbr);
@@ -1351,15 +1351,15 @@ namespace FusionServices.Controllers
                         caseNbr = "";
                     }
                 }
-                paymentRequestResponse.CaseNbr = caseNbr;
+                paymentRequest.CaseNbr = caseNbr;
 
                 string mrNum = formData.Get("MRNUM") ?? "";
                 mrNum = HttpUtility.UrlDecode(mrNum).Trim();
-                paymentRequestResponse.CustomerID = "0";
+                paymentRequest.CustomerID = "0";
 
                 string mrCsid = formData.Get("MRCSID") ?? "";
                 mrCsid = HttpUtility.UrlDecode(mrCsid).Trim();
-                paymentRequestResponse.LocationID = "0";
+                paymentRequest.LocationID = "0";
 
 
                 if (validationList.Count > 0)
@@ -1371,7 +1371,7 @@ namespace FusionServices.Controllers
 
                 debugMsg = "PostPaymentCSPlan - CreatePaymentXml";
                 classLogger.Log(debugLevel, debugMsg);
-                string xmlText = CreatePaymentXml(paymentRequestResponse).OuterXml;
+                string xmlText = CreatePaymentXml(paymentRequest).OuterXml;
 
                 debugMsg = "PostPaymentCSPlan - SendPaymentRequest";
                 classLogger.Log(debugLevel, debugMsg);
@@ -1419,16 +1419,16 @@ namespace FusionServices.Controllers
 
             try
             {
-                PostPaymentFormBody paymentRequestResponse = new PostPaymentFormBody();
+                PostPaymentFormBody paymentRequest = new PostPaymentFormBody();
                 debugMsg = "PostPaymentMR - Validate";
                 classLogger.Log(debugLevel, debugMsg);
-                List<string> validationList = Validate(formData, paymentRequestResponse);
+                List<string> validationList = Validate(formData, paymentRequest);
 
-                if (string.IsNullOrWhiteSpace(paymentRequestResponse.ApplCode))
+                if (string.IsNullOrWhiteSpace(paymentRequest.ApplCode))
                 {
-                    paymentRequestResponse.ApplCode = "MR";
+                    paymentRequest.ApplCode = "MR";
                 }
-                if (paymentRequestResponse.ApplCode != "MR")
+                if (paymentRequest.ApplCode != "MR")
                 {
                     validationList.Add("ApplCode must be MR for MR Payment");
                 }
@@ -1440,7 +1440,7 @@ namespace FusionServices.Controllers
                 {
                    validationList.Add("OtherKeyFld is not numeric. This should be the billing number");
                 }
-                paymentRequestResponse.OtherKeyFld = otherKeyFld;
+                paymentRequest.OtherKeyFld = otherKeyFld;
 
 
                 string mrNum = formData.Get("MasterID") ?? "";
@@ -1463,7 +1463,7 @@ namespace FusionServices.Controllers
                     }
                     mrNum = Helpers.FillZero(mrNum, 9);
                 }
-                paymentRequestResponse.CustomerID = mrNum;
+                paymentRequest.CustomerID = mrNum;
 
                 string mrCsid = formData.Get("CustID") ?? "";
                 mrCsid = HttpUtility.UrlDecode(mrCsid);
@@ -1485,7 +1485,7 @@ namespace FusionServices.Controllers
                     }
                     mrCsid = Helpers.FillZero(mrCsid, 9);
                 }
-                paymentRequestResponse.LocationID = mrCsid;
+                paymentRequest.LocationID = mrCsid;
 
                 if (validationList.Count > 0)
                 {
@@ -1496,7 +1496,7 @@ namespace FusionServices.Controllers
 
                 debugMsg = "PostPaymentMR - CreatePaymentXml";
                 classLogger.Log(debugLevel, debugMsg);
-                string xmlText = CreatePaymentXml(paymentRequestResponse).OuterXml;
+                string xmlText = CreatePaymentXml(paymentRequest).OuterXml;
 
                 debugMsg = "PostPaymentMR - SendPaymentRequest";
                 classLogger.Log(debugLevel, debugMsg);
@@ -1542,14 +1542,14 @@ namespace FusionServices.Controllers
 
             try
             {
-                PostPaymentFormBody paymentRequestResponse = new PostPaymentFormBody();
-                List<string> validationList = Validate(formData, paymentRequestResponse);
+                PostPaymentFormBody paymentRequest = new PostPaymentFormBody();
+                List<string> validationList = Validate(formData, paymentRequest);
 
-                if (string.IsNullOrWhiteSpace(paymentRequestResponse.ApplCode))
+                if (string.IsNullOrWhiteSpace(paymentRequest.ApplCode))
                 {
-                    paymentRequestResponse.ApplCode = "PZ";
+                    paymentRequest.ApplCode = "PZ";
                 }
-                if (paymentRequestResponse.ApplCode != "PZ")
+                if (paymentRequest.ApplCode != "PZ")
                 {
                     validationList.Add("ApplCode must be PZ for Planning and Engineering payment");
                 }
@@ -1572,7 +1572,7 @@ namespace FusionServices.Controllers
                         validationList.Add("ProjectYear is invalid.  It must be numeric, max of 2 digits.");
                     }
                 }
-                paymentRequestResponse.CustomerID = projectYear;
+                paymentRequest.CustomerID = projectYear;
 
                 string projectNumber = formData.Get("ProjectNumber") ?? "";
                 projectNumber = HttpUtility.UrlDecode(projectNumber);
@@ -1594,7 +1594,7 @@ namespace FusionServices.Controllers
                     }
                     projectNumber = Helpers.FillZero(projectNumber, 8);
                 }
-                paymentRequestResponse.LocationID = projectNumber;
+                paymentRequest.LocationID = projectNumber;
 
                 FeeCode = formData.Get("FeeCode") ?? "";
                 FeeCode = HttpUtility.UrlDecode(FeeCode);
@@ -1615,7 +1615,7 @@ namespace FusionServices.Controllers
                         new string[] { "8888", string.Join(", ", validationList.ToArray()) });
                 }
 
-                string xmlText = CreatePaymentXml(paymentRequestResponse).OuterXml;
+                string xmlText = CreatePaymentXml(paymentRequest).OuterXml;
                 return SendPaymentRequest(xmlText);
 
             }
@@ -2725,7 +2725,7 @@ namespace FusionServices.Controllers
                 webClient.Headers.Add("user-agent", " Mozilla/5.0 (Windows NT 6.1; WOW64; rv:25.0) Gecko/20100101 Firefox/25.0");
                 req.Content = new StringContent(xmlText, Encoding.UTF8, "text/xml");
 
-                byte[] xmlBytes = new MemoryStream(Encoding.ASCII.GetBytes(xmlText)).ToArray();
+                byte[] xmlBytes = Encoding.ASCII.GetBytes(xmlText);
                 debugMsg = "SendPaymentRequest - PostPayment XML (before): ";
                 NLog.LogManager.GetCurrentClassLogger().Log(LogLevel.Trace, debugMsg);
                 byte[] responseBytes = webClient.UploadData(url, xmlBytes);
@@ -2812,7 +2812,7 @@ namespace FusionServices.Controllers
                 req.Content = new StringContent(xmlText, Encoding.UTF8, "text/xml");
                 debugMsg = "SendBatchPostRequest - BatchPost XML (before): ";
                 NLog.LogManager.GetCurrentClassLogger().Log(LogLevel.Trace, debugMsg);
-                byte[] xmlBytes = new MemoryStream(Encoding.ASCII.GetBytes(xmlText)).ToArray();
+                byte[] xmlBytes = Encoding.ASCII.GetBytes(xmlText);
                 byte[] responseBytes = webClient.UploadData(url, xmlBytes);
 
                 debugMsg = "SendBatchPostRequest - BatchPost XML (after): ";

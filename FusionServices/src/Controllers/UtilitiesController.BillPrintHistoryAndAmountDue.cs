@@ -52,7 +52,7 @@ namespace FusionServices.Controllers
                 // "000001234", assuming FillZero left-pads to the width.
                 tempString = Helpers.FillZero(tempString, 9);
             }
-            string powerPlantCustomerId = tempString;
+            string paddedCustomerId = tempString;
 
             tempString = formData.Get("locationNumber") ?? "";
             tempString = HttpUtility.UrlDecode(tempString);
@@ -73,7 +73,7 @@ namespace FusionServices.Controllers
                 }
                 tempString = Helpers.FillZero(tempString, 9);
             }
-            string plantLocationId = tempString;
+            string paddedLocationId = tempString;
 
             tempString = formData.Get("billDate") ?? "";
             tempString = HttpUtility.UrlDecode(tempString);
@@ -96,8 +96,8 @@ namespace FusionServices.Controllers
                 return FusionService.ErrorResult("8888", String.Join(", ", objErrorList.ToArray()));
             }
 
-            oFusionService.PLCSID = powerPlantCustomerId;
-            oFusionService.PLLCID = plantLocationId;
+            oFusionService.PLCSID = paddedCustomerId;
+            oFusionService.PLLCID = paddedLocationId;
             oFusionService.PLBILDAT = billDate;
 
             var result = oFusionService.Execute();
@@ -209,7 +209,7 @@ namespace FusionServices.Controllers
                 }
                 tempString = Helpers.FillZero(tempString, 9);
             }
-            string powerPlantCustomerId = tempString;
+            string paddedCustomerId = tempString;
 
             tempString = locationNumber;
             tempString = HttpUtility.UrlDecode(tempString);
@@ -225,7 +225,7 @@ namespace FusionServices.Controllers
                 }
                 tempString = Helpers.FillZero(tempString, 9);
             }
-            string plantLocationId = tempString;
+            string paddedLocationId = tempString;
 
             tempString = serviceCode;
             tempString = HttpUtility.UrlDecode(tempString);
@@ -250,8 +250,8 @@ namespace FusionServices.Controllers
                 return FusionService.ErrorResult("8888", String.Join(", ", objErrorList.ToArray()));
             }
 
-            oFusionService.PLCSID = powerPlantCustomerId;
-            oFusionService.PLLCID = plantLocationId;
+            oFusionService.PLCSID = paddedCustomerId;
+            oFusionService.PLLCID = paddedLocationId;
             oFusionService.PLSVC = plantServiceCode;
 
             var result = oFusionService.Execute();

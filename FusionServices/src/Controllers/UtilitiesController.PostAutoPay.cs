@@ -162,8 +162,8 @@ namespace FusionServices.Controllers
             {
                 // Keeps only the last four characters, so "123456789012" becomes "*********9012";
                 // a value of four or fewer characters is kept whole after the nine asterisks.
-                var ccn4 = accountNumber.Substring(Math.Max(0, accountNumber.Length - 4));
-                accountNumber = "*********" + ccn4;
+                var lastFour = accountNumber.Substring(Math.Max(0, accountNumber.Length - 4));
+                accountNumber = "*********" + lastFour;
             }
 
             string autoPayDescription = response.OutputParms["AutoPayDescription"].ToString();

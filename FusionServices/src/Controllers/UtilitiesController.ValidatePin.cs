@@ -35,7 +35,7 @@ namespace FusionServices.Controllers
 			var errors = new List<string>();
 			// Only prevBal is passed true; billAmt and lastPayAmt pass this flag, which stays
 			// false, so the two groups of amounts are formatted differently.
-			var roundAmounts = false;
+			var signedAmounts = false;
 
 			// The lower-case key is read first and the capitalized key only when it is blank, so a
 			// non-blank lower-case value always wins if both are sent.
@@ -275,7 +275,7 @@ namespace FusionServices.Controllers
 					errors.Add("billAmt is invalid.  Must be dollar amount with 2 decimal");
 				}
 
-				billAmount = Helpers.GetAmount92(billAmount, roundAmounts);
+				billAmount = Helpers.GetAmount92(billAmount, signedAmounts);
 			}
 
 			var cycleRoute = formData.Get("cycleRoute") ?? "";
@@ -313,7 +313,7 @@ namespace FusionServices.Controllers
 					errors.Add("lastPayAmt is invalid.  Must be dollar amount with 2 decimal");
 				}
 
-				lastPaymentAmount = Helpers.GetAmount92(lastPaymentAmount, roundAmounts);
+				lastPaymentAmount = Helpers.GetAmount92(lastPaymentAmount, signedAmounts);
 			}
 
 			var lastPaymentDate = formData.Get("lastPayDate") ?? "";

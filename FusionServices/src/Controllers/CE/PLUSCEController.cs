@@ -406,8 +406,8 @@ namespace FusionServices.Controllers.CE
 				// reply text. Callers
 				// that then look for their own response element in that template find nothing and
 				// end up with an empty result.
-				XmlNode faultNode = XmlReplyTable.SelectSingleNode("//soapenv:Envelope/soapenv:Body", nsMgr);
-				if (faultNode == null) {
+				XmlNode bodyNode = XmlReplyTable.SelectSingleNode("//soapenv:Envelope/soapenv:Body", nsMgr);
+				if (bodyNode == null) {
 					XmlReplyTable = ConvertErrorToXml(resultString);
 				}
 				debugMsg = "Response2XML -  " + XmlReplyTable.InnerXml;
@@ -462,8 +462,7 @@ namespace FusionServices.Controllers.CE
 			classLogger.Log(debugLevel, debugMsg);
 
 			XmlDocument xmlMain = new XmlDocument();
-			string xmlString1 = "";
-			xmlString1 += "<SOAP-ENV:Envelope";
+			string xmlString1 = "<SOAP-ENV:Envelope";
 			xmlString1 += "  xmlns:SOAP-ENV='http://schemas.xmlsoap.org/soap/envelope/'";
 			xmlString1 += " xmlns:egov='http://spi/webservices/Community'>";
 			xmlString1 += "<SOAP-ENV:Body>";
@@ -558,7 +557,7 @@ namespace FusionServices.Controllers.CE
 			debugMsg = "SendRequest - PLUSService = " + plusService;
 			classLogger.Log(debugLevel, debugMsg);
 
-			Uri PLUSService = new Uri(plusService);
+			Uri serviceUri = new Uri(plusService);
 
 			System.Net.WebClient webCli = new WebClient();
 
@@ -571,11 +570,10 @@ namespace FusionServices.Controllers.CE
 			webCli.Headers.Add("SOAPAction", "");
 
 			byte[] response;
-			MemoryStream stMemoryStreamTarget = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(xmlText));
-			byte[] bytes = stMemoryStreamTarget.ToArray();
+			byte[] bytes = System.Text.Encoding.UTF8.GetBytes(xmlText);
 			// UploadData posts synchronously and throws WebException on transport errors or
 			// non-success status, which propagates to the action.
-			response = webCli.UploadData(PLUSService, bytes);
+			response = webCli.UploadData(serviceUri, bytes);
 			// decode the response
 			XmlDocument respXML = Response2XML(response);
 
