@@ -46,6 +46,14 @@ namespace FusionServices.Tests
             Assert.Equal("000000042", row["@@CODENBR"]);
         }
 
+        [Fact]
+        public void PlusPermitRunsUnderTheCallersSession()
+        {
+            FusionResultRow row = Assert.Single(TestServer.Get("v2/PLUS/Permit/123?sessionNumber=4711").ReadResult().Rows);
+
+            Assert.Equal("000004711", row["@@WSESS#"]);
+        }
+
         [Theory]
         [InlineData("b123", null, "B0000123")]
         [InlineData("X123", "contractorNumber must start with B or O to indicate contractor type.", null)]

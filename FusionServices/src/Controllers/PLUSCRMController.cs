@@ -75,7 +75,7 @@ namespace FusionServices.Controllers
         /// <summary>
         /// This concatenates the inner XML of every element named functionName in the Community
         /// namespace, at any depth. If nothing matches, for example when an error document is
-        /// returned, the result is an empty string.
+        /// returned, the reply goes back to the caller as a 502 error.
         /// </summary>
         private static void ExtractInnerNodes(XmlDocument xmlResponse, string functionName, out string strInnerNodes, out XmlDocument resp)
         {            
@@ -88,6 +88,10 @@ namespace FusionServices.Controllers
             foreach(XmlNode n in root)
             {
                 strInnerNodes = strInnerNodes + n.InnerXml;
+            }
+            if (root.Count == 0)
+            {
+                throw new HttpResponseException(new HttpResponseMessage(HttpStatusCode.BadGateway) { Content = new StringContent(xmlResponse.OuterXml, Encoding.UTF8, "text/xml") });
             }
             // resp is always handed back as a new empty document, and callers load the wrapped
             // nodes into it themselves.
@@ -131,9 +135,6 @@ namespace FusionServices.Controllers
                 string strInnerNodes = "";
                 XmlDocument resp = new XmlDocument();
                 ExtractInnerNodes(SendRequest(strRequest), "AXGetIncidentResponse", out strInnerNodes, out resp);
-                // With an empty extraction, the wrapper becomes
-                // "<IncidentResponse></IncidentResponse>", which deserializes into an object with
-                // default field values.
                 resp.LoadXml("<IncidentResponse>" + strInnerNodes + "</IncidentResponse>");
 
                 XmlSerializer ser = new XmlSerializer(typeof(IncidentResponse));

@@ -39,7 +39,7 @@ namespace FusionServices.Controllers
 
         [System.Web.Http.Route("{permit_no}")]
         [System.Web.Http.HttpGet]
-        public Result GetPermit(string permit_no)
+        public Result GetPermit(string permit_no, string sessionNumber = null)
         {
             // The target is passed as a string identifier to FusionService, and the property
             // assignments below go through dynamic dispatch, so misspelled names are only caught
@@ -48,9 +48,8 @@ namespace FusionServices.Controllers
 
             /* make sure the call is authorized with the api gateway server */
             FusionService.Authorize(base.Request, System.Reflection.MethodBase.GetCurrentMethod());            
-            // A fixed session hash is assigned on every call, so all requests run under that one
-            // session whatever the caller is.
-            svc.AT_AT_WSESS_HASH = "YOUR_SESSION_HASH"; //this session was created in SQL Developer
+            // The caller's own work session, as sessionNumber in the query string.
+            svc.AT_AT_WSESS_HASH = Helpers.FillZero(sessionNumber ?? "", 9);
             // permit_no is bound from the route but never passed to svc, so the call does not
             // depend on it.
             return svc.Execute();
@@ -59,7 +58,7 @@ namespace FusionServices.Controllers
 
         [System.Web.Http.Route("Contractor/{cont_id}")]
         [System.Web.Http.HttpGet]
-        public Result GetContractor(string cont_id)
+        public Result GetContractor(string cont_id, string sessionNumber = null)
         {
             dynamic svc = new FusionService("K3APII60", base.Request);
 
@@ -67,7 +66,7 @@ namespace FusionServices.Controllers
             FusionService.Authorize(base.Request, System.Reflection.MethodBase.GetCurrentMethod());
             // cont_id is likewise never passed to svc; this action sets the same target and
             // session as GetPermit.
-            svc.AT_AT_WSESS_HASH = "YOUR_SESSION_HASH"; //this session was created in SQL Developer
+            svc.AT_AT_WSESS_HASH = Helpers.FillZero(sessionNumber ?? "", 9);
 
             return svc.Execute();
 

@@ -360,8 +360,8 @@ namespace FusionServices.Controllers.CE
 
         /// <summary>
         /// Collects the inner XML of every element named functionName in the remote namespace,
-        /// anywhere in the reply. With no match, strInnerNodes is empty and callers deserialize an
-        /// element with no children. With several matches, their children are concatenated in
+        /// anywhere in the reply. With no match, the reply goes back to the caller as a 502 error.
+        /// With several matches, their children are concatenated in
         /// document order. The XmlDocument handed back is new and empty, for the caller to load.
         /// </summary>
         private static void ExtractInnerNodes(XmlDocument xmlResponse, string functionName, out string strInnerNodes, out XmlDocument resp) {
@@ -373,6 +373,9 @@ namespace FusionServices.Controllers.CE
             strInnerNodes = "";
             foreach (XmlNode node in xmlNodeList) {
                 strInnerNodes += node.InnerXml;
+            }
+            if (xmlNodeList.Count == 0) {
+                throw new HttpResponseException(new HttpResponseMessage(HttpStatusCode.BadGateway) { Content = new StringContent(xmlResponse.OuterXml, Encoding.UTF8, "text/xml") });
             }
             resp = new XmlDocument();
         }
@@ -405,7 +408,7 @@ namespace FusionServices.Controllers.CE
 				// Any reply without a SOAP body is replaced by the error template carrying the raw
 				// reply text. Callers
 				// that then look for their own response element in that template find nothing and
-				// end up with an empty result.
+				// return it as an error.
 				XmlNode bodyNode = XmlReplyTable.SelectSingleNode("//soapenv:Envelope/soapenv:Body", nsMgr);
 				if (bodyNode == null) {
 					XmlReplyTable = ConvertErrorToXml(resultString);
